@@ -1,0 +1,13 @@
+using kc;
+using UraniaPCL;
+using UraniaPCL.CustomControls;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace birthData.ContentViews
+{
+	[XamlCompilation(XamlCompilationOptions.Compile)]
+	public partial class viewYogniDasha : ContentView
+	{
+	}
+}

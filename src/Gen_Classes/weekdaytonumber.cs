@@ -1,0 +1,11 @@
+namespace birthData.Gen_Classes
+{
+    public enum weekdaytoNumber
+    {
+        FIRST,
+        SECOND,
+        THIRD,
+        FOURTH,
+        LAST = FOURTH,
+    }
+}

@@ -1,0 +1,7 @@
+namespace birthData.Interfaces
+{
+    public interface IDeleteFile
+    {
+        void DeleteFile(string source);
+    }
+}

@@ -1,0 +1,7 @@
+namespace birthData.Interfaces
+{
+    public interface IGetCurrentVersion
+    {
+        string GetAndroidStoreAppVersion();
+    }
+}

@@ -1,0 +1,7 @@
+namespace birthData.Interfaces
+{
+    public interface IServiceIMEI
+    {
+        string getImei();
+    }
+}

@@ -1,0 +1,9 @@
+using Xamarin.Forms;
+
+namespace birthData.Interfaces
+{
+    public interface IShareImage
+    {
+        void share(ImageSource imgsource);
+    }
+}

@@ -1,0 +1,9 @@
+namespace birthData.Render
+{
+    class RenderPicker
+    {
+        public RenderPicker()
+        {
+        }
+    }
+}
