@@ -2,9 +2,6 @@ using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
-using AstroCore.Repository;
-using AstroCore.Utility;
-using AstroCore.UIPages;
 
 namespace birthData.ContentViews
 {

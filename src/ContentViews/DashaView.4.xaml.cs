@@ -1,13 +1,9 @@
-using birthData.ModelChecks;
 using Rg.Plugins.Popup.Services;
-using Supremes.Markup;
 using Supremes.Nodes;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using static Xamarin.Essentials.Permissions;
 
 namespace birthData.ContentViews {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class DashaView : ContentView {
 
         private void __InitComponentRuntime() {

@@ -1,5 +1,4 @@
 using birthData.Gen_Classes;
-using birthData.Global_Classes;
 using birthData.Popups;
 using Newtonsoft.Json;
 using System;

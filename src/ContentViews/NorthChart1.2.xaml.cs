@@ -1,5 +1,4 @@
 using birthData.Gen_Classes;
-using birthData.Views;
 using Plugin.Media;
 using SkiaSharp;
 using SkiaSharp.Views.Forms;
@@ -311,10 +310,6 @@ namespace birthData.ContentViews
                 absolute.Children.Add(stk,new Point(x,y));
         }
 
-        private async void drawline(StackLayout stk)
-        {
-            var x = stk.X + 10;
-        }
         private void removeAllLines()
         {
             absolute.Children.OfType<Line>().ToList().ForEach(x => absolute.Children.Remove(x));

@@ -1,6 +1,4 @@
-using BaseX;
 using birthData.AstroClasses;
-using birthData.Extensions;
 using Plugin.Media;
 using Xamarin.Essentials;
 using Xamarin.Forms;

@@ -1,6 +1,3 @@
-using kc;
-using UraniaPCL;
-using UraniaPCL.CustomControls;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -2,10 +2,8 @@ using System.Collections.Generic;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using SkiaSharp;
-using birthData.Interface;
 using Plugin.Media.Abstractions;
 using Plugin.Media;
-using birthData.Classes;
 
 namespace birthData.ContentViews
 {

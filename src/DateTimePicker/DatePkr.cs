@@ -3,7 +3,6 @@ using Rg.Plugins.Popup.Services;
 using System;
 using Xamarin.Forms;
 using System.Threading.Tasks;
-using birthData.Converter;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
 

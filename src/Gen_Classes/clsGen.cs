@@ -12,14 +12,12 @@ using Rg.Plugins.Popup.Services;
 using System.Collections;
 using System.Linq;
 using birthData.AstroClasses;
-using BD.NumberClasses;
 using birthData.Interfaces;
 using FFImageLoading.Forms;
 using System.Threading.Tasks;
 using System.Globalization;
 using Plugin.Permissions;
 using Plugin.Permissions.Abstractions;
-using static birthData.clsCalculate;
 using static birthData.AstroClasses.clsAstroCalc;
 using PermissionStatus = Plugin.Permissions.Abstractions.PermissionStatus;
 

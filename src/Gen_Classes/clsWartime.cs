@@ -12,7 +12,6 @@ using System.Security.Cryptography;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 
-using static birthData.Citydb;
 
 namespace birthData.Gen_Classes
 {

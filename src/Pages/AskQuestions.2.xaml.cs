@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using birthData.Model;
-using birthData.Services;
 using FFImageLoading.Forms;
 using Plugin.Geolocator;
 using Plugin.Media;
@@ -13,7 +11,6 @@ using Supremes;
 using Supremes.Nodes;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using static birthData.Pages.FreeChatPageDetail;
 
 namespace birthData.Pages
 {

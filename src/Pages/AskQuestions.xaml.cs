@@ -1,4 +1,3 @@
-using birthData.Classes;
 using birthData.Gen_Classes;
 using birthData.Models;
 using birthData.ViewModels;
@@ -12,7 +11,6 @@ using System.Threading.Tasks;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using static birthData.Classes.tables;
 
 namespace birthData.Pages
 {

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using static birthData.Gen_Classes.clsGen;
-using static birthData.Gen_Classes.clsAppConst;
-using static birthData.Gen_Classes.clsCharts;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using birthData.Models;

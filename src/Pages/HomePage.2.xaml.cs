@@ -21,7 +21,6 @@ using birthData.Pages.DashaPages;
 using birthData.Interfaces;
 using System.Net.Http;
 using Xamarin.Essentials;
-using birthData.Enums;
 using System.IO;
 using TELDANIA.Pages.Numerology;
 using System.Runtime.InteropServices.ComTypes;

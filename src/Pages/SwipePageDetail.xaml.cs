@@ -5,7 +5,6 @@ using birthData.Interfaces;
 using birthData.Models;
 using birthData.Popups;
 using Newtonsoft.Json;
-using Rg.Plugins.Popup.Events;
 using Rg.Plugins.Popup.Extensions;
 using Rg.Plugins.Popup.Pages;
 using Rg.Plugins.Popup.Services;

@@ -6,9 +6,7 @@ using System.Net.Http;
 
 using Newtonsoft.Json.Linq;
 using RestSharp;
-using apphelper;
 using birthData.Pages;
-using algorithmnsp;
 
 namespace birthData.Pages
 {

@@ -13,7 +13,6 @@ using Xamarin.Forms.Xaml;
 namespace birthData.Pages
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
-    [XamlFilePath("Pages\\loginuser.xaml")]
     public partial class loginuser
     {
         private bool blnpopup = false;

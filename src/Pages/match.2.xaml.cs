@@ -9,14 +9,8 @@ using Xamarin.Forms.Xaml;
 
 namespace birthData.Pages
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class match : ContentPage
     {
-        public match()
-        {
-            InitializeComponent();
-        }
-
         private void InitializeComponent()
         {
             var gapStyle = new Style(typeof(Label));

@@ -8,9 +8,7 @@ using System.Net.Http;
 using System.Net.Http.Headers;
 using birthData.Models;
 using birthData.Gen_Classes;
-using static birthData.Models.clsParishesRate;
 using RestSharp;
-using birthData.Data;
 using RestSharp.Extensions;
 
 using Plugin.Geolocator;

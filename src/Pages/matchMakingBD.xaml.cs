@@ -2,7 +2,6 @@ using birthData.Gen_Classes;
 using birthData.Interfaces;
 using birthData.Models;
 using birthData.Popups;
-using birthData.Services;
 using Newtonsoft.Json;
 using Rg.Plugins.Popup.Services;
 using System;

@@ -1,4 +1,3 @@
-using BasicLibrary;
 using birthData.AstroClasses;
 using birthData.Gen_Classes;
 using birthData.Interfaces;

@@ -5,13 +5,9 @@ using Xamarin.Forms;
 using Rg.Plugins.Popup.Services;
 using birthData.Render;
 using Plugin.Media;
-using birthData.NonReader;
 using Plugin.Media.Abstractions;
-using birthData.Android;
-using birthData.Services;
 using SkiaSharp;
 using System;
-using birthData.DataBase;
 
 namespace birthData.Pages
 {

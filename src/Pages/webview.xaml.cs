@@ -3,7 +3,6 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using birthData.Gen_Classes;
 using Rg.Plugins.Popup.Services;
-using birthData.Gen_Classes.SqliteTable;
 using Rg.Plugins.Popup.Pages;
 
 namespace birthData.Pages

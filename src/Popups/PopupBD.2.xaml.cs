@@ -6,8 +6,6 @@ using birthData.AstroClasses;
 using birthData.Gen_Classes;
 using birthData.Models;
 using birthData.Pages;
-using birthData.Resources;
-using birthDataPOC.Interfaces;
 using Newtonsoft.Json;
 using RestSharp;
 using Rg.Plugins.Popup.Pages;

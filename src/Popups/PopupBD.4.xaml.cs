@@ -1,5 +1,3 @@
-using birthData.BackgroundTransit;
-using birthData.DBase;
 using Rg.Plugins.Popup.Services;
 using Supremes.Nodes;
 using Xamarin.Essentials;

@@ -1,4 +1,5 @@
 using birthData.ContentViews;
+using birthData.Models;
 using FFImageLoading.Forms;
 using Rg.Plugins.Popup.Pages;
 using System;

@@ -1,4 +1,3 @@
-using birthData.DatabaseClasses;
 using birthData.Gen_Classes;
 using birthData.Interfaces;
 using birthData.Models;

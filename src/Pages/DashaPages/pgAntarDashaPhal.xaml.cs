@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using birthData.AstroClasses;
-using birthData.CalcPages;
 using birthData.Gen_Classes;
 using birthData.Interfaces;
 using birthData.Models;

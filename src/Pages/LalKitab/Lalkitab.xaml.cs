@@ -9,7 +9,6 @@ using birthData.AstroClasses;
 using Newtonsoft.Json;
 using birthData.Gen_Classes;
 using birthData.Models;
-using birthData.Resx;
 
 namespace birthData.Pages.LalKitab
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Xamarin.Essentials;
 using Newtonsoft.Json;
-using birthData.Controls;
 using Rg.Plugins.Popup.Extensions;
 using static Rg.Plugins.Popup.Extensions.PopupExtension;
 using Plugin.Media.Abstractions;

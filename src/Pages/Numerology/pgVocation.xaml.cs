@@ -1,6 +1,5 @@
 using birthData.Gen_Classes;
 using birthData.Models;
-using birthData.ViewModel;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;

@@ -11,7 +11,6 @@ using birthData.Models;
 using Newtonsoft.Json;
 using RestSharp;
 using Rg.Plugins.Popup.Services;
-using Supremes.Parsers;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -1,7 +1,5 @@
 #region namespaces
 using birthData.Gen_Classes;
-using birthData_Lordenex.Api;
-using birthData_Lordenex.Data;
 using System;
 using System.Collections.Generic;
 

@@ -1,7 +1,4 @@
 using birthData.Gen_Classes;
-using birthData_Lordenex.Api;
-using birthData_Lordenex.Data;
-using birthData_Lordenex.Services;
 using Rg.Plugins.Popup.Extensions;
 using Supremes;
 using Supremes.Nodes;

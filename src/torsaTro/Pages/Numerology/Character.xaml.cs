@@ -1,11 +1,10 @@
 using System;
 using System.Linq;
-using torsaTro.Gen_Classes;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Newtonsoft.Json;
 
-namespace torsaTro.Pages.Numerology
+namespace birthData.Pages.Numerology
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class Character : ContentPage

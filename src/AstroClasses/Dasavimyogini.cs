@@ -1,0 +1,6 @@
+namespace AstroClass
+{
+    public partial class Dasavimyogini
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace birthData.Models
+{
+    public class clsDeviceDetails
+    {
+    }
+}

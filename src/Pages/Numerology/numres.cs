@@ -1,0 +1,8 @@
+using Xamarin.Forms;
+
+namespace birthData.Pages.Numerology
+{
+    public partial class numres : ContentPage
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using Xamarin.Forms;
+
+namespace birthData.Pages
+{
+    public partial class pgAvkahda : ContentPage
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace birthData_Lordenex.Models
+{
+    public class clsPayment
+    {
+    }
+}

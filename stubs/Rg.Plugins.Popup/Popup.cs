@@ -1,0 +1,112 @@
+// Stand-in for the unserved package Rg.Plugins.Popup: a popup page is pushed and popped
+// as a modal page of the current application. Only the members the app calls.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using Xamarin.Forms;
+
+[assembly: XmlnsDefinition("http://rotorgames.com", "Rg.Plugins.Popup.Pages")]
+[assembly: XmlnsDefinition("http://rotorgames.com", "Rg.Plugins.Popup.Animations")]
+
+namespace Rg.Plugins.Popup.Pages
+{
+    public class PopupPage : ContentPage
+    {
+        public static readonly BindableProperty CloseWhenBackgroundIsClickedProperty =
+            BindableProperty.Create(nameof(CloseWhenBackgroundIsClicked), typeof(bool), typeof(PopupPage), true);
+
+        public bool CloseWhenBackgroundIsClicked
+        {
+            get => (bool)GetValue(CloseWhenBackgroundIsClickedProperty);
+            set => SetValue(CloseWhenBackgroundIsClickedProperty, value);
+        }
+
+        public Animations.IPopupAnimation Animation { get; set; }
+
+        public bool HasSystemPadding { get; set; } = true;
+
+    }
+}
+
+namespace Rg.Plugins.Popup.Animations
+{
+    public interface IPopupAnimation { }
+
+    public enum MoveAnimationOptions { Center, Left, Right, Top, Bottom }
+
+    public class MoveAnimation : IPopupAnimation
+    {
+        public MoveAnimationOptions PositionIn { get; set; }
+        public MoveAnimationOptions PositionOut { get; set; }
+        public uint DurationIn { get; set; }
+        public uint DurationOut { get; set; }
+    }
+}
+
+namespace Rg.Plugins.Popup.Contracts
+{
+    using Rg.Plugins.Popup.Pages;
+
+    public interface IPopupNavigation
+    {
+        IReadOnlyList<PopupPage> PopupStack { get; }
+        Task PushAsync(PopupPage page, bool animate = true);
+        Task PopAsync(bool animate = true);
+        Task PopAllAsync(bool animate = true);
+        Task RemovePageAsync(PopupPage page, bool animate = true);
+    }
+}
+
+namespace Rg.Plugins.Popup.Services
+{
+    using Rg.Plugins.Popup.Contracts;
+    using Rg.Plugins.Popup.Pages;
+
+    public static class PopupNavigation
+    {
+        public static IPopupNavigation Instance { get; } = new ModalPopupNavigation();
+
+        public static IReadOnlyList<PopupPage> PopupStack => Instance.PopupStack;
+        public static Task PushAsync(PopupPage page, bool animate = true) => Instance.PushAsync(page, animate);
+        public static Task PopAsync(bool animate = true) => Instance.PopAsync(animate);
+        public static Task PopAllAsync(bool animate = true) => Instance.PopAllAsync(animate);
+
+        private class ModalPopupNavigation : IPopupNavigation
+        {
+            private static INavigation Navigation => Application.Current.MainPage.Navigation;
+
+            public IReadOnlyList<PopupPage> PopupStack =>
+                Application.Current?.MainPage == null ? new List<PopupPage>() : Navigation.ModalStack.OfType<PopupPage>().ToList();
+
+            public Task PushAsync(PopupPage page, bool animate = true) => Navigation.PushModalAsync(page, animate);
+
+            public async Task PopAsync(bool animate = true)
+            {
+                if (Navigation.ModalStack.LastOrDefault() is PopupPage)
+                    await Navigation.PopModalAsync(animate);
+            }
+
+            public async Task PopAllAsync(bool animate = true)
+            {
+                while (Navigation.ModalStack.LastOrDefault() is PopupPage)
+                    await Navigation.PopModalAsync(animate);
+            }
+
+            public async Task RemovePageAsync(PopupPage page, bool animate = true)
+            {
+                if (Navigation.ModalStack.LastOrDefault() == page)
+                    await Navigation.PopModalAsync(animate);
+                else if (Navigation.ModalStack.Contains(page))
+                    Navigation.RemovePage(page);
+            }
+        }
+    }
+}
+
+namespace Rg.Plugins.Popup.Extensions
+{
+    public static class PopupExtension { }
+}
+
+namespace Rg.Plugins.Popup.Events { }
