@@ -31,6 +31,7 @@ namespace birthData
         public const string rootUrl_KPS = "http://astro.horoscope-service.example/";
 
         public const string rootUrl_bd = "http://api.horoscope-service.example/";
+        public const string BaseUrl = rootUrl_bd;
         #endregion
 
         public const string appkey = "YOUR_APP_KEY";

@@ -108,10 +108,10 @@ namespace birthData.AstroClasses
                 switch (clsAppSettings.DefaultLanguage)
                 {
                     case language.English:
-                        if (clsAppSettings.plShortname == plNames.Short) { retlst = planetVShortEng; } else { retlst = planetShortEng; }
+                        if (clsAppSettings.plShortname == ShortName.Short) { retlst = planetVShortEng; } else { retlst = planetShortEng; }
                         break;
                     case language.Hindi:
-                        if (clsAppSettings.plShortname == plNames.Short) { retlst = planetVShortHin; } else { retlst = planetShortHin; }
+                        if (clsAppSettings.plShortname == ShortName.Short) { retlst = planetVShortHin; } else { retlst = planetShortHin; }
                         break;
                     default:
                         retlst = planetShortEng;
@@ -576,7 +576,7 @@ namespace birthData.AstroClasses
                     pp.Add("SignLord", RashilordNumFromNdeg(Pldeg).ToString());
                     pp.Add("Nakshatra", (Nakshatra - 1).ToString());
                     pp.Add("House", GetHouseOfPlanet(ppF2[1], Pldeg).ToString());
-                    pp.Add("NakshatraLord", NakshatraLord(Pldeg).ToString());
+                    pp.Add("NakshatraLord", (NakshatraLord(Pldeg) - 1).ToString());
                     pp.Add("SubLord", getindexofPlanet(SubLORD(Pldeg * 3600)).ToString());
                 }
 

@@ -291,23 +291,9 @@ namespace birthData.ContentViews
             absolute.Children.OfType<StackLayout>().ToList().Where(x => x != null && x.ClassId=="Rem").ToList().All(x => absolute.Children.Remove(x));
         }
 
-        private async void generateandSetLabel(string text, double x, double y, AbsoluteLayout absolute, bool blnsubstring = false)
+        private void generateandSetLabel(string text, double x, double y, AbsoluteLayout absolute, bool blnsubstring = false)
         {
-                StackLayout stk = new StackLayout ();
-                stk.BackgroundColor = Color.Transparent;
-                stk.ClassId = "Rem";
-                Label lbl = new Label()
-                {
-                    Text=text,
-                    FontSize = 12,
-                    TextColor =Color.Black,
-                    VerticalOptions = LayoutOptions.Center,
-                    HorizontalOptions=LayoutOptions.Center
-                };
-                stk.Children.Add(lbl);
-                stk.WidthRequest = 12;
-                stk.HeightRequest = 12;
-                absolute.Children.Add(stk,new Point(x,y));
+            addPlanet(text, absolute, x, y);
         }
 
         private void removeAllLines()

@@ -7,6 +7,17 @@ namespace birthData.ContentViews
 
 	public partial class NorthChart1 : ContentView
 	{
+        // The views InitializeComponent builds (this view has no XAML).
+        private ViewRender mainStack;
+        private Label lblChartName, lblD, lblM;
+        private CheckBox chkboxHouse, chkboxDeg, chkboxMin;
+        private Grid maingrid;
+        private Label lblh1, lblh2, lblh3, lblh4, lblh5, lblh6, lblh7, lblh8, lblh9, lblh10, lblh11, lblh12;
+        private AbsoluteLayout absolute;
+        private CachedImage imgchartT;
+        private Label lblhouse1, lblhouse2, lblhouse3, lblhouse4, lblhouse5, lblhouse6, lblhouse7, lblhouse8, lblhouse9, lblhouse10, lblhouse11, lblhouse12;
+        private StackLayout stkDetailed;
+
         private void InitializeComponent()
         {
             var lblstyle = new Style(typeof(Label));

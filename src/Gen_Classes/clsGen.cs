@@ -1080,6 +1080,22 @@ namespace birthData.Gen_Classes
             Sbc,
         }
 
+        /// <summary>
+        /// What PopupBD is opened for (the number its callers pass): these pages show the chart,
+        /// EnterBirthData only hands the birth data back (OK).
+        /// </summary>
+        public enum InputBD
+        {
+            KundliMainPage = 0,
+            WesternWheel = 1,
+            EnterBirthData = 2,
+            Navamsa = 3,
+            Transits = 4,
+            Prints = 5,
+            MainPage = 10,
+            opentblBirthdata = 11,
+        }
+
         public static clsDeviceDetails getDeviceDetails()
         {
             clsDeviceDetails c = new clsDeviceDetails()

@@ -506,6 +506,7 @@ namespace birthData.Gen_Classes
                     dates.Add(date);
             }
             int index = (int)Enum.Parse(typeof(weekdaytoNumber), StartEnd_Day);
+            if (index < 0) index = dates.Count - 1;
             return dates[index].ToLocalTime();
         }
 

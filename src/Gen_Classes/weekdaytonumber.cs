@@ -6,6 +6,20 @@ namespace birthData.Gen_Classes
         SECOND,
         THIRD,
         FOURTH,
-        LAST = FOURTH,
+        LAST = -1,
+    }
+
+    /// <summary>
+    /// Named as System.DayOfWeek names its days, in its order.
+    /// </summary>
+    public enum weekdays
+    {
+        Sunday,
+        Monday,
+        Tuesday,
+        Wednesday,
+        Thursday,
+        Friday,
+        Saturday,
     }
 }

@@ -80,6 +80,7 @@ namespace birthData.Models
             }
         }
 
+        Color _signifyColor;
         public Color SignifyColor
         {
             get

@@ -35,7 +35,7 @@ namespace birthData.Models
     }
     public enum chartstyle
     {
-        Northern,
+        North,
         South,
         Bangla
     }

@@ -84,7 +84,7 @@ namespace birthData.Models
         [JsonProperty]
         public static language DefaultLanguage = language.English;
         [JsonProperty]
-        public static chartstyle ChartStyle = chartstyle.Northern;
+        public static chartstyle ChartStyle = chartstyle.North;
         [JsonProperty]
         public static Ayanamsa Ayanamsha = Ayanamsa.ayanNCLahari;
         [JsonProperty]

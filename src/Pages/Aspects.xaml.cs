@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using birthData.Gen_Classes;
 using static birthData.Gen_Classes.clsGen;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
@@ -137,7 +138,7 @@ namespace birthData.Pages
         {
             grid.Children.OfType<Label>().ToList().ForEach(x => { if (Grid.GetRow(x) > 0 && Grid.GetColumn(x) > 0) { grid.Children.Remove(x); } });
             clsAstroCalc clp =new clsAstroCalc();
-            aspectres = clp.GetAspect(pp);
+            aspectres = clp.GetAspect(clsAstroCalc.pp);
             for (int i = 1; i <= 13; i++)
             {
                 for (int j = 1; j <= 13; j++)

@@ -24,7 +24,7 @@ namespace birthData.Pages
             InitializeComponent();
             //Set the rotation to compass
             Start();
-            Compass.ReadingChanged += Compass_ReadingChanged;
+            Xamarin.Essentials.Compass.ReadingChanged += Compass_ReadingChanged;
             //save the original margin  funtion to center
             originalmargin = img.Margin;
 
@@ -106,12 +106,12 @@ namespace birthData.Pages
 
         public void Start()
                 {
-                    if (Compass.IsMonitoring)
+                    if (Xamarin.Essentials.Compass.IsMonitoring)
                         return;
 
                     try
                     {
-                        Compass.Start(SensorSpeed.UI);
+                        Xamarin.Essentials.Compass.Start(SensorSpeed.UI);
                     }
                     catch (FeatureNotSupportedException fnsEx)
                     {

@@ -113,7 +113,7 @@ namespace birthData.Pages
             else if (CurrentPage is pgRashiPhal)
                 pageRashiPhal.setData();
             else if (CurrentPage is pgSadeSati)
-                pageRashiPhal.setData();
+                pagesadesati.setData();
         }
 
         private void carosulepage_Disappearing(object sender, EventArgs e)

@@ -24,6 +24,10 @@ namespace birthData.Pages
 			{
 				if (await clsGen.checkPermission())
 				{
+					if (!File.Exists(birthdatafolder))
+					{
+						clsAPIbirthdatamethods.loadDataInFirstRun(App.userdet);
+					}
 					var now = DateTime.Now;
 					var popup = new PopupSaveFolder(entName.Text);
 					await PopupNavigation.Instance.PushAsync(popup, true);
@@ -38,9 +42,13 @@ namespace birthData.Pages
 						bd.Token = clsGen.Token;
 						bd.catid = popup.selecteditem.Key;
 						bd.status = bd.birthdataId == null ? 0 : 1;
+						if (bd.birthdataId == null)
+						{
+							bd.birthdataId = CreateRandomId();
+						}
 						var jsonstr = JsonConvert.SerializeObject(bd);
 						var str = "";
-						if (bd.birthdataId==null)
+						if (bd.status == 0)
 						{
 							str = clsApi.webResponsePost(jsonstr, "https://api.horoscope-service.example/bd/saveupdate");
 						}
@@ -50,27 +58,22 @@ namespace birthData.Pages
 						}
 						if (ApiService.chkErrstatus(str)[0]=="1")
                         {
-							string subpath = Path.Combine(birthdatafolder, txtresult);
-							if (!Directory.Exists(subpath))
-							{
-								Directory.CreateDirectory(subpath);
-							}
-							string backingFile = Path.Combine(subpath, txtfilename + ".txt");
-							if (!File.Exists(backingFile))
-							{
-								File.Create(backingFile).Close();
-							}
-							else
+							// birthdatafolder is the one file (birthdatafile) that holds the list of all saved birth data.
+							var lstbd = JsonConvert.DeserializeObject<List<birthdata>>(File.ReadAllText(birthdatafolder)) ?? new List<birthdata>();
+							var existing = lstbd.FirstOrDefault(x => x.birthdataId == bd.birthdataId || (x.catid == txtresult && x.fileName == txtfilename));
+							if (existing != null)
 							{
 								bool answer = await DisplayAlert("Kundli Chakra", "File Already Exists.\nDo You Want to Replace?", "Replace", "No");
 								if (!answer)
 								{
 									return;
 								}
+								lstbd.Remove(existing);
 							}
 							bd.catid = popup.selecteditem.Key;
-							var bdetails = JsonConvert.SerializeObject(bd);
-							await SaveData(bdetails, backingFile);
+							lstbd.Add(bd);
+							var bdetails = JsonConvert.SerializeObject(lstbd);
+							await SaveData(bdetails, birthdatafolder);
 							await DisplayAlert("Saved", "Birthdata Saved", "Ok");
 						}
 						else
@@ -150,13 +153,12 @@ namespace birthData.Pages
 		{
 			if (lstviewRecent.SelectedItem != null)
 			{
-				var filename = lstviewRecent.SelectedItem.ToString();
-				string bbstr = ReadData(filename);
-				bd = JsonConvert.DeserializeObject<birthdata>(bbstr.ToString());
+				var selected = (birthdata)lstviewRecent.SelectedItem;
+				bd = selected.ShallowCopy();
 				setEntryValues(bd);
 
-				lststr.Remove(filename);
-				lststr.Insert(0, filename);
+				lststr.Remove(selected);
+				lststr.Insert(0, selected);
 				lstviewRecent.ItemsSource = null;
 				lstviewRecent.ItemsSource = lststr;
 			}
@@ -322,6 +324,7 @@ namespace birthData.Pages
 
 		private void CheckBox_CheckedChanged(object sender, CheckedChangedEventArgs e)
 		{
+			Gender = rbtnMale.IsChecked ? "Male" : "Female";
 
 		}
 

@@ -5,6 +5,22 @@ namespace birthData.Pages
 {
     public partial class bdnew : ContentPage
     {
+        Grid maingrid;
+        birthData.Render.RenderEntry entName, entLatt1, entLatt2, entLongt1, entLong2, entZone1, entZone2;
+        RadioButton rbtnMale, rbtnFemale;
+        Label lblMale, lblFemale, lblDate, lblMonth, lblYear, lblHour, lblMinutes, lblSeconds, lblLatt, lblLong, lblZone, lblLang, lblNew, lblOpen, lblSave, lblRecentBirthdata;
+        Button btnDate, btnMonth, btnyear, btnHour, btnMinutes, btnSeconds, btnSearchPlace;
+        Picker pkrLattSign, pkrLongSign, pkrzonesign, pkrWarSign, pkrWtHours, pkrWtMin, PkrLang, pkrAyan;
+        StackLayout stkRecent;
+        ListView lstviewRecent;
+        birthData.DateTimePicker.Date dateview;
+        birthData.DateTimePicker.Month Monthview;
+        birthData.DateTimePicker.Year yearview;
+        birthData.DateTimePicker.Hour hourview;
+        birthData.DateTimePicker.Minutes minutesview;
+        birthData.DateTimePicker.Seconds secondsview;
+        ActivityIndicator activity;
+
         private void InitializeComponent()
         {
             Appearing += ContentPage_Appearing;
@@ -32,12 +48,15 @@ namespace birthData.Pages
                     new CachedImage { Source = "user.png", HeightRequest = 30, WidthRequest = 30 },
                     new Frame { Padding = new Thickness(0), HasShadow = true, BorderColor = Color.LightGray, HorizontalOptions = LayoutOptions.FillAndExpand,
                         Content = entName = new birthData.Render.RenderEntry { Placeholder = "Enter Name", ReturnType = ReturnType.Next } },
-                    rbtnMale = new RadioButton { GroupName = "gennder", IsChecked = true, HorizontalOptions = LayoutOptions.Start, FontSize = Device.GetNamedSize(NamedSize.Medium, typeof(RadioButton)) },
-                    lblMale = new Label { Text = "Male", HorizontalOptions = LayoutOptions.Start, Margin = new Thickness(-10, 0, 0, 0), VerticalOptions = LayoutOptions.Center },
-                    rbtnFemale = new RadioButton { GroupName = "gennder", Margin = new Thickness(0, 0, 0, 0), HorizontalOptions = LayoutOptions.Start, FontSize = Device.GetNamedSize(NamedSize.Medium, typeof(RadioButton)) },
-                    lblFemale = new Label { Text = "Female", HorizontalOptions = LayoutOptions.Start, Margin = new Thickness(-10, 0, 0, 0), VerticalOptions = LayoutOptions.Center },
+                    (rbtnMale = new RadioButton { GroupName = "gennder", IsChecked = true, HorizontalOptions = LayoutOptions.Start, FontSize = Device.GetNamedSize(NamedSize.Medium, typeof(RadioButton)) }),
+                    (lblMale = new Label { Text = "Male", HorizontalOptions = LayoutOptions.Start, Margin = new Thickness(-10, 0, 0, 0), VerticalOptions = LayoutOptions.Center }),
+                    (rbtnFemale = new RadioButton { GroupName = "gennder", Margin = new Thickness(0, 0, 0, 0), HorizontalOptions = LayoutOptions.Start, FontSize = Device.GetNamedSize(NamedSize.Medium, typeof(RadioButton)) }),
+                    (lblFemale = new Label { Text = "Female", HorizontalOptions = LayoutOptions.Start, Margin = new Thickness(-10, 0, 0, 0), VerticalOptions = LayoutOptions.Center }),
                 }
             };
+
+            rbtnMale.CheckedChanged += CheckBox_CheckedChanged;
+            rbtnFemale.CheckedChanged += CheckBox_CheckedChanged;
 
             var stkDate = new StackLayout // date and time
             {
@@ -56,8 +75,8 @@ namespace birthData.Pages
                                 HorizontalOptions = LayoutOptions.Center, WidthRequest = 45,
                                 Children =
                                 {
-                                    lblDate = new Label { Text = "Date", HorizontalOptions = LayoutOptions.CenterAndExpand },
-                                    btnDate = new Button { BackgroundColor = Color.LightBlue, FontSize = 18 },
+                                    (lblDate = new Label { Text = "Date", HorizontalOptions = LayoutOptions.CenterAndExpand }),
+                                    (btnDate = new Button { BackgroundColor = Color.LightBlue, FontSize = 18 }),
                                 }
                             },
                             new StackLayout
@@ -65,8 +84,8 @@ namespace birthData.Pages
                                 HorizontalOptions = LayoutOptions.Center, WidthRequest = 45,
                                 Children =
                                 {
-                                    lblMonth = new Label { Text = "Month", HorizontalOptions = LayoutOptions.CenterAndExpand },
-                                    btnMonth = new Button { BackgroundColor = Color.LightBlue, FontSize = 18 },
+                                    (lblMonth = new Label { Text = "Month", HorizontalOptions = LayoutOptions.CenterAndExpand }),
+                                    (btnMonth = new Button { BackgroundColor = Color.LightBlue, FontSize = 18 }),
                                 }
                             },
                             new StackLayout
@@ -74,8 +93,8 @@ namespace birthData.Pages
                                 HorizontalOptions = LayoutOptions.Center, WidthRequest = 70,
                                 Children =
                                 {
-                                    lblYear = new Label { Text = "Year", HorizontalOptions = LayoutOptions.CenterAndExpand },
-                                    btnyear = new Button { BackgroundColor = Color.LightBlue, FontSize = 18 },
+                                    (lblYear = new Label { Text = "Year", HorizontalOptions = LayoutOptions.CenterAndExpand }),
+                                    (btnyear = new Button { BackgroundColor = Color.LightBlue, FontSize = 18 }),
                                 }
                             },
                             new StackLayout
@@ -83,8 +102,8 @@ namespace birthData.Pages
                                 HorizontalOptions = LayoutOptions.Center, WidthRequest = 45,
                                 Children =
                                 {
-                                    lblHour = new Label { Text = "Hour", HorizontalOptions = LayoutOptions.CenterAndExpand },
-                                    btnHour = new Button { BackgroundColor = Color.LightBlue, FontSize = 18 },
+                                    (lblHour = new Label { Text = "Hour", HorizontalOptions = LayoutOptions.CenterAndExpand }),
+                                    (btnHour = new Button { BackgroundColor = Color.LightBlue, FontSize = 18 }),
                                 }
                             },
                             new StackLayout
@@ -92,8 +111,8 @@ namespace birthData.Pages
                                 HorizontalOptions = LayoutOptions.Center, WidthRequest = 55,
                                 Children =
                                 {
-                                    lblMinutes = new Label { Text = "Minutes", HorizontalOptions = LayoutOptions.CenterAndExpand },
-                                    btnMinutes = new Button { BackgroundColor = Color.LightBlue, FontSize = 18 },
+                                    (lblMinutes = new Label { Text = "Minutes", HorizontalOptions = LayoutOptions.CenterAndExpand }),
+                                    (btnMinutes = new Button { BackgroundColor = Color.LightBlue, FontSize = 18 }),
                                 }
                             },
                             new StackLayout
@@ -101,8 +120,8 @@ namespace birthData.Pages
                                 HorizontalOptions = LayoutOptions.Center, WidthRequest = 55,
                                 Children =
                                 {
-                                    lblSeconds = new Label { Text = "Seconds", HorizontalOptions = LayoutOptions.CenterAndExpand },
-                                    btnSeconds = new Button { BackgroundColor = Color.LightBlue, FontSize = 18 },
+                                    (lblSeconds = new Label { Text = "Seconds", HorizontalOptions = LayoutOptions.CenterAndExpand }),
+                                    (btnSeconds = new Button { BackgroundColor = Color.LightBlue, FontSize = 18 }),
                                 }
                             },
                         }
@@ -131,7 +150,7 @@ namespace birthData.Pages
                 Children =
                 {
                     new CachedImage { Source = "loc.png", VerticalOptions = LayoutOptions.Center, HeightRequest = 30, WidthRequest = 30 },
-                    btnSearchPlace = new Button { Text = "Search Place", HorizontalOptions = LayoutOptions.FillAndExpand, CornerRadius = 10, Padding = new Thickness(0), TextColor = Color.White, Background = new SolidColorBrush(Color.FromHex("#0194f4")) },
+                    (btnSearchPlace = new Button { Text = "Search Place", HorizontalOptions = LayoutOptions.FillAndExpand, CornerRadius = 10, Padding = new Thickness(0), TextColor = Color.White, Background = new SolidColorBrush(Color.FromHex("#0194f4")) }),
                     new Button { Text = "Current Location", CornerRadius = 10, FontSize = 10, TextColor = Color.White, Background = new SolidColorBrush(Color.FromHex("#0194f4")) },
                 }
             };
@@ -149,7 +168,7 @@ namespace birthData.Pages
                         HorizontalOptions = LayoutOptions.CenterAndExpand,
                         Children =
                         {
-                            lblLatt = new Label { Text = "Latitude", HorizontalOptions = LayoutOptions.CenterAndExpand },
+                            (lblLatt = new Label { Text = "Latitude", HorizontalOptions = LayoutOptions.CenterAndExpand }),
                             new StackLayout
                             {
                                 Orientation = StackOrientation.Horizontal,
@@ -170,7 +189,7 @@ namespace birthData.Pages
                         HorizontalOptions = LayoutOptions.CenterAndExpand,
                         Children =
                         {
-                            lblLong = new Label { Text = "Longitude", HorizontalOptions = LayoutOptions.CenterAndExpand },
+                            (lblLong = new Label { Text = "Longitude", HorizontalOptions = LayoutOptions.CenterAndExpand }),
                             new StackLayout
                             {
                                 Orientation = StackOrientation.Horizontal,
@@ -192,7 +211,7 @@ namespace birthData.Pages
                         IsVisible = false,
                         Children =
                         {
-                            lblZone = new Label { Text = "Zone", HorizontalOptions = LayoutOptions.CenterAndExpand },
+                            (lblZone = new Label { Text = "Zone", HorizontalOptions = LayoutOptions.CenterAndExpand }),
                             new StackLayout
                             {
                                 Orientation = StackOrientation.Horizontal,
@@ -262,7 +281,7 @@ namespace birthData.Pages
                         HorizontalOptions = LayoutOptions.FillAndExpand,
                         Children =
                         {
-                            lblLang = new Label { Text = "Language", HorizontalOptions = LayoutOptions.CenterAndExpand },
+                            (lblLang = new Label { Text = "Language", HorizontalOptions = LayoutOptions.CenterAndExpand }),
                             new Frame { Padding = new Thickness(0, 1), HasShadow = true, BorderColor = Color.LightGray,
                                 Content = PkrLang = new Picker { HorizontalOptions = LayoutOptions.FillAndExpand, HorizontalTextAlignment = TextAlignment.Center, FontSize = 16, SelectedIndex = 0, WidthRequest = 80, Items = { "English", "Hindi" } } },
                         }
@@ -304,7 +323,7 @@ namespace birthData.Pages
                         Children =
                         {
                             new CachedImage { Source = "new_icon.png", HeightRequest = 30, WidthRequest = 30 },
-                            lblNew = new Label { Text = "New", VerticalOptions = LayoutOptions.Center, HorizontalTextAlignment = TextAlignment.Center, Margin = new Thickness(0, -10, 0, 0) },
+                            (lblNew = new Label { Text = "New", VerticalOptions = LayoutOptions.Center, HorizontalTextAlignment = TextAlignment.Center, Margin = new Thickness(0, -10, 0, 0) }),
                         }
                     },
                     new StackLayout
@@ -314,7 +333,7 @@ namespace birthData.Pages
                         Children =
                         {
                             new CachedImage { Source = "open_file.png", HeightRequest = 30, WidthRequest = 30 },
-                            lblOpen = new Label { Text = "Open", VerticalOptions = LayoutOptions.Center, HorizontalTextAlignment = TextAlignment.Center, Margin = new Thickness(0, -10, 0, 0) },
+                            (lblOpen = new Label { Text = "Open", VerticalOptions = LayoutOptions.Center, HorizontalTextAlignment = TextAlignment.Center, Margin = new Thickness(0, -10, 0, 0) }),
                         }
                     },
                     new StackLayout
@@ -324,7 +343,7 @@ namespace birthData.Pages
                         Children =
                         {
                             new CachedImage { Source = "saveicon.png", HeightRequest = 30, WidthRequest = 30, Background = new SolidColorBrush(Color.Transparent) },
-                            lblSave = new Label { Text = "Save", VerticalOptions = LayoutOptions.Center, HorizontalTextAlignment = TextAlignment.Center, Margin = new Thickness(0, -10, 0, 0) },
+                            (lblSave = new Label { Text = "Save", VerticalOptions = LayoutOptions.Center, HorizontalTextAlignment = TextAlignment.Center, Margin = new Thickness(0, -10, 0, 0) }),
                         }
                     },
                     new StackLayout
@@ -370,12 +389,13 @@ namespace birthData.Pages
                         Orientation = StackOrientation.Horizontal,
                         Children =
                         {
-                            lblRecentBirthdata = new Label { Text = "Recent Birthdata:", FontSize = 18, FontAttributes = FontAttributes.Bold, TextColor = Color.Blue, TextDecorations = TextDecorations.Underline },
+                            (lblRecentBirthdata = new Label { Text = "Recent Birthdata:", FontSize = 18, FontAttributes = FontAttributes.Bold, TextColor = Color.Blue, TextDecorations = TextDecorations.Underline }),
                         }
                     },
-                    lstviewRecent = new ListView { HeightRequest = 100 },
+                    (lstviewRecent = new ListView { HeightRequest = 100 }),
                 }
             };
+            lstviewRecent.ItemTemplate = new DataTemplate(() => { var cell = new TextCell(); cell.SetBinding(TextCell.TextProperty, "Name"); return cell; });
             lstviewRecent.ItemSelected += lstviewRecent_ItemSelected;
 
             maingrid.Children.Add(new StackLayout

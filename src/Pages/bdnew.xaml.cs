@@ -28,7 +28,7 @@ namespace birthData.Pages
         public ObservableCollection<category> CatgCollection;
         public birthdata bd = new birthdata();
         string Gender = "Male";
-        List<string> lststr;
+        List<birthdata> lststr;
         clsLanguage lang = new clsLanguage();
         string birthdatafolder;
         bool appear = false;
@@ -119,8 +119,8 @@ namespace birthData.Pages
 
                         if (Xamarin.Essentials.Preferences.ContainsKey("Recentopen"))
                         {
-                            lststr = new List<string>();
-                            lststr = JsonConvert.DeserializeObject<List<string>>(Xamarin.Essentials.Preferences.Get("Recentopen", ""));
+                            lststr = new List<birthdata>();
+                            lststr = JsonConvert.DeserializeObject<List<birthdata>>(Xamarin.Essentials.Preferences.Get("Recentopen", ""));
                             lstviewRecent.ItemsSource = null;
                             lstviewRecent.ItemsSource = lststr;
 
@@ -212,7 +212,7 @@ namespace birthData.Pages
 
         void loadFilRledValues()
         {
-            bd = (birthdata)Application.Current.Properties["bd"];
+            bd = JsonConvert.DeserializeObject<birthdata>(Application.Current.Properties["bd"].ToString());
             entName.Text = bd.Name;
             string lat = bd.Lattitude;
             var valArry = latLongt(lat);
@@ -430,6 +430,7 @@ namespace birthData.Pages
             getStartupVals(bd);
             Navigation.PushAsync(new horoscopePage());
             stopindicator();
+            DependencyService.Get<IActivityIndicator>().HideLoadingPage();
         }
 
 
@@ -437,6 +438,12 @@ namespace birthData.Pages
         {
             string res = clsApi.PostApijson("Horo/getbasicval", JsonConvert.SerializeObject(bd), "http://astro.chartservice.example/");
             var dict = JsonConvert.DeserializeObject<Dictionary<string, string>>(res);
+            birthData.AstroClasses.clsAstroCalc.pp = JsonConvert.DeserializeObject<double[]>(dict["ppraw"]);
+            birthData.AstroClasses.clsAstroCalc.ppF2 = JsonConvert.DeserializeObject<double[]>(dict["ppF2"]);
+            birthData.AstroClasses.clsAstroCalc.varga = JsonConvert.DeserializeObject<int[,]>(dict["varga"]);
+            birthData.AstroClasses.clsAstroCalc.lagnachart = JsonConvert.DeserializeObject<List<Dictionary<string, string>>>(dict["lagnachartdetailed"]);
+            birthData.AstroClasses.clsAstroCalc.currentBirthdta = bd;
+            birthData.AstroClasses.clsAstroCalc.Tithi = Convert.ToInt32(dict["Tithi"]);
         }
         async Task<bool> chkWartime()
         {

@@ -135,7 +135,7 @@ namespace birthData.Pages
             }
             else if (CurrentPage is Pages.DashaPages.pgAntarDasha)
             {
-                pageDasha.setData();
+                pageAntar.setData();
             }
             else if (CurrentPage is pgSudarshanChakra)
             {
@@ -328,7 +328,7 @@ namespace birthData.Pages
 
            result = Header;
            result += "🌞🌞🌞🌞🌞🌞🌞🌞\n";
-           result += birthdateString + birthdata.Place + ", " + birthdata.Place+", "+ birthdata.Country;
+           result += birthdateString + "\n" + birthdata.City + ", " + birthdata.Place+", "+ birthdata.Country + "\n";
            result += "------------ *" + clsLanguage.getLanguageString("Panchang") + "* -----------\n";
            result += clsLanguage.getLanguageString("Vikram Samvat") + ":        " + clsLanguage.getLanguageString((string)c.SelectToken("Vikram_Samvat")) + "\n";
            result += clsLanguage.getLanguageString("Saka Samvat") + ":       " + clsLanguage.getLanguageString((string)c.SelectToken("Saka_Samvat")) + "\n";

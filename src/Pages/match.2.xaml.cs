@@ -11,6 +11,20 @@ namespace birthData.Pages
 {
     public partial class match : ContentPage
     {
+        StackLayout stkTitle;
+        Grid mainGrid;
+        Entry EntMName, EntMPlace, entLattMale, entLongMale, entTimezoneMale;
+        Entry EntFName, EntFPlace, entLattFemale, entLongFemale, entTimezoneFemale;
+        RadioButton rbtnMale1, rbtnFemale1, rbtnMale2, rbtnFemale2;
+        Label lblMale1, lblFemale1, lblMale2, lblFemale2;
+        Label lblNew1, lblOpen1, lblSave1, lblNew2, lblOpen2, lblSave2;
+        Button btnDateMale, btnMonthMale, btnyearMale, btnSearchPlaceMale;
+        Button btnDateFemale, btnMonthFemale, btnyearFemale, btnSearchPlaceFemale;
+        TimePicker Mtime, Ftime;
+        Date dateviewMale, dateviewFemale;
+        Month MonthviewMale, MonthviewFemale;
+        Year yearviewMale, yearviewFemale;
+
         private void InitializeComponent()
         {
             var gapStyle = new Style(typeof(Label));

@@ -517,6 +517,21 @@ namespace birthData.Pages
             bd.Longitude = entLongMale.Text;
             bd.ayanmasa = clsAppSettings.Ayanamsha;
         }
+        void setBDValuesSecondPerson(birthdata bd)
+        {
+            bd.Name = EntFName.Text;
+            bd.Date = btnDateFemale.Text;
+            bd.Month = btnMonthFemale.Text;
+            bd.Year = btnyearFemale.Text;
+            bd.Hour = Ftime.Time.Hours.ToString();
+            bd.Minutes = Ftime.Time.Minutes.ToString();
+            bd.Seconds = Ftime.Time.Seconds.ToString();
+            bd.gender = rbtnMale2.IsChecked ? "Male" : "Female";
+            bd.Zone = entTimezoneFemale.Text;
+            bd.Lattitude = entLattFemale.Text;
+            bd.Longitude = entLongFemale.Text;
+            bd.ayanmasa = clsAppSettings.Ayanamsha;
+        }
 
     }
 

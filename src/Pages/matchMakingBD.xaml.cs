@@ -122,7 +122,7 @@ namespace birthData.Pages
             chartData.MLongitude = bdfirst.Longitude;
             chartData.MPlace = bdfirst.Place;
             chartData.MWarTimeHour = bdfirst.WarTimeHour;
-            chartData.MWarTimeMin = bdfirst.WarTimeHour;
+            chartData.MWarTimeMin = bdfirst.WarTimeMin;
             chartData.MWartimeSign = bdfirst.WartimeSign;
             chartData.Mayanmasa = bdfirst.ayanmasa;
             chartData.Mtruerahuketu = bdfirst.truerahuketu;
@@ -144,7 +144,7 @@ namespace birthData.Pages
             chartData.FPlace = bdSecond.Place;
             chartData.FCity = bdSecond.City;
             chartData.FWarTimeHour = bdSecond.WarTimeHour;
-            chartData.FWarTimeMin = bdSecond.WarTimeHour;
+            chartData.FWarTimeMin = bdSecond.WarTimeMin;
             chartData.FWartimeSign = bdSecond.WartimeSign;
             chartData.Fayanmasa = bdSecond.ayanmasa;
             chartData.Ftruerahuketu = bdSecond.truerahuketu;

@@ -15,7 +15,7 @@ namespace birthData.Pages
         public personaldet()
         {
             InitializeComponent();
-            if (clsAppSettings.DefaultLanguage != clsAppSettings.Language.English)
+            if (clsAppSettings.DefaultLanguage != language.English)
             {
                 lang.LoadLanguage(mainGrid);
                 Title = clsLanguage.getLanguageString(Title);
@@ -56,7 +56,7 @@ namespace birthData.Pages
                 return;
             }
 
-            birthdata bd = (birthdata)Application.Current.Properties["bd"];
+            birthdata bd = JsonConvert.DeserializeObject<birthdata>(Application.Current.Properties["bd"].ToString());
             bd.GrandFather = entgfather.Text;
             bd.GrandMother = entgMonther.Text;
             bd.FatherName = entFather.Text;
@@ -65,7 +65,7 @@ namespace birthData.Pages
             bd.Phone = entPhone.Text;
             bd.Cast = entCaste.Text;
             bd.Gotra = entGotra.Text;
-            Application.Current.Properties["bd"] = bd;
+            Application.Current.Properties["bd"] = JsonConvert.SerializeObject(bd);
 
             await DisplayAlert("Success", "Values Stored", "OK");
             await Navigation.PushAsync(new bdnew());

@@ -108,7 +108,7 @@ namespace birthData.Pages
             gridLagnaVeiw.RowDefinitions.Add(new RowDefinition { Height = new GridLength(30) });
 
             row++;
-            string monthnameloc = clsAppSettings.DefaultLanguage == Languages.English ? ((Months)((startingmonth - 1) % 12 + 1)).ToString() : clsLanguage.monthnameHindi[(startingmonth - 1) % 12];
+            string monthnameloc = clsAppSettings.DefaultLanguage == language.English ? System.Globalization.CultureInfo.InvariantCulture.DateTimeFormat.GetMonthName((startingmonth - 1) % 12 + 1) : clsLanguage.monthnameHindi[(startingmonth - 1) % 12];
 
             Label cllMonth = new Label
             {
@@ -131,7 +131,7 @@ namespace birthData.Pages
                     Year = Year1;
 
                     startingmonth++;
-                    monthnameloc = clsAppSettings.DefaultLanguage == Languages.English ? ((Months)((startingmonth - 1) % 12 + 1)).ToString() : clsLanguage.monthnameHindi[(startingmonth - 1) % 12];
+                    monthnameloc = clsAppSettings.DefaultLanguage == language.English ? System.Globalization.CultureInfo.InvariantCulture.DateTimeFormat.GetMonthName((startingmonth - 1) % 12 + 1) : clsLanguage.monthnameHindi[(startingmonth - 1) % 12];
                     Label cllMonth1 = new Label
                     {
                         Text = monthnameloc,

@@ -58,7 +58,7 @@ namespace birthData.Pages
             listViewm.IsVisible = true;
             if (!string.IsNullOrEmpty(ent1.Text))
             {
-                listViewm.ItemsSource = obMalename.Where(x => x.engcharacter.ToUpper().StartsWith(ent1.Text.ToUpper())).ToList();
+                listViewm.ItemsSource = obMalename.Where(x => ent1.Text.ToUpper().StartsWith(x.engcharacter.ToUpper())).ToList();
 
             }
             else
@@ -72,7 +72,7 @@ namespace birthData.Pages
             listViewf.IsVisible = true;
             if (!string.IsNullOrEmpty(ent2.Text))
             {
-                listViewf.ItemsSource = obFemalename.Where(x => x.engcharacter.ToUpper().StartsWith(ent2.Text.ToUpper())).ToList();
+                listViewf.ItemsSource = obFemalename.Where(x => ent2.Text.ToUpper().StartsWith(x.engcharacter.ToUpper())).ToList();
 
             }
             else

@@ -46,11 +46,11 @@ namespace birthData.Pages {
             var moon = lst.FirstOrDefault(x => x["Planets"].Contains("2"));
             var sun = lst.FirstOrDefault(x => x["Planets"].Contains("1"));
             if (clsAppSettings.ChartStyle == chartstyle.North) {
-                NorthChartSudarshan clsNorth = new NorthChartSudarshan(lst, Convert.ToInt32(la["Rashi"]) + 1, chartinfo, false, h, h, clsGen.Tooltype.lagnachart, islagna: true);
+                NorthChartSudarshan clsNorth = new NorthChartSudarshan(lst, Convert.ToInt32(la["Rashi"]) + 1, chartinfo, false, h, h, clsGen.Tooltype.lagnachart, PlotAsc: true);
                 gridLagnaChart.Children.Add(clsNorth);
             }
             else if (clsAppSettings.ChartStyle == chartstyle.South) {
-                SouthChart clsNorth = new SouthChart(lst, chartinfo, clsGen.Tooltype.lagnachart, islagna: true);
+                SouthChart clsNorth = new SouthChart(lst, chartinfo, clsGen.Tooltype.lagnachart);
                 gridLagnaChart.Children.Add(clsNorth);
             }
             else if (clsAppSettings.ChartStyle == chartstyle.Bangla) {

@@ -8,6 +8,7 @@ using Xamarin.Essentials;
 
 using Xamarin.Forms.PlatformConfiguration;
 using Xamarin.Forms.PlatformConfiguration.iOSSpecific;
+using Application = Xamarin.Forms.Application;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using birthData.Models;
@@ -35,7 +36,7 @@ namespace birthData.Pages
                 await Task.Delay(200);
                 if (Application.Current.Properties.ContainsKey("bd"))
                 {
-                    bd = (birthdata)Application.Current.Properties["bd"];
+                    bd = JsonConvert.DeserializeObject<birthdata>(Application.Current.Properties["bd"].ToString());
                     var jsonobj = JsonConvert.SerializeObject(setbdShortVal());
                     string jsonstr = ApiService.PostApijson("horo/getPP", jsonobj);
                     Application.Current.Properties["ppResult"] = jsonstr;
@@ -65,7 +66,7 @@ namespace birthData.Pages
 
                     for (int i = 0; i < test.Count; i++)
                     {
-                        dynamic testvar = Newtonsoft.Json.Linq.JObject.Parse(test[i].ToString());
+                        JObject testvar = Newtonsoft.Json.Linq.JObject.Parse(test[i].ToString());
                         
                         if (testvar == null)
                         {

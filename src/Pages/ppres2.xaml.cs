@@ -31,7 +31,7 @@ namespace birthData.Pages
                 // Asc, Sun, Moo… row labels.
                 for (int i = 0; i < jsonResponse.Count; i++)
                 {
-                    dynamic csResult = JObject.Parse(jsonResponse[i].ToString());
+                    JObject csResult = JObject.Parse(jsonResponse[i].ToString());
 
                     if (csResult == null) return;
 

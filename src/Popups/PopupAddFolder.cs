@@ -41,6 +41,7 @@ namespace birthData.Popups
         void Cancel_Click(object sender, EventArgs e)
         {
             save = false;
+            taskCompletionSource.SetResult("Cancel");
             PopupNavigation.Instance.PopAsync(true);
         }
 

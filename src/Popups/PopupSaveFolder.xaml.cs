@@ -25,7 +25,7 @@ namespace birthData.Popups
         {
             InitializeComponent();
             this.BindingContext = this;
-            folderpath = clsAPIbirthdatamethods.birthdatafile;
+            folderpath = clsAPIbirthdatamethods.userdataFolder;
             taskCompletionSource = new TaskCompletionSource<string>();
             jsonlogincredential = JsonConvert.SerializeObject(App.userdet);
             if(clsGen.FolderCategory == null || clsGen.FolderCategory.Count <= 0)

@@ -178,6 +178,12 @@ namespace Xamarin.Essentials
         public CompassData Reading { get; }
     }
 
+    public class FeatureNotSupportedException : NotSupportedException
+    {
+        public FeatureNotSupportedException() { }
+        public FeatureNotSupportedException(string message) : base(message) { }
+    }
+
     public static class Compass
     {
         public static event EventHandler<CompassChangedEventArgs> ReadingChanged;

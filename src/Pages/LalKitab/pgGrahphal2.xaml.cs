@@ -46,7 +46,7 @@ namespace birthData.Pages.LalKitab
             Dictionary<string, string> kvp;
             if (Gen_Classes.clsGen.CheckPropertiesContains("allPrediction") == false)
             {
-                var result = clsApi.PostApijson("Pred/getLalkitabPred?lang=" + Convert.ToInt32(clsAppSettings.DefaultLanguage).ToString(), Newtonsoft.Json.JsonConvert.SerializeObject(bd), strurl: "http://predictions.example/");
+                var result = clsApi.PostApijson("Pred/getLalkitabPred?lang=" + Convert.ToInt32(clsAppSettings.DefaultLanguage).ToString(), Newtonsoft.Json.JsonConvert.SerializeObject(bd), rooturl: "http://predictions.example/");
                 Dictionary<string, string> dicallpredict = JsonConvert.DeserializeObject<Dictionary<string, string>>(result);
                 allpred = dicallpredict["allPrediction"];
                 string combinationPrediction = dicallpredict["combinationPrediction"];

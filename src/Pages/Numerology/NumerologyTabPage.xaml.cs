@@ -72,6 +72,8 @@ namespace birthData.Pages.Numerology
                 numero.Date = popup.dd;
                 numero.Month = popup.mm;
                 numero.Year = popup.yy;
+                numero.Name = popup.name;
+                numero.gender = popup.gender;
                 Application.Current.Properties["NumerologyInput"] = numero;
                 reloadCurrentPage();
 
@@ -82,15 +84,15 @@ namespace birthData.Pages.Numerology
         {
          
 
+            Application.Current.Properties.Remove("Prediction");
+            Application.Current.Properties.Remove("DailyPrediction");
+            clsNumerology.getnumPRedictionres();
             if (currentpageindex == 0)
             {
                 pg1.appearPage();
             }
             else
             {
-                Application.Current.Properties.Remove("Prediction");
-                Application.Current.Properties.Remove("DailyPrediction");
-                clsNumerology.getnumPRedictionres();
                 if (currentpageindex == 3)
                 {
                     pg4.appearPage();

@@ -67,6 +67,8 @@ namespace birthData.Pages.Numerology
 
                 var q2 = data.Where(x => x.id.Contains("qd")).ToList();
 
+                lbltext.Text = "";
+                lbltextdraw.Text = "";
                 q1.ForEach(x => lbltext.Text = lbltext.Text + x.prediction + "\n");
 
                 q2.ForEach(x => lbltextdraw.Text = lbltextdraw.Text + x.prediction + "\n");

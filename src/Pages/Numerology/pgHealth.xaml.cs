@@ -64,6 +64,7 @@ namespace birthData.Pages.Numerology
 				lblh.Text = clsLanguage.getLanguageString("Health");
 				var obj = (bdshort)Application.Current.Properties["NumerologyInput"];
 				var list = JsonConvert.DeserializeObject<List<clsnumprediction>>(prediction).Where(x=>x.id.Contains("health")).ToList();
+                lbltext.Text = "";
                 list.ForEach(x => { lbltext.Text += x.prediction + "\n"; });
             }
 			catch(Exception ex)

@@ -60,6 +60,7 @@ namespace birthData.Pages.Numerology
             {
                 lblh.Text = clsLanguage.getLanguageString("Vocation");
                 bdshort data1 = (bdshort)Application.Current.Properties["NumerologyInput"];
+                lbltext.Text = "";
                 JsonConvert.DeserializeObject<List<clsnumprediction>>(data).Where(x => x.id.Contains("vocation")).ToList().ForEach(x => lbltext.Text += x.prediction + "\n");
                
 

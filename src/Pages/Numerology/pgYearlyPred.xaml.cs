@@ -39,7 +39,7 @@ namespace birthData.Pages.Numerology
             }
             catch (Exception)
             {
-                clsNumerology.getnumPRedictionres();
+                AstroClasses.clsPredictions.getDailyPredictionres();
             }
             try
             {

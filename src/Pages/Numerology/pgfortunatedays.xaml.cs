@@ -76,6 +76,7 @@ namespace birthData.Pages.Numerology
 
                 var luckycolors = data.Where(x => x.id.Contains("luckycolors")).ToList();
                 var importantyears = data.Where(x => x.id.Contains("importantyears")).ToList();
+                lbltextnum.Text = lbltext.Text = lbltextcolor.Text = lbltextyears.Text = "";
                 data.Where(x => x.id.Contains("luckyjewelsandstones")).ToList().ForEach(x =>
                 {
 

@@ -56,6 +56,7 @@ namespace birthData.Pages.Numerology
                 lblh.Text = clsLanguage.getLanguageString("Marriage & Friends");
                 var bd = (bdshort)Application.Current.Properties["NumerologyInput"];
                 var predictionsdaily = JsonConvert.DeserializeObject<List<clsnumprediction>>(predictstring).Where(x => x.id.Contains("marriageandfriends"));
+                lbltext.Text = "";
                 predictionsdaily.ToList().ForEach((item) => { lbltext.Text += item.prediction + "\n"; });
             }
             catch (Exception ex)

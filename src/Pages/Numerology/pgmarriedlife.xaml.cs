@@ -49,6 +49,7 @@ namespace birthData.Pages.Numerology {
                     predictions = list.Where(x => x.id.Contains("husband")).ToList();
                 else
                     predictions = list.Where(x => x.id.Contains("wife")).ToList();
+                lbltext.Text = "";
                 predictions.ForEach(x => { lbltext.Text += x.prediction + "\n"; });
             } catch (Exception) {
             }

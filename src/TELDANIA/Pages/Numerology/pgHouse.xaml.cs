@@ -1,3 +1,4 @@
+using birthData;
 using birthData.Gen_Classes;
 using birthData.Models;
 using birthData.Popups;

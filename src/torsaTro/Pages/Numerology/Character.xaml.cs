@@ -3,6 +3,7 @@ using System.Linq;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Newtonsoft.Json;
+using birthData.Gen_Classes;
 
 namespace birthData.Pages.Numerology
 {
@@ -56,6 +57,7 @@ namespace birthData.Pages.Numerology
             if (item.Date[0].ToString() == "0")
                 item.Date = item.Date.Replace("0", "");
             var predictions = JsonConvert.DeserializeObject<System.Collections.Generic.List<Models.clsnumprediction>>(result).Where(x => x.id == "character" + item.Date).ToList();
+            lbltext.Text = "";
             predictions.ForEach(x =>
             {
                 lbltext.Text = lbltext.Text + x.prediction + "\n";

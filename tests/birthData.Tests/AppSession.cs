@@ -1,0 +1,65 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using birthData.Host;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace birthData.Tests
+{
+    /// <summary>The ApiServer stand-in, started once in this process on the ports tests/run.sh names.</summary>
+    public static class Server
+    {
+        public static readonly List<string> Mails = new List<string>();
+        private static bool started;
+
+        public static void Ensure()
+        {
+            if (started) return;
+            started = true;
+            ApiServer.Store.FilePath = Path.Combine(Path.GetTempPath(), "birthdata-tests-" + Guid.NewGuid().ToString("N") + ".json");
+            ApiServer.Program.Log = TextWriter.Null;
+            ApiServer.Smtp.MailReceived += mail => { lock (Mails) Mails.Add(mail); };
+            ApiServer.Program.Start(
+                int.Parse(Environment.GetEnvironmentVariable("API_PORT") ?? "18787"),
+                int.Parse(Environment.GetEnvironmentVariable("SMTP_PORT") ?? "587"),
+                Environment.GetEnvironmentVariable("SSL_CERT_FILE") ?? Path.Combine(Path.GetTempPath(), "apiserver-ca.pem"));
+        }
+    }
+
+    /// <summary>A user at the stand-in phone: the app started from its start, as the host starts it.</summary>
+    public class AppSession
+    {
+        public Phone Phone { get; }
+        public List<string> Printed { get; } = new List<string>();
+
+        public AppSession()
+        {
+            Server.Ensure();
+            Environment.SetEnvironmentVariable("BIRTHDATA_HOME", Path.Combine(Path.GetTempPath(), "birthdata-phone-" + Guid.NewGuid().ToString("N")));
+            Gen_Classes.clsGen.isUserLogin = false;
+            App.userdet = null;
+            Phone.Output = line => { lock (Printed) Printed.Add(line); };
+            Phone = Phone.Start();
+        }
+
+        public string Screen => Phone.Screen();
+
+        /// <summary>Runs commands in order and returns the screen after the last.</summary>
+        public string Do(params string[] commands)
+        {
+            foreach (var command in commands)
+            {
+                Phone.Screen();
+                Phone.Do(command);
+            }
+            return Phone.Screen();
+        }
+
+        public string Page => Phone.TopPage()?.GetType().Name;
+
+        public bool Toasted(string text) => Printed.Any(p => p.StartsWith("[toast]") && p.Contains(text));
+    }
+}
