@@ -111,27 +111,30 @@ namespace birthData.Host
         {
             var parts = (line ?? "").Trim().Split(new[] { ' ' }, 3);
             var verb = parts[0].ToLowerInvariant();
-            try
+            var what = parts.Length > 1 ? parts[1] : null;
+            var rest = parts.Length > 2 ? parts[2] : "";
+            if (what == null && verb != "" && verb != "quit" && verb != "back") verb = "?";
+            switch (verb)
             {
-                switch (verb)
-                {
-                    case "": break;
-                    case "quit": return false;
-                    case "back": Loop.Invoke(Back); break;
-                    case "tap": Loop.Invoke(() => Tap(parts.Length > 2 ? parts[1] + " " + parts[2] : parts[1])); break;
-                    case "type": Loop.Invoke(() => Type(parts[1], parts.Length > 2 ? parts[2] : "")); break;
-                    case "pick": Loop.Invoke(() => Pick(parts[1], parts.Length > 2 ? parts[2] : "")); break;
-                    case "heading": Loop.Invoke(() => Xamarin.Essentials.Compass.OnReading(double.Parse(parts[1], CultureInfo.InvariantCulture))); break;
-                    default: Print("commands: tap NAME|N, type NAME|N TEXT, pick NAME|N ITEM, back, quit"); break;
-                }
-            }
-            catch (IndexOutOfRangeException)
-            {
-                Print("commands: tap NAME|N, type NAME|N TEXT, pick NAME|N ITEM, back, quit");
+                case "": break;
+                case "quit": return false;
+                case "back": Run(Back); break;
+                case "tap": Run(() => Tap(parts.Length > 2 ? what + " " + rest : what)); break;
+                case "type": Run(() => Type(what, rest)); break;
+                case "pick": Run(() => Pick(what, rest)); break;
+                case "heading": Run(() => Xamarin.Essentials.Compass.OnReading(double.Parse(what, CultureInfo.InvariantCulture))); break;
+                default: Print("commands: tap NAME|N, type NAME|N TEXT, pick NAME|N ITEM, back, heading DEG, quit"); break;
             }
             Settle();
             return !Closed;
         }
+
+        /// <summary>Runs a command on the main thread; a command that names nothing says so.</summary>
+        private void Run(Action command) => Loop.Invoke(() =>
+        {
+            try { command(); }
+            catch (Exception ex) when (ex is ArgumentException || ex is FormatException || ex is InvalidOperationException) { Print("[phone] " + ex.Message); }
+        });
 
         private void Back()
         {
@@ -158,6 +161,8 @@ namespace birthData.Host
                 if (NameOf(element) == key) return element;
             foreach (var item in ToolbarItems(page))
                 if (item.Text == key) return item;
+            foreach (var element in Walk(page))
+                if ((element as Button)?.Text == key || (element is Label label && label.Text == key && Tappable(label))) return element;
             throw new ArgumentException("nothing named " + key);
         }
 

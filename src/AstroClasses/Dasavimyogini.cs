@@ -130,7 +130,7 @@ namespace AstroClass
         {
             const double yearDays = 365.25;
             moonNakshatra(out int nak, out double passed);
-            int first = (nak + 1 + 3 - 1) % 8;
+            int first = (nak + 3) % 8; // (nakshatra number + 3) mod 8, remainder 1 = Mangala
 
             KD_yMaha = new string[31, 2];
             KD_yANTAR = new string[31, 8, 2];

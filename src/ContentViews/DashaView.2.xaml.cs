@@ -424,7 +424,7 @@ namespace birthData.ContentViews
                 currentPlottedDasha = 2;
             }
 
-            searchbyDate(Convert.ToDateTime(df.StartDt).AddHours(1));
+            searchbyDate(clsGen.converttoDatetime(df.StartDt).AddHours(1));
         }
 
         private void searchCombinational(object sender, EventArgs e)

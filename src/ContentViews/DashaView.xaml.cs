@@ -10,6 +10,158 @@ namespace birthData.ContentViews
 {
     public partial class DashaView : ContentView
     {
+        Gen_Classes.clsSignificators significations = new Gen_Classes.clsSignificators();
+        Popups.popupDashaSearch popup;
+        Dictionary<string, string> dictsignification;
+        Models.birthdata bd;
+        public int rotate = 0;
+
+        int indexDasha = 0;
+        int mdindex = 0, antrindex = 0, pantarindex = 0, sookshmantr = 0;
+        int currentPlottedDasha;
+        int clickedPlanetIndex;
+
+        string[,] mahaDasha;
+        string[,,] antarDasha;
+        string[,,,] pratyantarDasha;
+        string[,,,,] sookshamDasha;
+        int[] DashaPlSeq;
+        string[] PlNames;
+
+        List<BoxView> lstboxview = new List<BoxView>();
+        List<Dictionary<string, string>> lst = new List<Dictionary<string, string>>();
+        string[] lblnames = { "MD", "AD", "PD", "SD", "Start", "End" };
+
+        public DashaView()
+        {
+            InitializeComponent();
+            getDashaResult();
+            PlotCurrentDasha();
+        }
+
+        private void getDashaResult()
+        {
+            AstroClass.Dasavimyogini dasha = new AstroClass.Dasavimyogini(AstroClasses.clsAstroCalc.pp, AstroClasses.clsAstroCalc.ppF2, AstroClasses.clsAstroCalc.varga, AstroClasses.clsAstroCalc.currentBirthdta.Date, AstroClasses.clsAstroCalc.currentBirthdta.Month, AstroClasses.clsAstroCalc.currentBirthdta.Year, AstroClasses.clsAstroCalc.pp[3]);
+            bd = AstroClasses.clsAstroCalc.currentBirthdta;
+            dasha.KD_Vimshottari(false, false);
+            mahaDasha = dasha.kd_Maha;
+            antarDasha = dasha.kd_ANTAR;
+            pratyantarDasha = dasha.kd_Pratya;
+            sookshamDasha = dasha.kd_Sooksh;
+
+            DashaPlSeq = AstroClass.Dasavimyogini.PlanetSeq;
+            PlNames = AstroClasses.clsAstroCalc.getPlanetNames(true);
+            lst = AstroClasses.clsAstroCalc.lagnachart;
+            getSignifications();
+
+            Application.Current.Properties["MahaDasha"] = Newtonsoft.Json.JsonConvert.SerializeObject(mahaDasha);
+            Application.Current.Properties["AntarDasha"] = Newtonsoft.Json.JsonConvert.SerializeObject(antarDasha);
+            Application.Current.Properties["PratyantarDasha"] = Newtonsoft.Json.JsonConvert.SerializeObject(pratyantarDasha);
+            Application.Current.Properties["SookshamDasha"] = Newtonsoft.Json.JsonConvert.SerializeObject(sookshamDasha);
+        }
+
+        private void getSignifications()
+        {
+            dictsignification = new Dictionary<string, string>();
+            for (int i = 0; i < 10; i++)
+            {
+                dictsignification.Add(i.ToString(), string.Join(",", clsSignificators.getSignificationPL(i, lst, rotate, false)));
+            }
+        }
+
+        private void setHeading(int no)
+        {
+            tb.Text = (clsLanguage.getLanguageString("Vimshottari") + " ");
+            if (no == 1)
+                tb.Text += clsLanguage.getLanguageString("Maha");
+            else if (no == 2)
+                tb.Text += clsLanguage.getLanguageString("Antar");
+            else if (no == 3)
+                tb.Text += clsLanguage.getLanguageString("Pratyantar");
+            else
+                tb.Text += clsLanguage.getLanguageString("Sooksham");
+
+            tb.Text += " " + clsLanguage.getLanguageString("Dasha");
+        }
+
+        private void CollapsedAllCol()
+        {
+            colAD.Width = colPD.Width = colSD.Width = 0;
+            lblHAD.IsVisible = lblHPD.IsVisible = lblHSD.IsVisible = false;
+        }
+
+        private int getDashaPLName(int index)
+        {
+            return DashaPlSeq[index];
+        }
+
+        void reInitialzevales()
+        {
+            mdindex = 0;
+            antrindex = 0;
+            pantarindex = 0;
+            sookshmantr = 0;
+            currentPlottedDasha = -1;
+            clickedPlanetIndex = -1;
+        }
+
+        private void PlotCurrentDasha()
+        {
+            clearAllTextBoxes();
+            CollapsedAllCol();
+            setHeading(3);
+
+            DateTime baseDate = DateTime.Now;
+            clearAllRectangle();
+
+            currentPlottedDasha = 1;
+            ClearstackChilderns();
+            FindPrtyAntarDasha(new DateTime(baseDate.Year, baseDate.Month, baseDate.Day), true);
+        }
+
+        private void PlotMahaDasha()
+        {
+            reInitialzevales();
+            setHeading(1);
+            string[,] md = mahaDasha;
+            string startDate = bd.Date + "/" + bd.Month + "/" + bd.Year;
+            int count1 = md.GetLength(0);
+            for (int i = 0; i < count1 - 1; i++)
+            {
+                int index1 = getDashaPLName(Convert.ToInt16(md[i, 0]));
+                FindtbAndSetText("MD" + (i + 1), GetPlnameWithSignification(index1, "stakMD" + (i + 1)), true, true);
+                FindtbAndSetText("Start" + (i + 1), startDate);
+                string startdate = startDate;
+                startDate = Convert.ToDateTime(md[i, 1]).ToString("dd-MM-yyyy");
+                HeighlightDOB(startdate, startDate, i + 1);
+                HeighlightCurrent(startdate, startDate, i + 1);
+                FindtbAndSetText("End" + (i + 1), startDate);
+            }
+        }
+
+        private void PlotAntarDasha(int index)
+        {
+            lblHAD.IsVisible = true;
+            colAD.Width = new GridLength(65);
+            setHeading(2);
+            string[,,] ad = antarDasha;
+            int count1 = ad.GetLength(1);
+            int mdIndex = getDashaPLName(Convert.ToInt16(mahaDasha[index, 0]));
+            string startDate = index == 0 ? "-" : Convert.ToDateTime(mahaDasha[index - 1, 1]).ToString("dd-MM-yyyy");
+            for (int i = 0; i < count1; i++)
+            {
+                FindtbAndSetText("MD" + (i + 1), GetPlnameWithSignification(mdIndex, "stakMD" + (i + 1)), true, true);
+                int adIndex = getDashaPLName(Convert.ToInt16(ad[index, i, 0]));
+                FindtbAndSetText("AD" + (i + 1), GetPlnameWithSignification(adIndex, "stakAD" + (i + 1)), true, true);
+                FindtbAndSetText("Start" + (i + 1), startDate);
+                string startdate = startDate;
+                startDate = Convert.ToDateTime(ad[index, i, 1]).ToString("dd-MM-yyyy");
+                HeighlightDOB(startdate, startDate, i + 1);
+                HeighlightCurrent(startdate, startDate, i + 1);
+                FindtbAndSetText("End" + (i + 1), startDate);
+            }
+        }
+
         private void PlotPrtyAntarDasha(int index)
         {
             lblHAD.IsVisible = true;

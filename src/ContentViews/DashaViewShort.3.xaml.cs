@@ -32,7 +32,7 @@ namespace birthData.ContentViews
                 currentPlottedDasha = 2;
             }
                
-            searchbyDate(Convert.ToDateTime( d.StartDt).AddHours(1));
+            searchbyDate(clsGen.converttoDatetime( d.StartDt).AddHours(1));
 
         }
         void searchCombinational(object sender, EventArgs e)

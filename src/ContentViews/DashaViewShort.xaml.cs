@@ -86,15 +86,16 @@ namespace birthData.ContentViews
             {
                 AstroClass.Dasavimyogini dasha = new AstroClass.Dasavimyogini(clsAstroCalc.pp, clsAstroCalc.ppF2, clsAstroCalc.varga, clsAstroCalc.currentBirthdta.Date, clsAstroCalc.currentBirthdta.Month, clsAstroCalc.currentBirthdta.Year, clsAstroCalc.pp[3]);
                 bd = bdata;
+                dasha.KD_Vimshottari(false, false);
                 mahaDasha = dasha.kd_Maha;
                 antarDasha = dasha.kd_ANTAR;
                 pratyantarDasha = dasha.kd_Pratya;
                 sookshamDasha = dasha.kd_Sooksh;
 
-                Application.Current.Properties["MahaDasha"] = mahaDasha;
-                Application.Current.Properties["AntarDasha"] = antarDasha;
-                Application.Current.Properties["PratyantarDasha"] = pratyantarDasha;
-                Application.Current.Properties["SookshamDasha"] = sookshamDasha;
+                Application.Current.Properties["MahaDasha"] = JsonConvert.SerializeObject(mahaDasha);
+                Application.Current.Properties["AntarDasha"] = JsonConvert.SerializeObject(antarDasha);
+                Application.Current.Properties["PratyantarDasha"] = JsonConvert.SerializeObject(pratyantarDasha);
+                Application.Current.Properties["SookshamDasha"] = JsonConvert.SerializeObject(sookshamDasha);
             }
             PlNames = clsAstroCalc.getPlanetNames(true);
             DashaPlSeq = Dasavimyogini.PlanetSeq;

@@ -15,6 +15,13 @@ namespace birthData.ContentViews
     {
 
         List<BoxView> lstboxview = new List<BoxView>();
+        static string[] plname;
+        birthdata bd;
+        string[,] arrMahaDasha;
+        string[,,] arrAntarDasha;
+        string[,,,] arrPAntarDasha;
+        int mdindex = 0, antrindex = 0, indexDasha = 0;
+        popupDashaSearch popup;
         public static string getYogniName( int yogninum)
         {
             string[] str = new string[] { "Mangla", "Pingla", "Dhanya", "Bhramari", "Bhadrika", "Ulka", "Sidha", "Sankata" };

@@ -10,6 +10,11 @@ namespace birthData.DateTimePicker
         /// </summary>
         public int year { get; set; }
 
+        public override string ToString()
+        {
+            return year.ToString();
+        }
+
         private bool _isselected;
         /// <summary>
         /// Raises PropertyChanged so the bound button colour updates when the selection changes.

@@ -122,7 +122,7 @@ namespace birthData.Gen_Classes
                     createGroupfile(dd);
                     foreach (var item in dd)
                     {
-                        Directory.CreateDirectory(birthdatafile + "/" + item.Value);
+                        Directory.CreateDirectory(userdataFolder + "/" + item.Value);
                     }
                     clsGen.FolderCategory = dd;
                 }
@@ -176,13 +176,13 @@ namespace birthData.Gen_Classes
 
         public static  void readofflinecategory()
         {
-            if (! Directory.Exists(birthdatafile))
+            if (! Directory.Exists(userdataFolder))
             {
-                Directory.CreateDirectory(birthdatafile);
+                Directory.CreateDirectory(userdataFolder);
             }
-            if (Directory.GetDirectories(birthdatafile) == null)
+            if (Directory.GetDirectories(userdataFolder) == null)
             {
-                Directory.CreateDirectory(birthdatafile + "/Birthdata");
+                Directory.CreateDirectory(userdataFolder + "/Birthdata");
             }
             // When permission is granted, this replaces any earlier group list with the single
             // Birthdata category.

@@ -533,7 +533,7 @@ namespace birthData.Gen_Classes
 
         #region helper method
 
-        internal static string getPlnetLangwise(int index, bool retshort)
+        internal static string getPlnetLangwise(int index, bool retshort = true)
         {
             if (clsAppSettings.DefaultLanguage == language.Hindi)
             {
@@ -596,7 +596,7 @@ namespace birthData.Gen_Classes
         public static List<birthdata> getExistingbdList()
         {
             List<birthdata> gfglist = new List<birthdata>();
-            foreach (string dir in Directory.GetDirectories(clsAPIbirthdatamethods.birthdatafile))
+            foreach (string dir in Directory.GetDirectories(clsAPIbirthdatamethods.userdataFolder))
             {
                 foreach (string file in Directory.GetFiles(dir))
                 {
@@ -624,7 +624,7 @@ namespace birthData.Gen_Classes
 
         public static async Task<bool> syncData(bool synconly)
         {
-            string Folder = clsAPIbirthdatamethods.birthdatafile;
+            string Folder = clsAPIbirthdatamethods.userdataFolder;
 
             var lstExistingFiles = getExistingbdList();
             bool stop = false;
@@ -709,7 +709,7 @@ namespace birthData.Gen_Classes
 
         public static string SyncAllData()
         {
-            string[] dirs = Directory.GetDirectories(clsAPIbirthdatamethods.birthdatafile);
+            string[] dirs = Directory.GetDirectories(clsAPIbirthdatamethods.userdataFolder);
             List<birthdata> lstbds = new List<birthdata>();
             foreach (string dir in dirs)
             {
@@ -727,7 +727,7 @@ namespace birthData.Gen_Classes
 
         public static async Task<bool> getallbirthdata()
         {
-            string Folder = clsAPIbirthdatamethods.birthdatafile;
+            string Folder = clsAPIbirthdatamethods.userdataFolder;
             List<displaychanges> changes = new List<displaychanges>();
 
             var login = App.userdet;

@@ -26,6 +26,7 @@ namespace birthData.Pages
 		{
 			if(!appear)
             {
+				appear = true;
 				if(directlyopen)
                 {
 					loadloshugrid();
@@ -80,6 +81,7 @@ namespace birthData.Pages
 			{
 				name = popup.name;
 				DOB = popup.DOB;
+				numero = (bdshort)Application.Current.Properties["NumerologyInput"];
 				stk.Children.Clear();
 				lblName.Text = popup.name;
 				lblDOB.Text = popup.dd + "/" + popup.mm + "/" + popup.yy;

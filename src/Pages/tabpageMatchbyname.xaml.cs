@@ -17,6 +17,7 @@ namespace birthData.Pages
             dictres = dict;
             // Stores this page's name in the shared clsGen.CurrentPage.
             clsGen.CurrentPage = nameof(tabpageMatchbyname);
+            pgCompatibility.appear(dictres["Compatibility"]);
 
         }
         private void tabpage_PageChanged(object sender, EventArgs e)

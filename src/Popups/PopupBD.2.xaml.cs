@@ -128,7 +128,7 @@ namespace birthData.Popups
                 }
                 else if (System.IO.File.Exists(fileName))
                 {                   
-                    List<dynamic> readvals = JsonConvert.DeserializeObject<List<dynamic>>(System.IO.File.ReadAllText(fileName));
+                    List<string> readvals = JsonConvert.DeserializeObject<List<string>>(System.IO.File.ReadAllText(fileName));
                     clsAstroCalc.pp = JsonConvert.DeserializeObject<double[]>(readvals[0]);
                     clsAstroCalc.ppF2 = JsonConvert.DeserializeObject<double[]>(readvals[1]);
                     clsAstroCalc.varga = JsonConvert.DeserializeObject<int[,]>(readvals[2]);
@@ -160,8 +160,8 @@ namespace birthData.Popups
         private async void getStartupVals(birthdata bd,string fileName)
         {
             string str=clsApi.PostApijson(url: "Horo/getbasicval",
-                                           json: JsonConvert.SerializeObject(bd),
-                                           baseUrl: "https://astro.starchart.example/");
+                                           postdata: JsonConvert.SerializeObject(bd),
+                                           rooturl: "https://astro.starchart.example/");
             try
             {
                 Dictionary<string, string> readvals = JsonConvert.DeserializeObject<Dictionary<string, string>>(str);
@@ -213,6 +213,7 @@ namespace birthData.Popups
                         bd.WarTimeHour = dict["War_Hour"];
                         bd.WarTimeMin = dict["War_Minute"];
                         bd.WartimeSign = dict["war_Sign"];
+                        Application.Current.Properties["bd"] = JsonConvert.SerializeObject(bd);
                     }
                 }
             }

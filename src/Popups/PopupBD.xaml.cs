@@ -71,6 +71,7 @@ namespace birthData.Popups
 		public PopupBD(int navigationPage)
 		{
 			InitializeComponent();
+			lstviewRecent.ItemTemplate = CreateRecentItemTemplate();
 
 			BindingContext = this;
 			blnIsEasyInput = true;

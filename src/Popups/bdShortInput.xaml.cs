@@ -119,6 +119,7 @@ namespace birthData.Popups
 
         private void cancel_Click(object sender, EventArgs e)
         {
+            taskCompletionSource.TrySetResult("cancel");
             PopupNavigation.Instance.PopAsync(true);
         }
     }

@@ -107,6 +107,7 @@ namespace birthData.Popups {
         private void Cancel_Click(object sender, EventArgs e)
         {
             blnSearch = false;
+            taskCompletionSource.TrySetResult("false");
             PopupNavigation.Instance.PopAsync(true);
         }
 

@@ -103,10 +103,10 @@ namespace birthData.Pages.DashaPages
                 DashaPLNames = dasavimyogini.DashaPlanets;
                 // All four levels are cached in Application properties so other pages can read
                 // them without recomputing.
-                Application.Current.Properties["MahaDasha"] = dasavimyogini.kd_Maha;
-                Application.Current.Properties["AntarDasha"] = antarDasha;
-                Application.Current.Properties["PratyantarDasha"] = dasavimyogini.kd_Pratya;
-                Application.Current.Properties["SookshamDasha"] = dasavimyogini.kd_Sooksh;
+                Application.Current.Properties["MahaDasha"] = JsonConvert.SerializeObject(dasavimyogini.kd_Maha);
+                Application.Current.Properties["AntarDasha"] = JsonConvert.SerializeObject(antarDasha);
+                Application.Current.Properties["PratyantarDasha"] = JsonConvert.SerializeObject(dasavimyogini.kd_Pratya);
+                Application.Current.Properties["SookshamDasha"] = JsonConvert.SerializeObject(dasavimyogini.kd_Sooksh);
             }
             catch (Exception)
             {

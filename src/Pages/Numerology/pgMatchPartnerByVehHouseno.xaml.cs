@@ -120,6 +120,7 @@ namespace birthData.Pages.Numerology
             {
                 string result = popup.name;
                 string result1 = popup.DOB;
+                name = popup.name;
                 lblName.Text = popup.name;
                 lblDOB.Text = popup.dd + "/" + popup.mm + "/" + popup.yy;
                 dd = popup.dd;

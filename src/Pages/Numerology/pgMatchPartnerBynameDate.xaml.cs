@@ -217,10 +217,13 @@ namespace birthData.Pages.Numerology
             popup = new bdShortInput { appear = false, dd = numero.Date, mm = numero.Month, yy = numero.Year, name = numero.Name };
             await PopupNavigation.Instance.PushAsync(popup, true);
             
-            await popup.PopupClosedTask;
+            if (await popup.PopupClosedTask != "save") return;
+            numero.Name = popup.name; numero.Date = popup.dd; numero.Month = popup.mm; numero.Year = popup.yy;
             lblName.Text = popup.name;
             lblDOB.Text = popup.DOB;
             lblvibrationno.Text = clsNumerology.getNameNum(lblName.Text, true, false);
+            lifepathno.Text = clsNumerology.calNumberTotal(numero.Date + numero.Month + numero.Year).ToString();
+            birthno.Text = clsNumerology.calNumberTotal(numero.Date).ToString();
         }
         private void imgHome_Tapped(object sender, EventArgs e)
         {
