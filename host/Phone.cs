@@ -189,6 +189,11 @@ namespace birthData.Host
                 return;
             }
 
+            if (key == "outside" && TopPage() is Rg.Plugins.Popup.Pages.PopupPage popup)
+            {
+                popup.SendBackgroundClick();
+                return;
+            }
             var target = Find(key);
             switch (target)
             {

@@ -24,7 +24,18 @@ namespace Rg.Plugins.Popup.Pages
 
         public Animations.IPopupAnimation Animation { get; set; }
 
-        public bool HasSystemPadding { get; set; } = true;
+        /// <summary>Whether touches outside the content pass to the page beneath.</summary>
+        public bool BackgroundInputTransparent { get; set; }
+
+        public event EventHandler BackgroundClicked;
+
+        /// <summary>The platform calls this when the user taps outside the popup's content.</summary>
+        public async Task SendBackgroundClick()
+        {
+            BackgroundClicked?.Invoke(this, EventArgs.Empty);
+            if (CloseWhenBackgroundIsClicked)
+                await Services.PopupNavigation.Instance.RemovePageAsync(this);
+        }
 
     }
 }
