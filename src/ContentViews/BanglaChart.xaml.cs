@@ -15,6 +15,8 @@ namespace birthData.ContentViews
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class BanglaChart : ContentView
     {
+        public DrawImageHandler OnDrawing;
+        public delegate void DrawImageHandler(Action<byte[]> action);
         public bool useSmallFont;
         string[] arrplnts;
         public BanglaChart(List<Dictionary<string, string>> lst, string Heading = "", clsGen.Tooltype charttype = clsGen.Tooltype.lagnachart, bool smallfont = false)

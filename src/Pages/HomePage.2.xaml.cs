@@ -182,7 +182,6 @@ namespace birthData.Pages
 
 		void LoadApplicationSettings()
 		{
-			Preferences.Remove("AppSettings");
 			clsAppSettings apsettings = new clsAppSettings();
 
 			if (!Preferences.ContainsKey("AppSettings"))
@@ -199,7 +198,7 @@ namespace birthData.Pages
 				clsAppSettings.arrColor[i] = Color.FromHex(apsettings.arrcolor[i]);
 			}
 
-			pkrLang.SelectedIndex = (int)clsAppSettings.DefaultLanguage;
+			pkrLang.SelectedIndex = pkrLang.Items.IndexOf(clsAppSettings.DefaultLanguage.ToString());
 
 		}
 
@@ -341,7 +340,7 @@ namespace birthData.Pages
 
 				Device.OpenUri(new Uri(msgURL));
 			}
-			catch (Android.Content.ActivityNotFoundException ex)
+			catch (Exception ex)
 			{
 				DependencyService.Get<birthData.Interfaces.IToastMessage>().Show("Whatsapp Not Installed..");
 			}

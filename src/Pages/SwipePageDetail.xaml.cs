@@ -123,7 +123,7 @@ namespace birthData.Pages
 
             birthdata d1 = new birthdata{Date = d.Day.ToString(),Month = d.Month.ToString(),Year = d.Year.ToString(),Seconds = d.Second.ToString(),
                 Minutes = d.Minute.ToString(),Hour = d.Hour.ToString(),Lattitude = place.latitude+place.latsign,Longitude = place.longitude+place.longsign,
-                    TimeZone = place.Timezone,WarTimeHour = place.wtHour,WarTimeMin = place.wtHour,MyAPIKey=clsApi.MyAPIKey};
+                    TimeZone = place.Timezone,WarTimeHour = place.wtHour,WarTimeMin = place.wtMinute,MyAPIKey=clsApi.MyAPIKey};
 
             List<string> dat = new List<string> {
                 JsonConvert.SerializeObject(d1), JsonConvert.SerializeObject(bds), JsonConvert.SerializeObject(d) };

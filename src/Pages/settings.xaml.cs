@@ -8,11 +8,24 @@ using Plugin.Media;
 using Plugin.Media.Abstractions;
 using SkiaSharp;
 using System;
+using Newtonsoft.Json;
+using Xamarin.Essentials;
 
 namespace birthData.Pages
 {
     public partial class settings : ContentPage
     {
+        string[] arrcolor;
+
+        public settings()
+        {
+            InitializeComponent();
+            clsAppSettings apsettings = Preferences.ContainsKey("AppSettings") ? JsonConvert.DeserializeObject<clsAppSettings>(Preferences.Get("AppSettings", "")) : new clsAppSettings();
+            arrcolor = apsettings.arrcolor;
+            for (int i = 0; i < 13; i++)
+                ((BoxView)FindByName("rect" + (i + 1))).BackgroundColor = Color.FromHex(arrcolor[i]);
+        }
+
         private async void imgcolor_DownloadTapped(object sender, System.EventArgs e)
         {
             string classid = ((Image)sender).ClassId;
@@ -88,6 +101,7 @@ namespace birthData.Pages
             {
                 clsAppSettings.arrColor[i] = Color.FromHex(arrcolor[i]);
             }
+            Preferences.Set("AppSettings", JsonConvert.SerializeObject(new clsAppSettings { arrcolor = arrcolor }));
         }
     }
 }

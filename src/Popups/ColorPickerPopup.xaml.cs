@@ -24,6 +24,7 @@ namespace birthData.Popups
             taskCompletionSource = new TaskCompletionSource<string>();
         }
         public event EventHandler<Color> PickedColorChanged;
+        public Color selectedColor;
 
         public static readonly BindableProperty PickedColorProperty =
           BindableProperty.Create(

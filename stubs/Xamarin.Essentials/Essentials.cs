@@ -62,6 +62,10 @@ namespace Xamarin.Essentials
             }
         }
 
+        /// <summary>An empty sharedName is the default store, as on the phone (the app passes "").</summary>
+        public static void Set(string key, string value, string sharedName) =>
+            Set(string.IsNullOrWhiteSpace(sharedName) ? key : sharedName + "/" + key, value);
+
         public static void Remove(string key)
         {
             lock (Gate)

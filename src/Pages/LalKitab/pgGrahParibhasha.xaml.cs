@@ -65,14 +65,14 @@ namespace birthData.Pages.LalKitab
                     if (dictharmiGrah[0, 0] == "true")
                     {
                         string pl = arrplnames[Convert.ToInt32(dictharmiGrah[0, 1])];
-                        addTevaDetails("Dharmi Grah " + pl , dictratdhGrah[0, 2]);
+                        addTevaDetails("Dharmi Grah " + pl , dictharmiGrah[0, 2]);
                     }
                     string[,] dictdharmiTeva = JsonConvert.DeserializeObject<string[,]>(dharmiteva);
                     if (dictdharmiTeva[0, 0] == "true")
                     {
-                        string pl = arrplnames[Convert.ToInt32(dictratdhGrah[0, 1])];
-                        string plat = arrplnames[Convert.ToInt32(dictratdhGrah[0, 2])];
-                        addTevaDetails("Ratandh Teva" + pl + " - " + plat, dictratdhGrah[0, 3]);
+                        string pl = arrplnames[Convert.ToInt32(dictdharmiTeva[0, 1])];
+                        string plat = arrplnames[Convert.ToInt32(dictdharmiTeva[0, 2])];
+                        addTevaDetails("Dharmi Teva" + pl + " - " + plat, dictdharmiTeva[0, 3]);
                     }
                     string[,] dictmukableGrah = JsonConvert.DeserializeObject<string[,]>(mukablegrah);
                     bool bmuaklak = dictmukableGrah[0, 0] == "true";

@@ -59,7 +59,7 @@ namespace birthData.Pages.Predictions
 
 					if (dicparihar.ContainsKey("parihar"))
 					{
-						var response = dicparihar["parihar"];
+						strParihar = dicparihar["parihar"];
 					}
 					else
 					{
