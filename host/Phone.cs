@@ -26,6 +26,7 @@ namespace birthData.Host
         private readonly List<ActionSheetArguments> sheets = new List<ActionSheetArguments>();
         private readonly List<PromptArguments> prompts = new List<PromptArguments>();
         private List<object> numbered = new List<object>();
+        private string promptText;
         private Page shown;
 
         /// <summary>Sets up the platform and starts the app: clsConnectivity first, then App.</summary>
@@ -60,11 +61,34 @@ namespace birthData.Host
             {
                 new clsConnectivity();
                 phone.App = new App();
+                // a platform drops the modal pages when the app sets a new main page
+                phone.App.PropertyChanging += (s, e) =>
+                {
+                    if (e.PropertyName == nameof(Application.MainPage) && phone.App.MainPage != null)
+                        while (phone.App.MainPage.Navigation.ModalStack.Count > 0)
+                            phone.App.MainPage.Navigation.PopModalAsync(false);
+                };
                 phone.App.SendStart();
             });
             phone.Settle();
             return phone;
         }
+
+        /// <summary>Lets the app work until <paramref name="condition"/> holds or the time is up.</summary>
+        public bool Wait(Func<bool> condition, int timeoutMs = 20000)
+        {
+            var until = DateTime.UtcNow.AddMilliseconds(timeoutMs);
+            while (!condition())
+            {
+                if (DateTime.UtcNow > until) return false;
+                Loop.Pump(50, 200);
+            }
+            Settle();
+            return true;
+        }
+
+        /// <summary>The page that is up and the alerts on it: what a change of the screen is told by.</summary>
+        public string State() => TopPage()?.GetHashCode() + "/" + alerts.Count + "/" + sheets.Count + "/" + prompts.Count;
 
         public void Close()
         {
@@ -84,9 +108,19 @@ namespace birthData.Host
                 shown = top;
                 if (top != null)
                 {
-                    Loop.Invoke(() => { top.Layout(new Rectangle(0, 0, 360, 640)); top.SendAppearing(); });
+                    Loop.Invoke(() => { Enable(App.MainPage); Enable(top); top.Layout(new Rectangle(0, 0, 360, 640)); top.SendAppearing(); });
                 }
             }
+        }
+
+        private static readonly PropertyInfo PlatformEnabled = typeof(VisualElement).GetProperty("IsPlatformEnabled", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+
+        /// <summary>Marks a page and what it holds as shown by the platform (alerts wait for that).</summary>
+        private static void Enable(Element root)
+        {
+            foreach (var element in Walk(root, all: true).OfType<VisualElement>())
+                if (!(bool)PlatformEnabled.GetValue(element))
+                    PlatformEnabled.SetValue(element, true);
         }
 
         /// <summary>The page the user sees: the top modal page, else the current page of the main page.</summary>
@@ -185,7 +219,8 @@ namespace birthData.Host
             if (prompt != null && (key == prompt.Accept || key == prompt.Cancel))
             {
                 prompts.Remove(prompt);
-                prompt.SetResult(key == prompt.Accept ? (prompt.Placeholder == "\0" ? "" : prompt.InitialValue ?? "") : null);
+                prompt.SetResult(key == prompt.Accept ? promptText ?? prompt.InitialValue ?? "" : null);
+                promptText = null;
                 return;
             }
 
@@ -218,24 +253,23 @@ namespace birthData.Host
 
         private void Type(string key, string text)
         {
-            if (prompts.Count > 0 && key == "prompt") { prompts[0].InitialValue = text; return; }
+            if (prompts.Count > 0 && key == "prompt") { promptText = text; return; }
             switch (Find(key))
             {
+                case SearchBar search: search.Text = text; ((ISearchBarController)search).OnSearchButtonPressed(); return;
                 case InputView input:
                     Focus(input, true);
                     input.Text = text;
                     Focus(input, false);
                     (input as Entry)?.SendCompleted();
                     return;
-                case SearchBar search: search.Text = text; ((ISearchBarController)search).OnSearchButtonPressed(); return;
                 default: throw new ArgumentException("can't type into " + key);
             }
         }
 
         private static void Focus(VisualElement element, bool focused)
         {
-            var key = (BindablePropertyKey)typeof(VisualElement).GetField("IsFocusedPropertyKey", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
-            element.SetValueFromRenderer(key, focused);
+            element.SetValueFromRenderer(VisualElement.IsFocusedPropertyKey, focused);
         }
 
         private void Pick(string key, string item)
@@ -326,7 +360,6 @@ namespace birthData.Host
                     return null;
                 case Image image when Tappable(image): return $"[{Number(image)}] image{tag}: {image.Source}";
                 case Layout layout when name != null && Tappable(layout): return $"[{Number(layout)}] tappable{tag}";
-                case Frame frame when name != null && Tappable(frame): return $"[{Number(frame)}] tappable{tag}";
             }
             return null;
         }
@@ -383,10 +416,10 @@ namespace birthData.Host
         }
 
         /// <summary>The visible elements of a page or view, in order.</summary>
-        private static IEnumerable<Element> Walk(Element root)
+        private static IEnumerable<Element> Walk(Element root, bool all = false)
         {
             if (root == null) yield break;
-            if (root is VisualElement ve && !ve.IsVisible) yield break;
+            if (root is VisualElement ve && !ve.IsVisible && !all) yield break;
             yield return root;
             IEnumerable<Element> children;
             switch (root)
@@ -395,12 +428,12 @@ namespace birthData.Host
                 case ScrollView scroll: children = new[] { scroll.Content }; break;
                 case ContentPage page: children = new[] { page.Content }; break;
                 case ContentView view: children = new[] { view.Content }; break;
-                case Frame frame: children = new[] { frame.Content }; break;
                 case Layout layout: children = layout.Children.OfType<Element>(); break;
                 default: children = ((IElementController)root).LogicalChildren; break;
             }
+            if (all && root is IElementController controller) children = controller.LogicalChildren.Concat(children).Distinct();
             foreach (var child in children.Where(c => c != null).ToList())
-                foreach (var e in Walk(child))
+                foreach (var e in Walk(child, all))
                     yield return e;
         }
 

@@ -40,13 +40,20 @@ namespace birthData.Host
 
         public void Invoke(Action action) => queue.Add(action);
 
-        /// <summary>Runs queued work until nothing has come for <paramref name="idleMs"/>.</summary>
+        private int running;
+        public override void OperationStarted() => Interlocked.Increment(ref running);
+        public override void OperationCompleted() => Interlocked.Decrement(ref running);
+
+        /// <summary>
+        /// Runs queued work until nothing has come for <paramref name="idleMs"/>, or for longer while
+        /// an event handler of the app is still awaiting something.
+        /// </summary>
         public void Pump(int idleMs = 300, int maxMs = 30000)
         {
             Thread = Thread.CurrentThread;
             SetSynchronizationContext(this);
             var until = DateTime.UtcNow.AddMilliseconds(maxMs);
-            while (DateTime.UtcNow < until && queue.TryTake(out var work, idleMs))
+            while (DateTime.UtcNow < until && queue.TryTake(out var work, running > 0 ? 4 * idleMs : idleMs))
             {
                 try { work(); }
                 catch (Exception ex) { Crashed?.Invoke(ex); }
@@ -121,7 +128,7 @@ namespace birthData.Host
         public SizeRequest GetNativeSize(VisualElement view, double widthConstraint, double heightConstraint)
         {
             var text = (view as Label)?.Text ?? (view as Button)?.Text ?? (view as Entry)?.Text ?? "";
-            var width = Math.Max(8 * text.Length, view is Entry || view is Picker ? 100 : 0);
+            double width = Math.Max(8 * text.Length, view is Entry || view is Picker ? 100 : 0);
             if (!double.IsInfinity(widthConstraint)) width = Math.Min(width, Math.Max(widthConstraint, 0));
             return new SizeRequest(new Size(width, 20));
         }

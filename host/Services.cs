@@ -38,7 +38,7 @@ namespace birthData.Host
         public void UpdateText(string text) => Phone.Print("[loading] " + text);
     }
 
-    public class Share : IShare
+    public class ShareText : IShare
     {
         public void Share(string text) => Phone.Print("[share]\n" + text);
         public void ShareUri(string uri) => Phone.Print("[share] " + uri);
@@ -59,7 +59,7 @@ namespace birthData.Host
         public void closeApplication() => Phone.Current?.Close();
     }
 
-    public class DeleteFile : IDeleteFile
+    public class FileDeleter : IDeleteFile
     {
         public void DeleteFile(string source)
         {

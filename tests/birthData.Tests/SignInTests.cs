@@ -50,7 +50,7 @@ namespace birthData.Tests
             Assert.Equal("loginuser", app.Page);
 
             app.Do("type entPassword right", "tap btnlogin");
-            Assert.Equal("HomePage", app.Page);
+            Assert.Equal("HomeCarouselPage", app.Page);
             Assert.Contains("Meera", app.Screen);
         }
 
@@ -60,8 +60,8 @@ namespace birthData.Tests
             var app = new AppSession();
             Register(app, "Kiran", "kiran@mail.example", "old1");
             app.Do("tap Forgot Password?", "type entEmail kiran@mail.example", "tap sendotp");
-            string mail;
-            lock (Server.Mails) mail = Server.Mails.Last(m => m.Contains("kiran@mail.example"));
+            string mail = null;
+            Assert.True(app.Phone.Wait(() => { lock (Server.Mails) return (mail = Server.Mails.LastOrDefault(m => m.Contains("kiran@mail.example"))) != null; }));
             var otp = Regex.Match(mail, @"password is (\d+)").Groups[1].Value;
 
             app.Do("type entryOtp " + (otp == "1" ? "2" : "1"), "tap btnVerifyCode");
@@ -72,7 +72,7 @@ namespace birthData.Tests
             app.Do("type NewPassword new1", "type ConfirmPassword new1", "tap btnSubmit");
             Assert.True(app.Toasted("Password Changed Successfully"));
             app.Do("type entEmail kiran@mail.example", "type entPassword new1", "tap btnlogin");
-            Assert.Equal("HomePage", app.Page);
+            Assert.Equal("HomeCarouselPage", app.Page);
         }
     }
 }
