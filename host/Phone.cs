@@ -303,6 +303,7 @@ namespace birthData.Host
             if (page == null) return "(no page)";
             var multi = page as MultiPage<Page>;
             sb.AppendLine($"== {page.Title ?? page.GetType().Name} ({page.GetType().Name}) ==");
+            if (Environment.GetEnvironmentVariable("HOSTDEBUG") != null) sb.AppendLine("DEBUG main=" + App.MainPage + " nav=" + string.Join(",", App.MainPage.Navigation.NavigationStack.Select(p => p.GetType().Name)) + " modal=" + string.Join(",", App.MainPage.Navigation.ModalStack.Select(p => p.GetType().Name + "[" + string.Join("/", p.Navigation.NavigationStack.Select(q => q.GetType().Name)) + "]")));
             if (multi != null)
             {
                 sb.AppendLine("  pages: " + string.Join(" | ", multi.Children.Select(c => c == multi.CurrentPage ? "[" + (c.Title ?? c.GetType().Name) + "]" : c.Title ?? c.GetType().Name)));

@@ -90,7 +90,12 @@ namespace Rg.Plugins.Popup.Services
             public IReadOnlyList<PopupPage> PopupStack =>
                 Application.Current?.MainPage == null ? new List<PopupPage>() : Navigation.ModalStack.OfType<PopupPage>().ToList();
 
-            public Task PushAsync(PopupPage page, bool animate = true) => Navigation.PushModalAsync(page, animate);
+            /// <summary>A popup navigates through the main page: a page it pushes opens behind it.</summary>
+            public async Task PushAsync(PopupPage page, bool animate = true)
+            {
+                await Navigation.PushModalAsync(page, animate);
+                ((Xamarin.Forms.Internals.NavigationProxy)page.Navigation).Inner = Navigation;
+            }
 
             public async Task PopAsync(bool animate = true)
             {

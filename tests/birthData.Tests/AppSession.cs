@@ -45,6 +45,31 @@ namespace birthData.Tests
             Phone = Phone.Start();
         }
 
+        public static void Register(AppSession app, string name, string email, string password) =>
+            app.Do("tap btnregister", "type entName " + name, "type entEmail " + email, "type entphone 9876543210",
+                "type entpassword " + password, "tap register");
+
+        /// <summary>A new user, registered and logged in: HomePage is up.</summary>
+        public static AppSession LoggedIn(string name = "Asha")
+        {
+            var app = new AppSession();
+            var email = name.ToLowerInvariant() + Guid.NewGuid().ToString("N").Substring(0, 6) + "@mail.example";
+            Register(app, name, email, "secret");
+            app.Do("type entEmail " + email, "type entPassword secret", "tap btnlogin");
+            return app;
+        }
+
+        /// <summary>Logged in, and a birth entered in PopupBD (from the horoscope tile) and shown.</summary>
+        public static AppSession WithChart(string name = "Asha", string date = "15 8 1990", string time = "10 30")
+        {
+            var app = LoggedIn(name);
+            var d = date.Split(' ');
+            var t = time.Split(' ');
+            app.Do("tap lblhoro", "type entName " + name, "type entDate " + d[0], "type entMonth " + d[1], "type entYear " + d[2],
+                "type entHour " + t[0], "type entminutes " + t[1], "tap spShowKundli");
+            return app;
+        }
+
         public string Screen => Phone.Screen();
 
         /// <summary>Runs commands in order and returns the screen after the last.</summary>

@@ -7,19 +7,6 @@ namespace birthData.Tests
     /// <summary>The start, trial and sign-in jobs, typed at the stand-in phone.</summary>
     public class SignInTests
     {
-        public static AppSession LoggedIn(string name = "Asha")
-        {
-            var app = new AppSession();
-            var email = name.ToLowerInvariant() + System.Guid.NewGuid().ToString("N").Substring(0, 6) + "@mail.example";
-            Register(app, name, email, "secret");
-            app.Do("type entEmail " + email, "type entPassword secret", "tap btnlogin");
-            return app;
-        }
-
-        public static void Register(AppSession app, string name, string email, string password) =>
-            app.Do("tap btnregister", "type entName " + name, "type entEmail " + email, "type entphone 9876543210",
-                "type entpassword " + password, "tap register");
-
         [Fact]
         public void StartAsksForALoginBecauseTheTrialCheckRefuses()
         {
@@ -32,11 +19,11 @@ namespace birthData.Tests
         public void RegisterTellsANewUserFromAnExistingOne()
         {
             var app = new AppSession();
-            Register(app, "Ravi", "ravi@mail.example", "pass1");
+            AppSession.Register(app, "Ravi", "ravi@mail.example", "pass1");
             Assert.True(app.Toasted("Registered Succesfully"));
             Assert.Equal("loginuser", app.Page);
 
-            Register(app, "Ravi", "ravi@mail.example", "pass1");
+            AppSession.Register(app, "Ravi", "ravi@mail.example", "pass1");
             Assert.True(app.Toasted("User Already Exists"));
         }
 
@@ -44,7 +31,7 @@ namespace birthData.Tests
         public void LoginRefusesAWrongPasswordAndOpensHomeWithTheRightOne()
         {
             var app = new AppSession();
-            Register(app, "Meera", "meera@mail.example", "right");
+            AppSession.Register(app, "Meera", "meera@mail.example", "right");
             app.Do("type entEmail meera@mail.example", "type entPassword wrong", "tap btnlogin");
             Assert.True(app.Toasted("Invalid Email or Password"));
             Assert.Equal("loginuser", app.Page);
@@ -58,7 +45,7 @@ namespace birthData.Tests
         public void ForgottenPasswordIsResetWithTheMailedOtp()
         {
             var app = new AppSession();
-            Register(app, "Kiran", "kiran@mail.example", "old1");
+            AppSession.Register(app, "Kiran", "kiran@mail.example", "old1");
             app.Do("tap Forgot Password?", "type entEmail kiran@mail.example", "tap sendotp");
             string mail = null;
             Assert.True(app.Phone.Wait(() => { lock (Server.Mails) return (mail = Server.Mails.LastOrDefault(m => m.Contains("kiran@mail.example"))) != null; }));
