@@ -38,7 +38,10 @@ namespace birthData.Tests
 
             app.Do("type entPassword right", "tap btnlogin");
             Assert.Equal("HomeCarouselPage", app.Page);
-            Assert.Contains("Meera", app.Screen);
+            Assert.Contains("usrname: Meera", app.Screen);
+
+            app.Do("tap btnLogout");
+            Assert.Equal("loginuser", app.Page);
         }
 
         [Fact]
