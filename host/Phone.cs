@@ -27,7 +27,7 @@ namespace birthData.Host
         private readonly List<PromptArguments> prompts = new List<PromptArguments>();
         private List<object> numbered = new List<object>();
         private string promptText;
-        private Page shown;
+        private Page shown, shownLeaf, shownPopup;
 
         /// <summary>Sets up the platform and starts the app: clsConnectivity first, then App.</summary>
         public static Phone Start()
@@ -40,6 +40,11 @@ namespace birthData.Host
             }
             var phone = new Phone();
             Current = phone;
+            // the app's own folders (Personal, MyDocuments) lie in the phone's app folder
+            var home = Xamarin.Essentials.FileSystem.AppDataDirectory;
+            Environment.SetEnvironmentVariable("HOME", home);
+            Xamarin.Essentials.TextToSpeech.Output = Print;
+            System.IO.Directory.CreateDirectory(System.IO.Path.Combine(home, "Documents"));
             phone.Loop.Crashed += ex => Print("[app error] " + ex);
             var services = new PlatformServices(phone.Loop);
             services.UriOpened += uri => Print("[open] " + uri);
@@ -96,21 +101,50 @@ namespace birthData.Host
             Closed = true;
         }
 
-        /// <summary>Runs the app's work until it waits for the user, and shows the page that is up.</summary>
+        /// <summary>
+        /// Runs the app's work until it waits for the user, and shows the page that is up. Pages
+        /// appear and disappear as a phone shows them; popups over a page are the popup package's
+        /// own (the page beneath stays shown).
+        /// </summary>
         private void Settle()
         {
             for (var i = 0; i < 20; i++)
             {
                 Loop.Pump();
                 var top = TopPage();
-                if (top == shown) break;
-                shown?.SendDisappearing();
-                shown = top;
-                if (top != null)
+                if (top is Rg.Plugins.Popup.Pages.PopupPage && top != shownPopup)
                 {
-                    Loop.Invoke(() => { Enable(App.MainPage); Enable(top); top.Layout(new Rectangle(0, 0, 360, 640)); top.SendAppearing(); });
+                    shownPopup = top;
+                    Loop.Invoke(() => { Enable(top); top.Layout(new Rectangle(0, 0, 360, 640)); });
                 }
+                var page = BasePage();
+                var leaf = CurrentOf(page) ?? page;
+                if (page == shown && leaf == shownLeaf) break;
+                if (page == shown)
+                {
+                    // the user swiped to another page of a tabbed or carousel page
+                    shownLeaf?.SendDisappearing();
+                    shownLeaf = leaf;
+                    Loop.Invoke(() => { Enable(leaf); leaf.Layout(new Rectangle(0, 0, 360, 640)); leaf.SendAppearing(); });
+                    continue;
+                }
+                shown?.SendDisappearing();
+                shown = page;
+                shownLeaf = leaf;
+                if (page != null)
+                    Loop.Invoke(() => { Enable(App.MainPage); Enable(page); page.Layout(new Rectangle(0, 0, 360, 640)); page.SendAppearing(); });
             }
+            // views the app added meanwhile are shown and laid out too
+            foreach (var visible in new[] { shownLeaf, TopPage() }.Where(p => p != null).Distinct())
+                Loop.Invoke(() => { Enable(visible); visible.Layout(new Rectangle(0, 0, 360, 640)); });
+            Loop.Pump();
+        }
+
+        /// <summary>The topmost page that is not a popup.</summary>
+        private Page BasePage()
+        {
+            var modal = App?.MainPage?.Navigation.ModalStack.LastOrDefault(p => !(p is Rg.Plugins.Popup.Pages.PopupPage));
+            return modal != null ? Inner(modal) : App?.MainPage == null ? null : Inner(App.MainPage);
         }
 
         private static readonly PropertyInfo PlatformEnabled = typeof(VisualElement).GetProperty("IsPlatformEnabled", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
@@ -123,18 +157,17 @@ namespace birthData.Host
                     PlatformEnabled.SetValue(element, true);
         }
 
-        /// <summary>The page the user sees: the top modal page, else the current page of the main page.</summary>
-        public Page TopPage()
+        /// <summary>The page the user sees: the top modal page (a popup too), else the current page of the main page.</summary>
+        public Page TopPage() => App?.MainPage == null ? null : Inner(App.MainPage.Navigation.ModalStack.LastOrDefault() ?? App.MainPage);
+
+        private static Page Inner(Page page)
         {
-            if (App?.MainPage == null) return null;
-            var page = App.MainPage.Navigation.ModalStack.LastOrDefault() ?? App.MainPage;
             while (true)
             {
                 switch (page)
                 {
                     case NavigationPage nav when nav.CurrentPage != null: page = nav.CurrentPage; continue;
                     case MasterDetailPage md when md.Detail != null: page = md.IsPresented ? md.Master : md.Detail; continue;
-                    case MultiPage<Page> multi when multi.CurrentPage != null && !(page is TabbedPage) && !(page is CarouselPage): page = multi.CurrentPage; continue;
                 }
                 return page;
             }
@@ -191,12 +224,14 @@ namespace birthData.Host
                 throw new ArgumentException("no item " + n);
             }
             var page = TopPage();
-            foreach (var element in Walk(page))
+            var leaf = CurrentOf(page) ?? page;
+            var shownElements = new[] { page }.Concat(Walk(NavigationPage.GetTitleView(page) ?? NavigationPage.GetTitleView(leaf))).Concat(Walk(leaf)).ToList();
+            foreach (var element in shownElements)
                 if (NameOf(element) == key) return element;
-            foreach (var item in ToolbarItems(page))
+            foreach (var item in ToolbarItems(leaf))
                 if (item.Text == key) return item;
-            foreach (var element in Walk(page))
-                if ((element as Button)?.Text == key || (element is Label label && label.Text == key && Tappable(label))) return element;
+            foreach (var element in shownElements)
+                if ((element as Button)?.Text == key || (element is Label label && label.Text == key && TappableHere(label))) return element;
             throw new ArgumentException("nothing named " + key);
         }
 
@@ -229,7 +264,7 @@ namespace birthData.Host
                 popup.SendBackgroundClick();
                 return;
             }
-            var target = Find(key);
+            var target = key.Contains('/') && int.TryParse(key.Split('/')[0], out _) ? InRow(key) : Find(key);
             switch (target)
             {
                 case ToolbarItem item: item.Command?.Execute(item.CommandParameter); ((IMenuItemController)item).Activate(); return;
@@ -249,6 +284,31 @@ namespace birthData.Host
                 view = view.Parent as View;
             }
             throw new ArgumentException("can't tap " + key);
+        }
+
+        /// <summary>"N/TEXT": the button (or named or tappable view) TEXT in list row N.</summary>
+        private object InRow(string key)
+        {
+            var parts = key.Split(new[] { '/' }, 2);
+            View view;
+            switch (Find(parts[0]))
+            {
+                case ValueTuple<ListView, object> row:
+                    view = (((ITemplatedItemsView<Cell>)row.Item1).TemplatedItems[IndexOf(row.Item1.ItemsSource, row.Item2)] as ViewCell)?.View;
+                    break;
+                case ValueTuple<CollectionView, object> row:
+                    var template = row.Item1.ItemTemplate is DataTemplateSelector selector ? selector.SelectTemplate(row.Item2, row.Item1) : row.Item1.ItemTemplate;
+                    view = template?.CreateContent() as View;
+                    if (view != null) { view.BindingContext = row.Item2; view.Parent = row.Item1; }
+                    break;
+                default: throw new ArgumentException(parts[0] + " is not a list row");
+            }
+            foreach (var element in Walk(view))
+                if ((element as Button)?.Text == parts[1] || NameOf(element) == parts[1] || element.StyleId == parts[1]
+                    || (element is Label label && label.Text == parts[1] && TappableHere(label))
+                    || (element is ImageButton image && image.Source is FileImageSource file && file.File.StartsWith(parts[1])))
+                    return element;
+            throw new ArgumentException("nothing named " + parts[1] + " in row " + parts[0]);
         }
 
         private void Type(string key, string text)
@@ -286,7 +346,10 @@ namespace birthData.Host
                     return;
                 case DatePicker date: date.Date = DateTime.ParseExact(item, new[] { "dd/MM/yyyy", "d/M/yyyy", "yyyy-MM-dd" }, CultureInfo.InvariantCulture, DateTimeStyles.None); return;
                 case TimePicker time: time.Time = TimeSpan.Parse(item, CultureInfo.InvariantCulture); return;
-                case MultiPage<Page> multi: multi.CurrentPage = multi.Children.First(c => c.Title == item); return;
+                case Page multi when PagesOf(multi) != null:
+                    var child = PagesOf(multi).FirstOrDefault(c => c.Title == item) ?? throw new ArgumentException(item + " is not a page of " + key);
+                    if (multi is TabbedPage tabbed) tabbed.CurrentPage = child; else ((CarouselPage)multi).CurrentPage = (ContentPage)child;
+                    return;
                 case CarouselView carousel: carousel.Position = int.Parse(item); return;
                 default: throw new ArgumentException("can't pick in " + key);
             }
@@ -301,17 +364,19 @@ namespace birthData.Host
             numbered = new List<object>();
             var page = TopPage();
             if (page == null) return "(no page)";
-            var multi = page as MultiPage<Page>;
+            var pages = PagesOf(page);
             sb.AppendLine($"== {page.Title ?? page.GetType().Name} ({page.GetType().Name}) ==");
             if (Environment.GetEnvironmentVariable("HOSTDEBUG") != null) sb.AppendLine("DEBUG main=" + App.MainPage + " nav=" + string.Join(",", App.MainPage.Navigation.NavigationStack.Select(p => p.GetType().Name)) + " modal=" + string.Join(",", App.MainPage.Navigation.ModalStack.Select(p => p.GetType().Name + "[" + string.Join("/", p.Navigation.NavigationStack.Select(q => q.GetType().Name)) + "]")));
-            if (multi != null)
+            if (pages != null)
             {
-                sb.AppendLine("  pages: " + string.Join(" | ", multi.Children.Select(c => c == multi.CurrentPage ? "[" + (c.Title ?? c.GetType().Name) + "]" : c.Title ?? c.GetType().Name)));
-                page = multi.CurrentPage;
+                var current = CurrentOf(page);
+                sb.AppendLine($"  [{Number(page)}] pages: " + string.Join(" | ", pages.Select(c => c == current ? "[" + (c.Title ?? c.GetType().Name) + "]" : c.Title ?? c.GetType().Name)));
             }
-            foreach (var item in ToolbarItems(page))
+            var leaf = CurrentOf(page) ?? page;
+            foreach (var item in ToolbarItems(leaf))
                 sb.AppendLine($"  [{Number(item)}] toolbar: {item.Text}");
-            foreach (var element in Walk(page))
+            var title = NavigationPage.GetTitleView(page) ?? NavigationPage.GetTitleView(leaf);
+            foreach (var element in Walk(title).Concat(Walk(leaf)))
             {
                 var line = Describe(element, sb);
                 if (line != null) sb.AppendLine("  " + line);
@@ -363,6 +428,20 @@ namespace birthData.Host
                 case Layout layout when name != null && Tappable(layout): return $"[{Number(layout)}] tappable{tag}";
             }
             return null;
+        }
+
+        /// <summary>The pages of a tabbed or carousel page (null for other pages), and the one shown.</summary>
+        private static IList<Page> PagesOf(Page page) =>
+            page is TabbedPage tabbed ? tabbed.Children.Cast<Page>().ToList() : page is CarouselPage carousel ? carousel.Children.Cast<Page>().ToList() : null;
+
+        private static Page CurrentOf(Page page) =>
+            page is TabbedPage tabbed ? tabbed.CurrentPage : page is CarouselPage carousel ? carousel.CurrentPage : null;
+
+        private static bool TappableHere(View view)
+        {
+            for (var v = view; v != null; v = v.Parent as View)
+                if (Tappable(v)) return true;
+            return false;
         }
 
         private static bool Tappable(View view) => view.GestureRecognizers.OfType<TapGestureRecognizer>().Any();

@@ -19,11 +19,11 @@ namespace birthData.Host
     /// <summary>The phone's main thread: one queue of work, run by whoever pumps it.</summary>
     public class MainLoop : SynchronizationContext
     {
-        private readonly BlockingCollection<Action> queue = new BlockingCollection<Action>();
+        private readonly BlockingCollection<(Action Work, bool Background)> queue = new BlockingCollection<(Action, bool)>();
         public Thread Thread { get; private set; } = Thread.CurrentThread;
         public event Action<Exception> Crashed;
 
-        public override void Post(SendOrPostCallback d, object state) => queue.Add(() => d(state));
+        public override void Post(SendOrPostCallback d, object state) => queue.Add((() => d(state), false));
 
         public override void Send(SendOrPostCallback d, object state)
         {
@@ -32,31 +32,39 @@ namespace birthData.Host
             {
                 using (var done = new ManualResetEventSlim())
                 {
-                    queue.Add(() => { try { d(state); } finally { done.Set(); } });
+                    queue.Add((() => { try { d(state); } finally { done.Set(); } }, false));
                     done.Wait();
                 }
             }
         }
 
-        public void Invoke(Action action) => queue.Add(action);
+        public void Invoke(Action action) => queue.Add((action, false));
+
+        /// <summary>Work that comes by itself (timer ticks, animation frames): it runs, but is not the app working.</summary>
+        public void Tick(Action action) => queue.Add((action, true));
 
         private int running;
         public override void OperationStarted() => Interlocked.Increment(ref running);
         public override void OperationCompleted() => Interlocked.Decrement(ref running);
 
         /// <summary>
-        /// Runs queued work until nothing has come for <paramref name="idleMs"/>, or for longer while
-        /// an event handler of the app is still awaiting something.
+        /// Runs queued work until the app has done nothing for <paramref name="idleMs"/>, or for longer
+        /// while an event handler of the app is still awaiting something.
         /// </summary>
         public void Pump(int idleMs = 300, int maxMs = 30000)
         {
             Thread = Thread.CurrentThread;
             SetSynchronizationContext(this);
             var until = DateTime.UtcNow.AddMilliseconds(maxMs);
-            while (DateTime.UtcNow < until && queue.TryTake(out var work, running > 0 ? 4 * idleMs : idleMs))
+            var idleUntil = DateTime.UtcNow.AddMilliseconds(running > 0 ? 4 * idleMs : idleMs);
+            while (DateTime.UtcNow < until && DateTime.UtcNow < idleUntil)
             {
-                try { work(); }
+                var wait = (int)Math.Max(0, (idleUntil - DateTime.UtcNow).TotalMilliseconds);
+                if (!queue.TryTake(out var item, wait)) break;
+                try { item.Work(); }
                 catch (Exception ex) { Crashed?.Invoke(ex); }
+                if (!item.Background)
+                    idleUntil = DateTime.UtcNow.AddMilliseconds(running > 0 ? 4 * idleMs : idleMs);
             }
         }
     }
@@ -74,7 +82,7 @@ namespace birthData.Host
         public string RuntimePlatform => Device.Android;
 
         public void BeginInvokeOnMainThread(Action action) => loop.Invoke(action);
-        public Ticker CreateTicker() => new HostTicker();
+        public Ticker CreateTicker() => new HostTicker(loop);
         public Assembly[] GetAssemblies() => AppDomain.CurrentDomain.GetAssemblies();
 
         public string GetHash(string input)
@@ -113,13 +121,20 @@ namespace birthData.Host
 
         public void OpenUriAction(Uri uri) => UriOpened?.Invoke(uri);
 
+        /// <summary>Calls back on the main thread every interval (at most once a frame) until it answers false.</summary>
         public void StartTimer(TimeSpan interval, Func<bool> callback)
         {
+            var period = TimeSpan.FromMilliseconds(Math.Max(16, interval.TotalMilliseconds));
             Timer timer = null;
-            timer = new Timer(_ => loop.Invoke(() =>
+            var stopped = false;
+            timer = new Timer(_ => loop.Tick(() =>
             {
-                if (!callback()) timer.Dispose();
-            }), null, interval, interval);
+                if (!stopped && !callback())
+                {
+                    stopped = true;
+                    timer.Dispose();
+                }
+            }), null, period, period);
         }
 
         public void QuitApplication() => Quit?.Invoke();
@@ -133,10 +148,21 @@ namespace birthData.Host
             return new SizeRequest(new Size(width, 20));
         }
 
+        /// <summary>Animation frames, about every 16 ms, on the main thread.</summary>
         private class HostTicker : Ticker
         {
-            protected override void EnableTimer() { }
-            protected override void DisableTimer() { }
+            private readonly MainLoop loop;
+            private Timer timer;
+
+            public HostTicker(MainLoop loop) => this.loop = loop;
+
+            protected override void EnableTimer() => timer = new Timer(_ => loop.Tick(() => SendSignals()), null, 16, 16);
+
+            protected override void DisableTimer()
+            {
+                timer?.Dispose();
+                timer = null;
+            }
         }
     }
 

@@ -3521,7 +3521,7 @@ namespace birthData.AstroClasses
             dasalg[104, 9] = 6;
             dasalg[104, 10] = 8;
             dasalg[104, 11] = 4;
-            dasalg[104, 12] = 10;
+            dasalg[104, 12] = 12;
             dasalg[105, 1] = 12;
             dasalg[105, 2] = 2;
             dasalg[105, 3] = 4;

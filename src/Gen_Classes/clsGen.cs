@@ -417,55 +417,55 @@ namespace birthData.Gen_Classes
 
             if (planetName.StartsWith("ASC") || planetName.StartsWith("AS") || planetName.Equals("0"))
             {
-                return clsAppSettings.pl1;
+                return clsAppSettings.arrColor[0];
             }
             else if (planetName.StartsWith("SUN") || planetName.StartsWith("SU") || planetName.Equals("1"))
             {
-                return clsAppSettings.pl2;
+                return clsAppSettings.arrColor[1];
             }
             else if (planetName.StartsWith("MOO") || planetName.StartsWith("MO") || planetName.Equals("2"))
             {
-                return clsAppSettings.pl3;
+                return clsAppSettings.arrColor[2];
             }
             else if (planetName.StartsWith("MAR") || planetName.StartsWith("MA") || planetName.Equals("3"))
             {
-                return clsAppSettings.pl9;
+                return clsAppSettings.arrColor[3];
             }
             else if (planetName.StartsWith("MER") || planetName.StartsWith("ME") || planetName.Equals("4"))
             {
-                return clsAppSettings.pl5;
+                return clsAppSettings.arrColor[4];
             }
             else if (planetName.StartsWith("JUP") || planetName.StartsWith("JU") || planetName.Equals("5"))
             {
-                return clsAppSettings.pl6;
+                return clsAppSettings.arrColor[5];
             }
             else if (planetName.StartsWith("VEN") || planetName.StartsWith("VE") || planetName.Equals("6"))
             {
-                return clsAppSettings.pl7;
+                return clsAppSettings.arrColor[6];
             }
             else if (planetName.StartsWith("SAT") || planetName.StartsWith("SA") || planetName.Equals("7"))
             {
-                return clsAppSettings.pl8;
+                return clsAppSettings.arrColor[7];
             }
             else if (planetName.StartsWith("RAH") || planetName.StartsWith("RA") || planetName.Equals("8"))
             {
-                return clsAppSettings.pl9;
+                return clsAppSettings.arrColor[8];
             }
             else if (planetName.StartsWith("KET") || planetName.StartsWith("KE") || planetName.Equals("9"))
             {
-                return clsAppSettings.pl10;
+                return clsAppSettings.arrColor[9];
             }
             else if (planetName.StartsWith("URA") || planetName.StartsWith("UR") || planetName.Equals("10"))
             {
-                return clsAppSettings.pl11;
+                return clsAppSettings.arrColor[10];
             }
             else if (planetName.StartsWith("NEP") || planetName.StartsWith("NE") || planetName.Equals("11"))
             {
-                return clsAppSettings.pl12;
+                return clsAppSettings.arrColor[11];
             }
             else if (planetName.StartsWith("PLU") || planetName.StartsWith("PL") || planetName.Equals("12"))
             {
-                return clsAppSettings.pl13;
+                return clsAppSettings.arrColor[12];
             }
             return Color.Black;
         }
@@ -478,55 +478,55 @@ namespace birthData.Gen_Classes
 
             if (planetName.StartsWith("ASC") || planetName.StartsWith("AS") || planetName.Equals("0"))
             {
-                return clsAppSettings.pl1;
+                return clsAppSettings.arrColor[0];
             }
             else if (planetName.StartsWith("SUN") || planetName.StartsWith("SU") || planetName.Equals("1"))
             {
-                return clsAppSettings.pl2;
+                return clsAppSettings.arrColor[1];
             }
             else if (planetName.StartsWith("MOO") || planetName.StartsWith("MO") || planetName.Equals("2"))
             {
-                return clsAppSettings.pl3;
+                return clsAppSettings.arrColor[2];
             }
             else if (planetName.StartsWith("MAR") || planetName.StartsWith("MA") || planetName.Equals("3"))
             {
-                return clsAppSettings.pl9;
+                return clsAppSettings.arrColor[3];
             }
             else if (planetName.StartsWith("MER") || planetName.StartsWith("ME") || planetName.Equals("4"))
             {
-                return clsAppSettings.pl5;
+                return clsAppSettings.arrColor[4];
             }
             else if (planetName.StartsWith("JUP") || planetName.StartsWith("JU") || planetName.Equals("5"))
             {
-                return clsAppSettings.pl6;
+                return clsAppSettings.arrColor[5];
             }
             else if (planetName.StartsWith("VEN") || planetName.StartsWith("VE") || planetName.Equals("6"))
             {
-                return clsAppSettings.pl7;
+                return clsAppSettings.arrColor[6];
             }
             else if (planetName.StartsWith("SAT") || planetName.StartsWith("SA") || planetName.Equals("7"))
             {
-                return clsAppSettings.pl8;
+                return clsAppSettings.arrColor[7];
             }
             else if (planetName.StartsWith("RAH") || planetName.StartsWith("RA") || planetName.Equals("8"))
             {
-                return clsAppSettings.pl9;
+                return clsAppSettings.arrColor[8];
             }
             else if (planetName.StartsWith("KET") || planetName.StartsWith("KE") || planetName.Equals("9"))
             {
-                return clsAppSettings.pl10;
+                return clsAppSettings.arrColor[9];
             }
             else if (planetName.StartsWith("URA") || planetName.StartsWith("UR") || planetName.Equals("10"))
             {
-                return clsAppSettings.pl11;
+                return clsAppSettings.arrColor[10];
             }
             else if (planetName.StartsWith("NEP") || planetName.StartsWith("NE") || planetName.Equals("11"))
             {
-                return clsAppSettings.pl12;
+                return clsAppSettings.arrColor[11];
             }
             else if (planetName.StartsWith("PLU") || planetName.StartsWith("PL") || planetName.Equals("12"))
             {
-                return clsAppSettings.pl13;
+                return clsAppSettings.arrColor[12];
             }
             return Color.Black;
         }

@@ -183,6 +183,7 @@ namespace birthData.Pages
 
         private async void btAddNewSecond_Clicked(object sender, EventArgs e)
         {
+            index = lstSecondPerson.IndexOf(((Button)sender).CommandParameter.ToString());
             popup.blnSecondPerson = true;
             chkPopResult();
         }

@@ -196,10 +196,11 @@ namespace birthData.Pages
             item = (placeList)e.SelectedItem;
 
 
-            // The country comes from the country list's selection, not from the place record.
-            item.country = listViewCountry.SelectedItem.ToString();
+            // The country comes from the chosen country (the search bar takes its name), not from
+            // the place record.
+            item.country = searchbarCountry.Text;
 
-            item.country = listViewCountry.SelectedItem.ToString();
+            item.country = searchbarCountry.Text;
             // Both coordinates must contain a point so the Split at 235 always yields a fractional
             // part, e.g. "28" becomes "28.00".
             if (!item.latitude.Contains("."))

@@ -256,6 +256,7 @@ namespace ApiServer
                     ["Planets"] = pl.ToString(),
                     ["Rashi"] = (sign - 1).ToString(),
                     ["SignLord"] = SignLords[sign - 1].ToString(),
+                    ["RL"] = SignLords[sign - 1].ToString(), // pgSudarshanChakra reads the rashi lord as RL
                     ["Nakshatra"] = (Nakshatra(deg) - 1).ToString(),
                     ["NakshatraLord"] = NakshatraLord(deg).ToString(),
                     ["SubLord"] = SubLord(deg).ToString(),

@@ -95,26 +95,33 @@ namespace Rg.Plugins.Popup.Services
             {
                 await Navigation.PushModalAsync(page, animate);
                 ((Xamarin.Forms.Internals.NavigationProxy)page.Navigation).Inner = Navigation;
+                // as on a phone, the popup has appeared when PushAsync completes
+                page.SendAppearing();
             }
 
-            public async Task PopAsync(bool animate = true)
-            {
-                if (Navigation.ModalStack.LastOrDefault() is PopupPage)
-                    await Navigation.PopModalAsync(animate);
-            }
+            public Task PopAsync(bool animate = true) => Remove(PopupStack.LastOrDefault());
 
-            public async Task PopAllAsync(bool animate = true)
-            {
-                while (Navigation.ModalStack.LastOrDefault() is PopupPage)
-                    await Navigation.PopModalAsync(animate);
-            }
+            public Task PopAllAsync(bool animate = true) => Remove(PopupStack.ToArray());
 
-            public async Task RemovePageAsync(PopupPage page, bool animate = true)
+            public Task RemovePageAsync(PopupPage page, bool animate = true) => Remove(page);
+
+            /// <summary>
+            /// Takes popups off the modal stack wherever they stand (popups stay above the app's pages,
+            /// so a page the app pushed meanwhile stays), and tells each it has disappeared.
+            /// </summary>
+            private static async Task Remove(params PopupPage[] popups)
             {
-                if (Navigation.ModalStack.LastOrDefault() == page)
-                    await Navigation.PopModalAsync(animate);
-                else if (Navigation.ModalStack.Contains(page))
-                    Navigation.RemovePage(page);
+                var stack = Navigation.ModalStack.ToList();
+                var first = stack.FindIndex(p => popups.Contains(p));
+                if (first < 0) return;
+                var above = stack.Skip(first).ToList();
+                foreach (var _ in above)
+                    await Navigation.PopModalAsync(false);
+                foreach (var page in above)
+                {
+                    if (popups.Contains(page)) ((PopupPage)page).SendDisappearing();
+                    else await Navigation.PushModalAsync(page, false);
+                }
             }
         }
     }

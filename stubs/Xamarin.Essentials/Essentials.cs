@@ -159,11 +159,14 @@ namespace Xamarin.Essentials
                 new Locale("en", "US", "English (US)"),
             });
 
+        /// <summary>Where the stand-in phone says what it speaks (the platform sets it).</summary>
+        public static Action<string> Output = Console.WriteLine;
+
         /// <summary>The stand-in phone speaks by printing what it says.</summary>
         public static Task SpeakAsync(string text, SpeechOptions options = null, CancellationToken cancelToken = default)
         {
             cancelToken.ThrowIfCancellationRequested();
-            Console.WriteLine($"[speak {options?.Locale?.Language ?? "en"}] {text}");
+            Output($"[speak {options?.Locale?.Language ?? "en"}] {text}");
             return Task.CompletedTask;
         }
     }

@@ -49,11 +49,13 @@ namespace birthData.Tests
             app.Do("tap btnregister", "type entName " + name, "type entEmail " + email, "type entphone 9876543210",
                 "type entpassword " + password, "tap register");
 
+        public static string NewEmail(string name) => name.ToLowerInvariant() + Guid.NewGuid().ToString("N").Substring(0, 6) + "@mail.example";
+
         /// <summary>A new user, registered and logged in: HomePage is up.</summary>
         public static AppSession LoggedIn(string name = "Asha")
         {
             var app = new AppSession();
-            var email = name.ToLowerInvariant() + Guid.NewGuid().ToString("N").Substring(0, 6) + "@mail.example";
+            var email = NewEmail(name);
             Register(app, name, email, "secret");
             app.Do("type entEmail " + email, "type entPassword secret", "tap btnlogin");
             return app;

@@ -19,11 +19,12 @@ namespace birthData.Tests
         public void RegisterTellsANewUserFromAnExistingOne()
         {
             var app = new AppSession();
-            AppSession.Register(app, "Ravi", "ravi@mail.example", "pass1");
+            var raviEmail = AppSession.NewEmail("ravi");
+            AppSession.Register(app, "Ravi", raviEmail, "pass1");
             Assert.True(app.Toasted("Registered Succesfully"));
             Assert.Equal("loginuser", app.Page);
 
-            AppSession.Register(app, "Ravi", "ravi@mail.example", "pass1");
+            AppSession.Register(app, "Ravi", raviEmail, "pass1");
             Assert.True(app.Toasted("User Already Exists"));
         }
 
@@ -31,8 +32,9 @@ namespace birthData.Tests
         public void LoginRefusesAWrongPasswordAndOpensHomeWithTheRightOne()
         {
             var app = new AppSession();
-            AppSession.Register(app, "Meera", "meera@mail.example", "right");
-            app.Do("type entEmail meera@mail.example", "type entPassword wrong", "tap btnlogin");
+            var meeraEmail = AppSession.NewEmail("meera");
+            AppSession.Register(app, "Meera", meeraEmail, "right");
+            app.Do("type entEmail " + meeraEmail, "type entPassword wrong", "tap btnlogin");
             Assert.True(app.Toasted("Invalid Email or Password"));
             Assert.Equal("loginuser", app.Page);
 
@@ -48,10 +50,11 @@ namespace birthData.Tests
         public void ForgottenPasswordIsResetWithTheMailedOtp()
         {
             var app = new AppSession();
-            AppSession.Register(app, "Kiran", "kiran@mail.example", "old1");
-            app.Do("tap Forgot Password?", "type entEmail kiran@mail.example", "tap sendotp");
+            var kiranEmail = AppSession.NewEmail("kiran");
+            AppSession.Register(app, "Kiran", kiranEmail, "old1");
+            app.Do("tap Forgot Password?", "type entEmail " + kiranEmail, "tap sendotp");
             string mail = null;
-            Assert.True(app.Phone.Wait(() => { lock (Server.Mails) return (mail = Server.Mails.LastOrDefault(m => m.Contains("kiran@mail.example"))) != null; }));
+            Assert.True(app.Phone.Wait(() => { lock (Server.Mails) return (mail = Server.Mails.LastOrDefault(m => m.Contains(kiranEmail))) != null; }));
             var otp = Regex.Match(mail, @"password is (\d+)").Groups[1].Value;
 
             app.Do("type entryOtp " + (otp == "1" ? "2" : "1"), "tap btnVerifyCode");
@@ -61,7 +64,7 @@ namespace birthData.Tests
 
             app.Do("type NewPassword new1", "type ConfirmPassword new1", "tap btnSubmit");
             Assert.True(app.Toasted("Password Changed Successfully"));
-            app.Do("type entEmail kiran@mail.example", "type entPassword new1", "tap btnlogin");
+            app.Do("type entEmail " + kiranEmail, "type entPassword new1", "tap btnlogin");
             Assert.Equal("HomeCarouselPage", app.Page);
         }
     }

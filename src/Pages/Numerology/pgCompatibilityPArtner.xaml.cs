@@ -160,7 +160,7 @@ namespace birthData.Pages.Numerology
 
             if (listMissing1.Count>0)
             {
-                lbl.Text="Number Fulfilled by Partner "+ EntName1.Text+" for "+EntName.Text+" : "+String.Join(",",listMissing1);
+                lbl.Text="Number Fulfilled by Partner "+ EntName.Text+" for "+EntName1.Text+" : "+String.Join(",",listMissing1);
                 frm.IsVisible = true;
             }
             else
@@ -174,7 +174,7 @@ namespace birthData.Pages.Numerology
             if (listWholeNumbers.Count>0)
             {
                 framelbl.IsVisible = true;
-                lblfulfilled.Text="Number Fulfilled by Partner "+EntName.Text+" for "+EntName1.Text+" : "+String.Join(",",listWholeNumbers);
+                lblfulfilled.Text="Number Fulfilled by Partner "+EntName1.Text+" for "+EntName.Text+" : "+String.Join(",",listWholeNumbers);
             }
             else
             {

@@ -24,12 +24,8 @@ namespace birthData_Lordenex.Models
         public DateTime dt { get; set; }
         public string name { get { return _name; } set { _name = value; OnPropertyChanged(nameof(name)); } }
         public int gender { get; set; }
-        /// <summary>
-        /// The email and phone setters never call OnPropertyChanged, so bound views won't refresh
-        /// when code changes them.
-        /// </summary>
-        public string email { get { return _email; } set { _email = value; } }
-        public string phone { get { return _phone; } set { _phone = value; } }
+        public string email { get { return _email; } set { _email = value; OnPropertyChanged(nameof(email)); } }
+        public string phone { get { return _phone; } set { _phone = value; OnPropertyChanged(nameof(phone)); } }
         public string catid { get; set; }
         public string qid { get; set; }
         public string msg { get { return _msg; } set { _msg = value; OnPropertyChanged(nameof(msg)); } }

@@ -1,0 +1,181 @@
+using System;
+using System.IO;
+using System.Linq;
+using Xamarin.Forms;
+using Xunit;
+
+namespace birthData.Tests
+{
+    /// <summary>The dasha, prediction, Lal Kitab and muhurta jobs, and the dasha and varsh rules they rest on.</summary>
+    public class DashaPredictionTests
+    {
+        /// <summary>Picks a page in the title bar's page picker of a carousel (horoscope, predictions), as a user does:
+        /// the host shows no title view yet, so the picker is reached here; the new page appears as the platform shows it.</summary>
+        static string Swipe(AppSession app, string item)
+        {
+            app.Phone.Loop.Invoke(() =>
+            {
+                var carousel = (CarouselPage)app.Phone.TopPage();
+                var picker = Pickers(NavigationPage.GetTitleView(carousel)).First();
+                var old = carousel.CurrentPage;
+                picker.SelectedIndex = picker.Items.ToList().FindIndex(i => i.StartsWith(item, StringComparison.OrdinalIgnoreCase));
+                if (carousel.CurrentPage != old) { old.SendDisappearing(); carousel.CurrentPage.SendAppearing(); }
+            });
+            return app.Do("");
+        }
+
+        static System.Collections.Generic.IEnumerable<Picker> Pickers(Element e)
+        {
+            if (e is Picker p) yield return p;
+            if (e is Layout l) foreach (var c in l.Children) foreach (var q in Pickers(c)) yield return q;
+        }
+
+        [Fact]
+        public void VimshottariDashaWalksItsLevelsAndFindsAPlanetCombination()
+        {
+            var app = AppSession.WithChart();
+            var screen = Swipe(app, "Dasha Study");
+            Assert.Contains("tb: Vimshottari Pratyantar Dasha", screen);   // opens on today's period
+            Assert.Contains("lblMD1: Ju", screen);
+            screen = app.Do("tap lblMD2");
+            Assert.Contains("tb: Vimshottari Antar Dasha", screen);
+            screen = app.Do("tap lblAD3");
+            Assert.Contains("lblAD1: Me", screen);
+            screen = app.Do("tap lblPD1", "tap btnPrevious");
+            Assert.Contains("tb: Vimshottari Sooksham Dasha", screen);
+            Assert.Contains("lblAD1: Sa", screen);
+            screen = app.Do("tap Search", "tap rbtnDasha", "pick pkrDs1 Saturn", "pick pkrDs2 Mercury", "tap Search");
+            Assert.Equal("horoscopePage", app.Page);
+            Assert.Contains("lblMD1: Sa", screen);
+            Assert.Contains("lblAD2: Me", screen);
+        }
+
+        [Fact]
+        public void YoginiDashaOpensAntarAndPratyantarFromItsRows()
+        {
+            var app = AppSession.WithChart();
+            // nothing in the app pushes pgYoginiDasha: it is opened here as its page would be
+            app.Phone.Loop.Invoke(() => app.Phone.App.MainPage.Navigation.PushAsync(new birthData.Pages.DashaPages.pgYoginiDasha()));
+            var screen = app.Do("");
+            Assert.Contains("lblMD1: Sidha", screen);      // Moon in Rohini: (4 + 3) mod 8 = 7, Siddha
+            Assert.Contains("lblStart1: 15-08-1990", screen);
+            screen = app.Do("tap lblMD3");
+            Assert.Contains("lblplotteddasha: Yogini Antar Dasha", screen);
+            Assert.Contains("lblAD1: Mangla", screen);
+            screen = app.Do("tap lblAD2");
+            Assert.Contains("lblplotteddasha: Yogini Pratyantar Dasha", screen);
+            Assert.Contains("lblPD1: Pingla", screen);
+            Assert.Contains("lblplotteddasha: Yogini Maha Dasha", app.Do("tap lblplotteddasha"));
+        }
+
+        [Fact]
+        public void AntarDashaPageAndDashaPhalShowTheBirthsPeriods()
+        {
+            var app = AppSession.WithChart();
+            var screen = Swipe(app, "Vimshottari Antar");
+            Assert.Contains("Mo", screen);
+            screen = app.Do("back", "tap lbldasha");
+            Assert.Equal("pgAntarDashaPhal", app.Page);
+            Assert.Contains("Jupiter-Venus (", screen);
+            Assert.Contains("Asha: Venus antar dasha in the Jupiter maha dasha", screen);
+
+            var other = AppSession.WithChart("Bina", "3 2 1975", "6 15");
+            Assert.DoesNotContain("Asha:", other.Do("back", "tap lbldasha"));
+        }
+
+        [Fact]
+        public void PredictionCarouselShowsEachPageForTheBirth()
+        {
+            var app = AppSession.WithChart();
+            Assert.Contains("Born in Rohini", app.Do("back", "tap lblhoroPred"));
+            Assert.Contains("lblpl2: Moon (Taurus)", Swipe(app, "Rashi"));
+            Assert.Contains("Mars in house 8, in Aries", Swipe(app, "Grah"));
+            Assert.Contains("Sign of First House is Virgo", Swipe(app, "Gem"));
+            Assert.Contains("Manglik Dosh is present", Swipe(app, "Manglik Dosha"));
+            Assert.Contains("Mars is in its own sign Aries", Swipe(app, "Manglik Dosha Parihar"));
+            Assert.Contains("Kaalsarp Dosha is not found", Swipe(app, "Kaalsarp"));
+            Assert.Contains("Saturn enters Aries, the 12th sign from the Moon sign Taurus, on 10-Jun-2027", Swipe(app, "Sadesati"));
+        }
+
+        [Fact]
+        public void LalKitabChartAndVarshphalForAChosenYear()
+        {
+            var app = AppSession.WithChart();
+            var screen = app.Do("back", "tap lbllalkitab");
+            Assert.Equal("lalKitabtabbed", app.Page);
+            Assert.Contains("Lal Kitab Lagna Chart", screen);
+            screen = app.Do("back", "tap lblLalkitab", "pick pkrstart 2000");
+            Assert.Contains("Varsh Kundli 2000", screen);
+            app.Do("back", "tap lblgrahpribhasha");
+            Assert.Equal("pgGrahParibhasha", app.Page);
+        }
+
+        [Fact]
+        public void MuhurtaPagesListTheChosenMonth()
+        {
+            var app = AppSession.LoggedIn();
+            Assert.Contains("December 2026", app.Do("tap lblsarvarthsiddhi", "pick datePick 01/12/2026", "tap btnGenerate"));
+            Assert.Contains("Vish Yog", app.Do("back", "tap lblamratsiddhi", "pick datePick 01/12/2026", "tap btnGenerate"));
+            var screen = app.Do("back", "tap lblHinduParv", "pick datePick 01/12/2026", "tap btngenerate");
+            Assert.Contains("01-Dec-2026", screen);
+            // a festival whose end the server gives before its start is listed as given
+            Assert.Contains("Kalashtami", screen);
+            Assert.DoesNotContain("01-Dec-2026", app.Do("tap btnNext", "tap btngenerate"));
+        }
+
+        // ---- the rules: Moon at 47 deg = Rohini (4th nakshatra, 40..53.33 deg, lord Moon), 0.525 of it passed at birth ----
+
+        static AstroClass.Dasavimyogini Birth() =>
+            new AstroClass.Dasavimyogini(new double[12], new double[12], new int[16, 13], "1", "1", "2000", 47.0);
+
+        static void Near(DateTime expected, DateTime actual) => Assert.InRange((actual - expected).TotalDays, -1, 1);
+
+        static DateTime D(string s) => DateTime.ParseExact(s, "yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture);
+
+        [Fact]
+        public void VimshottariStartsWithTheMoonsLordForTheBalanceAndRuns120Years()
+        {
+            var d = Birth();
+            d.KD_Vimshottari(false, false);
+            var birth = new DateTime(2000, 1, 1);
+            Assert.Equal("3", d.kd_Maha[0, 0]);                                  // Moon
+            Near(birth.AddDays(0.475 * 10 * 365.25), D(d.kd_Maha[0, 1]));   // 4.75 years left of 10
+            Assert.Equal("4", d.kd_Maha[1, 0]);                                  // then Mars
+            Assert.Equal("3", d.kd_Maha[9, 0]);                                  // the tenth is the Moon again
+            Near(D(d.kd_Maha[0, 1]).AddDays(120 * 365.25), D(d.kd_Maha[9, 1]));
+            Assert.Equal(d.kd_Maha[1, 1], d.kd_ANTAR[1, 8, 1]);                  // antars fill their maha
+            Assert.Equal("4", d.kd_ANTAR[1, 0, 0]);
+            Assert.Equal(d.kd_ANTAR[1, 0, 1], d.kd_Pratya[1, 0, 8, 1]);
+            Near(D(d.kd_Maha[0, 1]).AddDays(7 * 365.25 * 7 / 120), D(d.kd_ANTAR[1, 0, 1]));
+
+            d.KD_Vimshottari(false, true);                                      // sub-periods counted from birth
+            Near(birth.AddDays(4.75 * 365.25), D(d.kd_Maha[0, 1]));
+            Assert.Equal(d.kd_Maha[0, 1], d.kd_ANTAR[0, 8, 1]);
+        }
+
+        [Fact]
+        public void YoginiStartsAtSiddhaForRohiniAndRuns36Years()
+        {
+            var d = Birth();
+            d.KD_YoginiDasa(0);
+            var birth = new DateTime(2000, 1, 1);
+            Assert.Equal("6", d.KD_yMaha[0, 0]);                                  // (4 + 3) mod 8 = 7: Siddha, 7 years
+            Assert.Equal(birth, D(d.KD_yMaha[0, 1]));                             // rows hold start dates
+            Near(birth.AddDays(0.475 * 7 * 365.25), D(d.KD_yMaha[1, 1])); // 3.325 years left
+            Assert.Equal("7", d.KD_yMaha[1, 0]);
+            Assert.Equal("0", d.KD_yMaha[2, 0]);                                  // Sankata then Mangala
+            Near(D(d.KD_yMaha[1, 1]).AddDays(36 * 365.25), D(d.KD_yMaha[9, 1]));
+            Assert.Equal(d.KD_yMaha[2, 1], d.KD_yANTAR[1, 7, 1]);                 // Sankata's antars end where Mangala starts
+            Assert.Equal(d.KD_yANTAR[2, 0, 1], d.KD_yPAnatar[2, 0, 7, 1]);
+        }
+
+        [Fact]
+        public void LalKitabVarshTablePlacesEveryHouseOnceEachYear()
+        {
+            Assert.Equal(new[] { 1, 9, 10, 3, 5, 2, 11, 7, 6, 12, 4, 8 }, birthData.AstroClasses.clsAstroCalc.getLalVarsh(1));
+            Assert.Equal(new[] { 6, 8, 7, 12, 2, 3, 5, 4, 11, 1, 9, 10 }, birthData.AstroClasses.clsAstroCalc.getLalVarsh(120));
+            for (var age = 1; age <= 120; age++)
+                Assert.Equal(Enumerable.Range(1, 12), birthData.AstroClasses.clsAstroCalc.getLalVarsh(age).OrderBy(h => h));
+        }
+    }
+}
