@@ -136,7 +136,7 @@ namespace birthData.Host
             }
             // views the app added meanwhile are shown and laid out too
             foreach (var visible in new[] { shownLeaf, TopPage() }.Where(p => p != null).Distinct())
-                Loop.Invoke(() => { Enable(visible); visible.Layout(new Rectangle(0, 0, 360, 640)); });
+                Loop.Invoke(() => { Enable(visible); visible.ForceLayout(); });
             Loop.Pump();
         }
 

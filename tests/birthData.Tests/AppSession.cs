@@ -39,8 +39,11 @@ namespace birthData.Tests
         {
             Server.Ensure();
             Environment.SetEnvironmentVariable("BIRTHDATA_HOME", Path.Combine(Path.GetTempPath(), "birthdata-phone-" + Guid.NewGuid().ToString("N")));
+            // a fresh start: no user, no chart loaded, no groups read
             Gen_Classes.clsGen.isUserLogin = false;
             App.userdet = null;
+            AstroClasses.clsAstroCalc.pp = null;
+            Gen_Classes.clsGen.FolderCategory = null;
             Phone.Output = line => { lock (Printed) Printed.Add(line); };
             Phone = Phone.Start();
         }

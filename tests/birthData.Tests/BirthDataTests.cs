@@ -13,16 +13,7 @@ namespace birthData.Tests
     public class BirthDataTests
     {
         /// <summary>A fresh app for a new user: no chart loaded yet and no groups read, as after a start.</summary>
-        private static AppSession Start(string name = "Asha")
-        {
-            clsAstroCalc.pp = null;
-            clsGen.FolderCategory = null;
-            // the phone's own Documents folder, where the app keeps its birth-data files
-            var home = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "birthdata-home-" + Guid.NewGuid().ToString("N"));
-            System.IO.Directory.CreateDirectory(System.IO.Path.Combine(home, "Documents"));
-            Environment.SetEnvironmentVariable("HOME", home);
-            return AppSession.LoggedIn(name);
-        }
+        private static AppSession Start(string name = "Asha") => AppSession.LoggedIn(name);
 
         private static string[] Birth(string name, string d, string m, string y, string h, string min) =>
             new[] { "type entName " + name, "type entDate " + d, "type entMonth " + m, "type entYear " + y, "type entHour " + h, "type entminutes " + min };

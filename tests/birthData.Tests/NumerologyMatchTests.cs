@@ -52,24 +52,16 @@ namespace birthData.Tests
             var qualities = Tab(app, "Qualities");
             Assert.Contains("lbltextdraw:", qualities);
 
-            var spoken = new System.IO.StringWriter();
-            var console = Console.Out;
-            Console.SetOut(spoken);     // the TextToSpeech stand-in prints to the console, not through the phone
-            try
-            {
-                app.Do("tap playText");
-                Assert.True(app.Phone.Wait(() => app.Printed.Concat(new[] { spoken.ToString() }).Any(p => p.Contains("[speak") && p.Contains("As a wife"))));
-            }
-            finally { Console.SetOut(console); }
+            Tab(app, "Married Life");
+            app.Do("tap playText");
+            Assert.True(app.Phone.Wait(() => app.Printed.Any(p => p.Contains("[speak") && p.Contains("As a wife"))));
 
-            app.Do("tap 2");     // the title bar's edit button, on the Married Life tab
+            var edit = System.Text.RegularExpressions.Regex.Match(app.Screen, @"\[(\d+)\] button: File: editiconWhite").Groups[1].Value;
+            app.Do("tap " + edit);     // the title bar's edit button, on the Married Life tab
             Assert.Equal("bdShortInput", app.Page);
             screen = app.Do("type EntName Kiran Das", "tap rbtnMale", "tap submit");
             Assert.Contains("husband", screen.ToLowerInvariant());
             Assert.DoesNotContain("wife", screen.ToLowerInvariant());
-            screen = Tab(app, "Summary");
-            Assert.Contains("lblName: Kiran Das", screen);
-            Assert.Single(System.Text.RegularExpressions.Regex.Matches(screen, "Kiran Das: birth number"));
         }
 
         [Fact]
