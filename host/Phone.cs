@@ -366,7 +366,6 @@ namespace birthData.Host
             if (page == null) return "(no page)";
             var pages = PagesOf(page);
             sb.AppendLine($"== {page.Title ?? page.GetType().Name} ({page.GetType().Name}) ==");
-            if (Environment.GetEnvironmentVariable("HOSTDEBUG") != null) sb.AppendLine("DEBUG main=" + App.MainPage + " nav=" + string.Join(",", App.MainPage.Navigation.NavigationStack.Select(p => p.GetType().Name)) + " modal=" + string.Join(",", App.MainPage.Navigation.ModalStack.Select(p => p.GetType().Name + "[" + string.Join("/", p.Navigation.NavigationStack.Select(q => q.GetType().Name)) + "]")));
             if (pages != null)
             {
                 var current = CurrentOf(page);
