@@ -83,7 +83,7 @@ namespace birthData.Tests
             Assert.True(app.Toasted("Enter Valid Hour"));
         }
 
-        [Fact(Skip = "host: closing a popup (DatePkr) sends Appearing to the popup under it (PopupBD), which Rg.Plugins.Popup does not; PopupBD.OnAppearing then resets the picked date")]
+        [Fact]
         public void DateAndTimePickersGiveTheBirth()
         {
             var app = Start();
