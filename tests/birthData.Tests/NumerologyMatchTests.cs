@@ -81,8 +81,10 @@ namespace birthData.Tests
         {
             var app = AppSession.LoggedIn();
             app.Do("tap lbldmpred", "type EntName Vikram", "tap submit", "back");
-            var screen = app.Do("tap lblLoshu");
+            app.Do("tap lblLoshu");
             Assert.Equal("pgLoshuGrid", app.Page);
+            app.Phone.Wait(() => app.Screen.Contains("Missing Numbers"));   // the grid fills once it is laid out
+            var screen = app.Screen;
             Assert.Contains("lbl1: 11", screen);                      // 01/01/2000: 1, 1, 2
             Assert.Contains("lbl2: 2", screen);
             Assert.Contains("Missing Numbers 3,4,5,6,7,8,9", screen);
@@ -92,7 +94,9 @@ namespace birthData.Tests
         public void LoShuPartnerMatchNamesTheNumbersEachPartnerFulfils()
         {
             var app = AppSession.LoggedIn();
-            var screen = app.Do("tap lblLoshumaching", "type EntName Ravi", "type EntName1 Sita", "tap Show Report");
+            app.Do("tap lblLoshumaching", "type EntName Ravi", "type EntName1 Sita", "tap Show Report");
+            app.Phone.Wait(() => app.Screen.Contains("Fulfilled by Partner Sita"));   // the grids fill once they are laid out
+            var screen = app.Screen;
             Assert.Contains("Missing Numbers for 1st person Ravi: ", screen);
             Assert.Contains("Missing Numbers for 2nd person Sita: ", screen);
             // Sita, born today, has digits Ravi (01/01/2000) lacks
