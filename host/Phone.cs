@@ -268,7 +268,7 @@ namespace birthData.Host
             switch (target)
             {
                 case ToolbarItem item: item.Command?.Execute(item.CommandParameter); ((IMenuItemController)item).Activate(); return;
-                case (ListView list, object row): list.SelectedItem = row; list.NotifyRowTapped(IndexOf(list.ItemsSource, row), null); return;
+                case (ListView list, object row): list.NotifyRowTapped(IndexOf(list.ItemsSource, row), null); return;
                 case (CollectionView collection, object row): collection.SelectedItem = row; return;
                 case Button button: ((IButtonController)button).SendClicked(); return;
                 case ImageButton imageButton: ((IButtonController)imageButton).SendClicked(); return;

@@ -60,7 +60,7 @@ namespace birthData.Gen_Classes
     {
         /// <summary>
         /// The language file's entries (HomePage fills it from the first-run data or Preferences
-        /// "LanguageData"; loadLangaugeAsync from clsURLs.langfilepath).
+        /// "LanguageData"; loadLangaugeAsync from the first-run route, else clsURLs.langfilepath).
         /// </summary>
         public static List<Language> languagelst = new List<Language>();
 
@@ -118,7 +118,8 @@ namespace birthData.Gen_Classes
         }
 
         /// <summary>
-        /// Fills languagelst from the language file, or else from Preferences "LanguageData", and
+        /// Fills languagelst from the language data of the first-run route (written to the language
+        /// file), or offline from the language file, or else from Preferences "LanguageData", and
         /// keeps it in Preferences "LanguageData".
         /// </summary>
         public Task loadLangaugeAsync()
@@ -126,9 +127,23 @@ namespace birthData.Gen_Classes
             try
             {
                 string json = null;
-                if (File.Exists(clsURLs.langfilepath))
+                if (clsGen.NetConnected)
+                {
+                    try
+                    {
+                        json = JsonConvert.DeserializeObject<Dictionary<string, string>>(clsApi.PostApijson("gen/getFirstRunData",
+                            JsonConvert.SerializeObject(new clsValidateUser()), "https://api.astro-service.example/"))["Language"];
+                        Directory.CreateDirectory(clsURLs.directorypath);
+                        File.WriteAllText(clsURLs.langfilepath, json);
+                    }
+                    catch (Exception)
+                    {
+                        json = null;   // the server failed: the data kept before
+                    }
+                }
+                if (string.IsNullOrEmpty(json) && File.Exists(clsURLs.langfilepath))
                     json = File.ReadAllText(clsURLs.langfilepath);
-                else if (Preferences.ContainsKey("LanguageData"))
+                if (string.IsNullOrEmpty(json) && Preferences.ContainsKey("LanguageData"))
                     json = Preferences.Get("LanguageData", "");
                 if (!string.IsNullOrEmpty(json))
                 {

@@ -196,17 +196,18 @@ namespace ApiServer
 
         // bd/synclocalData: ["<json list of changed birthdata>", "<json login details>"] ->
         // ["Success", "{Groups, AllBirthdata}"] with the records changed since the caller's
-        // lastSyncedDate, other than the ones it has just sent.
+        // lastSyncedDate, other than the ones it has just sent and that were kept (a sent copy older
+        // than the stored one gets the stored one back, e.g. a deletion made on another device).
         private static string SyncLocal(Request r)
         {
             if (!(r.Json is JArray parts) || parts.Count < 2) return Message("Sync data required");
             var sent = JToken.Parse(parts[0].ToString()) as JArray ?? new JArray();
             var userpref = JToken.Parse(parts[1].ToString()) as JObject ?? new JObject();
             var since = When(userpref["lastSyncedDate"]);
-            var sentIds = new HashSet<string>(sent.OfType<JObject>().Select(x => Field(x, "birthdataId")).Where(x => x != null));
+            var sentIds = new HashSet<string>();
             return ForUser(Field(userpref, "Userid"), u =>
             {
-                foreach (var record in sent.OfType<JObject>()) Upsert(u, record);
+                foreach (var record in sent.OfType<JObject>()) if (Upsert(u, record)) sentIds.Add(Field(record, "birthdataId"));
                 var reply = GroupsAndRecords(u, since, sentIds).ToString(Formatting.None);
                 return new JArray("Success", reply).ToString(Formatting.None);
             }, Message("Userid required"));

@@ -17,6 +17,7 @@ namespace ApiServer
             Table["loginregister/login"] = Login;
             Table["loginregister/chkuser"] = r => Store.Update(d => d.Section("users")[Email(r)] != null) ? "true" : "false";
             Table["loginregister/changepass"] = ChangePassword;
+            Table["gen/getFirstRunData"] = FirstRunData;
             AddBirthDataRoutes();
             AddAstrologyRoutes();
         }

@@ -19,6 +19,10 @@ namespace birthData.Tests
         {
             if (started) return;
             started = true;
+            // the app's storage folder (MyDocuments, read once) lies in a folder of the tests' own, as the host's lies in the phone's
+            var home = Path.Combine(Path.GetTempPath(), "birthdata-tests-home-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(home, "Documents"));
+            Environment.SetEnvironmentVariable("HOME", home);
             ApiServer.Store.FilePath = Path.Combine(Path.GetTempPath(), "birthdata-tests-" + Guid.NewGuid().ToString("N") + ".json");
             ApiServer.Program.Log = TextWriter.Null;
             ApiServer.Smtp.MailReceived += mail => { lock (Mails) Mails.Add(mail); };
@@ -35,10 +39,11 @@ namespace birthData.Tests
         public Phone Phone { get; }
         public List<string> Printed { get; } = new List<string>();
 
-        public AppSession()
+        /// <param name="home">the phone's folder: a new one, or one a session used before (the same phone started again)</param>
+        public AppSession(string home = null)
         {
             Server.Ensure();
-            Environment.SetEnvironmentVariable("BIRTHDATA_HOME", Path.Combine(Path.GetTempPath(), "birthdata-phone-" + Guid.NewGuid().ToString("N")));
+            Environment.SetEnvironmentVariable("BIRTHDATA_HOME", home ?? Path.Combine(Path.GetTempPath(), "birthdata-phone-" + Guid.NewGuid().ToString("N")));
             // a fresh start: no user, no chart loaded, no groups read
             Gen_Classes.clsGen.isUserLogin = false;
             App.userdet = null;

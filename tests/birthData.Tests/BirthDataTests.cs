@@ -249,6 +249,101 @@ namespace birthData.Tests
             Assert.Contains("Birthdata Saved", app.Screen);
         }
     
+        /// <summary>A phone of the user with email, logged in; home: that phone started again on its own folder.</summary>
+        private static AppSession PhoneOf(string email, string home = null)
+        {
+            var app = new AppSession(home);
+            app.Do("type entEmail " + email, "type entPassword secret", "tap btnlogin");
+            return app;
+        }
+
+        /// <summary>Opens the saved births from the horoscope tile; the sync's popup, if any, is up.</summary>
+        private static string OpenSaved(AppSession app)
+        {
+            app.Do("tap lblhoro", "tap lblOpen");
+            app.Phone.Wait(() => app.Page == "deleteConfirmation" || Item(app.Screen, "Other") != "");
+            return app.Screen;
+        }
+
+        [Fact]
+        public void ADeletionOnOnePhoneIsConfirmedOrRestoredOnTheOther()
+        {
+            var email = AppSession.NewEmail("Asha");
+            var b = new AppSession();
+            var homeB = Environment.GetEnvironmentVariable("BIRTHDATA_HOME");
+            AppSession.Register(b, "Asha", email, "secret");
+            b.Do("type entEmail " + email, "type entPassword secret", "tap btnlogin", "tap lblhoro");
+            foreach (var name in new[] { "Meena", "Ravi" })
+            {
+                b.Do(Birth(name, "3", "4", "1985", "07", "45").Append("tap lblSave").ToArray());
+                TapRow(b, "BirthData");
+                b.Do("tap Save", "tap Ok", "tap lblNew");
+            }
+
+            var a = PhoneOf(email);
+            var homeA = Environment.GetEnvironmentVariable("BIRTHDATA_HOME");
+            OpenSaved(a);
+            var screen = TapRow(a, "BirthData");
+            Assert.Contains("Meena", screen);
+            a.Do("tap " + Item(screen, "Meena") + "/delicon");
+            screen = a.Do("tap Delete");
+            Assert.DoesNotContain("Meena", screen);
+            Assert.Contains("Ravi", screen);
+
+            b = PhoneOf(email, homeB);
+            screen = OpenSaved(b);
+            Assert.Contains("Received Delete Request of 1 birthdata", screen);
+            Assert.Contains("Meena", screen);
+            b.Do("tap Restore");
+            Assert.Equal("openBirthdata", b.Page);
+
+            a = PhoneOf(email, homeA);
+            OpenSaved(a);
+            screen = TapRow(a, "BirthData");
+            Assert.Contains("Meena", screen);
+            a.Do("tap " + Item(screen, "Ravi") + "/delicon", "tap Delete");
+
+            b = PhoneOf(email, homeB);
+            screen = OpenSaved(b);
+            Assert.Contains("Received Delete Request of 1 birthdata", screen);
+            b.Do("tap Confirm");
+            Assert.Equal("openBirthdata", b.Page);
+            screen = TapRow(b, "BirthData");
+            Assert.DoesNotContain("Ravi", screen);
+            Assert.Contains("Meena", screen);
+        }
+
+        [Fact]
+        public void TheFullFormSavesStartsNewOpensAndRecallsARecentBirth()
+        {
+            var app = Start();
+            app.Do(new[] { "tap lblhoro" }.Concat(Birth("Asha", "15", "8", "1990", "10", "30")).Concat(new[] { "tap spShowKundli", "back",
+                "tap Personal Details", "type entPhone 9876543210", "type entEmail asha@mail.example", "tap Submit", "tap OK" }).ToArray());
+            Assert.True(app.Phone.Wait(() => app.Page == "bdnew"));
+            app.Do("type entName Kavya", "tap rbtnFemale");
+            TapText(app, "Save");
+            TapRow(app, "BirthData");
+            Assert.Contains("Birthdata Saved", app.Do("tap Save"));
+            app.Do("tap Ok");
+
+            TapText(app, "New");
+            var screen = app.Do("tap rbtnMale");
+            Assert.Contains("entName: \"\"", screen);
+            Assert.DoesNotContain("Kavya", screen);
+            TapText(app, "Open");
+            TapRow(app, "BirthData");
+            TapRow(app, "Kavya");
+            Assert.True(app.Phone.Wait(() => app.Page == "bdnew"));
+            screen = app.Screen;
+            Assert.Contains("entName: \"Kavya\"", screen);
+            Assert.Contains("rbtnFemale: (o)", screen);
+            Assert.Contains("Kavya", screen.Substring(screen.IndexOf("lstviewRecent")));
+
+            TapText(app, "New");
+            screen = TapRow(app, "Kavya");
+            Assert.Contains("entName: \"Kavya\"", screen);
+        }
+
         [Fact]
         public void CurrentLocationNamesThePlaceOfThisDevice()
         {

@@ -9,19 +9,6 @@ namespace birthData.Tests
     /// <summary>The home hub's jobs: tiles, language, today panel, settings, share, remedies, questions, messages.</summary>
     public class HomeHubTests
     {
-        /// <summary>A swipe of the home carousel to its page titled <paramref name="title"/> (the host has no swipe yet).</summary>
-        private static void Swipe(AppSession app, string title)
-        {
-            app.Phone.Loop.Invoke(() =>
-            {
-                var carousel = (CarouselPage)app.Phone.TopPage();
-                carousel.CurrentPage.SendDisappearing();
-                carousel.CurrentPage = carousel.Children.First(c => c.Title == title);
-                carousel.CurrentPage.SendAppearing();
-            });
-            app.Do("");
-        }
-
         /// <summary>The number the screen gives the list row that reads <paramref name="text"/>.</summary>
         private static string Row(string screen, string text) =>
             System.Text.RegularExpressions.Regex.Match(screen, @"\[(\d+)\] " + System.Text.RegularExpressions.Regex.Escape(text)).Groups[1].Value;
@@ -62,11 +49,12 @@ namespace birthData.Tests
         public void LanguagePickerShowsTheTilesFromTheLanguageDataLoadedOnAppearing()
         {
             var langfile = Gen_Classes.clsURLs.langfilepath;
-            Directory.CreateDirectory(Path.GetDirectoryName(langfile));
-            File.WriteAllText(langfile, "[{\"English\":\"Horoscope\",\"Hindi\":\"कुंडली\"},{\"English\":\"Remedies\",\"Hindi\":\"उपाय\"}]");
+            if (File.Exists(langfile)) File.Delete(langfile);   // only the app's own download (gen/getFirstRunData) writes it
+            Gen_Classes.clsLanguage.languagelst = new System.Collections.Generic.List<Gen_Classes.Language>();
             try
             {
                 var app = AppSession.LoggedIn();
+                Assert.Contains("\"Horoscope\"", File.ReadAllText(langfile));
                 Assert.Contains("\"Horoscope\"", Xamarin.Essentials.Preferences.Get("LanguageData", ""));
                 var screen = app.Do("pick pkrLang Hindi");
                 Assert.Contains("lblhoro: कुंडली", screen);
@@ -80,7 +68,6 @@ namespace birthData.Tests
             }
             finally
             {
-                File.Delete(langfile);
                 Models.clsAppSettings.DefaultLanguage = Models.language.English;
             }
         }
@@ -101,8 +88,7 @@ namespace birthData.Tests
         public void TodayPanelShowsNowAtTheDefaultPlaceAndTheClockTicks()
         {
             var app = AppSession.LoggedIn();
-            Swipe(app, "Today");
-            var screen = app.Screen;
+            var screen = app.Do("pick 0 Today");
             Assert.Contains("lblPlace: Delhi, Delhi, India", screen);
             Assert.Matches(@"lblAscR: \S+ \d+", screen);
             Assert.Matches(@"lblSunR: \S+ \d+", screen);
@@ -117,6 +103,30 @@ namespace birthData.Tests
             Assert.Matches(@"lbldatetime: \d\d-\w{3}-\d{4} \w{3} \d\d:\d\d:\d\d Hrs", Clock());
             var first = Clock();
             Assert.True(app.Phone.Wait(() => Clock() != first, 3000), "the clock stopped at " + first);
+
+            // another place, from the place button
+            screen = app.Do("tap imgPlace", "type searchbar Mum");
+            screen = app.Do("tap " + Row(screen, "Mumbai"), "tap OK");
+            Assert.Equal("HomeCarouselPage", app.Page);
+            Assert.Contains("lblPlace: Mumbai, Mumbai, INDIA", screen);
+        }
+
+        [Fact]
+        public void TodayPanelShowsTheProfileBirthEnteredThere()
+        {
+            var app = AppSession.LoggedIn();
+            var screen = app.Do("pick 0 Today");
+            Assert.DoesNotContain("lblUdatetime", screen);
+            screen = app.Do("tap imgEditPlace", "type entName Meera", "type entDate 2", "type entMonth 3", "type entYear 1985",
+                "type entHour 6", "type entminutes 15", "tap spShowKundli");
+            Assert.Equal("HomeCarouselPage", app.Page);
+            Assert.Contains("lblUdatetime: Meera  02-03-1985  06:15:", screen);
+            Assert.Matches(@"lblU2R: Aqu  1\d:\d\d:\d\d", screen);   // the Sun of 2 March 1985
+            Assert.Contains("lblUBnoR: 2", screen);                    // birth number: 2
+            Assert.Contains("lblULnoR: 1", screen);                    // life number: 0+2+0+3+1+9+8+5 = 28 -> 1
+            Assert.Contains("lblHeading: Lagna Chart", screen);
+            Assert.Contains("tb: Vimshottari", screen);
+            Assert.Contains("lblName: Planets Position At Birth", screen);
         }
 
         [Fact]

@@ -9,6 +9,7 @@ namespace birthData.Tests
     public class NumerologyMatchTests
     {
         static string Tab(AppSession app, string title) => app.Do("pick 0 " + title);
+        static string Btn(AppSession app, string row) => System.Text.RegularExpressions.Regex.Match(app.Screen, @"\[(\d+)\] " + row + "\n").Groups[1].Value;
 
         // Nor tap a button inside a CollectionView row: this builds the row as the platform does and taps it.
         static string TapInRow(AppSession app, string list, int row, string button)
@@ -62,6 +63,43 @@ namespace birthData.Tests
             screen = app.Do("type EntName Kiran Das", "tap rbtnMale", "tap submit");
             Assert.Contains("husband", screen.ToLowerInvariant());
             Assert.DoesNotContain("wife", screen.ToLowerInvariant());
+            Assert.Contains("lblName: Kiran Das", Tab(app, "Summary"));   // a tab shown before the edit loads again
+        }
+
+        // PageNavigation's menu (which nothing starts) opens these forms: pushed here as its menu would.
+        static string Open<T>(AppSession app) where T : Page, new()
+        {
+            app.Phone.Loop.Invoke(() => Application.Current.MainPage.Navigation.PushAsync(new T()));
+            return app.Do("");
+        }
+
+        [Fact]
+        public void NumerologyAndMatchFormsOfTheMenuWork()
+        {
+            var app = AppSession.LoggedIn();
+            Open<Pages.numerology>(app);
+            app.Do("type EntName ", "tap show");
+            Assert.True(app.Toasted("Enter Name First"));
+            var screen = app.Do("type EntName Meera Rao", "tap rbtnFeMale", "tap show");
+            Assert.Contains("lblName: Meera Rao", screen);
+            Assert.Contains("As a wife", Tab(app, "Married Life"));
+
+            Open<Pages.match>(app);
+            app.Do("type EntMName Ravi", "type EntFName Sita", "tap btnDateFemale");
+            void Pick(string day)    // the day, month and year pickers open one after the other
+            {
+                app.Do("tap " + Btn(app, "button: " + day), "tap FEB");
+                app.Do("tap " + Btn(app, "button btn\\d+: 2006"));
+            }
+            Pick("31");
+            Assert.Contains("Invalid Date", app.Do("tap Submit"));      // 31/2/2006: the day picker opens again
+            app.Do("tap Ok");
+            Pick("28");
+            app.Do("tap Submit");
+            Assert.DoesNotContain("Invalid Date", app.Screen);
+            var mm = (string)Application.Current.Properties["bdMM"];
+            Assert.Contains("\"MName\":\"Ravi\"", mm);
+            Assert.Contains("\"FName\":\"Sita\",\"FDate\":\"28\",\"FMonth\":\"2\",\"FYear\":\"2006\"", mm);
         }
 
         [Fact]

@@ -87,6 +87,8 @@ namespace birthData.Pages.Numerology
             Application.Current.Properties.Remove("Prediction");
             Application.Current.Properties.Remove("DailyPrediction");
             clsNumerology.getnumPRedictionres();
+            // the tabs shown before loaded once, for the old person: they load again too
+            pg1.appearPage(); pg4.appearPage(); pg5.appearPage(); pg6.appearPage(); pg7.appearPage(); pg8.appearPage(); pg9.appearPage(); pg10.appearPage();
             if (currentpageindex == 0)
             {
                 pg1.appearPage();
