@@ -38,7 +38,9 @@ namespace birthData.Host
             }
         }
 
-        public void Invoke(Action action) => queue.Add((action, false));
+        /// <summary>Work for the main thread; what a timer tick or an animation frame posts (a clock's label) comes by itself too.</summary>
+        public void Invoke(Action action) => queue.Add((action, inBackground && Thread.CurrentThread == Thread));
+        private bool inBackground;
 
         /// <summary>Work that comes by itself (timer ticks, animation frames): it runs, but is not the app working.</summary>
         public void Tick(Action action) => queue.Add((action, true));
@@ -61,8 +63,10 @@ namespace birthData.Host
             {
                 var wait = (int)Math.Max(0, (idleUntil - DateTime.UtcNow).TotalMilliseconds);
                 if (!queue.TryTake(out var item, wait)) break;
+                inBackground = item.Background;
                 try { item.Work(); }
                 catch (Exception ex) { Crashed?.Invoke(ex); }
+                finally { inBackground = false; }
                 if (!item.Background)
                     idleUntil = DateTime.UtcNow.AddMilliseconds(running > 0 ? 4 * idleMs : idleMs);
             }

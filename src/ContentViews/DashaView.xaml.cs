@@ -586,7 +586,7 @@ namespace birthData.ContentViews
 
         private void rbtnSPS_Checked(object sender, CheckedChangedEventArgs e)
         {
-            if (chkboxsign.IsChecked)
+            if (chkboxSPS.IsChecked)
             {
                 PlotDasha();
             }
@@ -594,7 +594,7 @@ namespace birthData.ContentViews
 
         private void rbtnKP_Checked(object sender, CheckedChangedEventArgs e)
         {
-            if (chkboxsign.IsChecked)
+            if (chkboxSPS.IsChecked)
             {
                 PlotDasha();
             }
@@ -693,7 +693,7 @@ namespace birthData.ContentViews
                     dt2 = Convert.ToDateTime(mahaDasha[i + 1, 1]);
                 }
             }
-            int planet = getDashaPLName(plindex1);
+            int planet = getDashaPLName(Convert.ToInt16(mahaDasha[plindex1, 0]));
 
             string dasaStartDate = dt1.ToString("dd-MM-yyyy");
 

@@ -282,7 +282,7 @@ namespace birthData.ContentViews {
                 dtstart = dtEnd;
                 dtEnd = Convert.ToDateTime(mahaDasha[i + 1, 1]);
             }
-            var plindMD = getDashaPLName(ind);
+            var plindMD = getDashaPLName(Convert.ToInt16(mahaDasha[ind, 0]));
             string dtstart1 = dtstart.ToString("dd-MM-yyyy");
             var plindAD = getDashaPLName(0);
             for (int i = 0; i < len0; i++) {

@@ -184,7 +184,7 @@ namespace ApiServer
         }
         static readonly int[] PakkaGhar = { 0, 1, 4, 3, 7, 2, 7, 10, 12, 6 };
 
-        // ---- Lalkitab/getParibhasha: the teva states, each a JSON string[1,4] {flag, planet, planet, text}
+        // ---- Lalkitab/getParibhasha: the teva states, each a JSON string[1,4] {flag, planet, planet, text} (dharmigrah string[1,3])
         // (takravkegrah a JSON {planet: text}, soyahuagrah a JSON int[]) (Lalkitab, pgGrahParibhasha) ----
         public static string Paribhasha(Request r)
         {
@@ -200,7 +200,7 @@ namespace ApiServer
             {
                 ["andheGrah"] = Row(a10 > 0 && a4 > 0, a10, a4, $"{Pl[a10]} in house 10 and {Pl[a4]} in house 4 make the chart blind"),
                 ["ratandhgrah"] = Row(h[1] == 4 && h[7] == 7, 1, 7, "Sun in house 4 and Saturn in house 7"),
-                ["dharmigrah"] = Row(h[5] == h[7], 5, 7, $"Jupiter and Saturn together in house {h[5]}"),
+                ["dharmigrah"] = J(new string[,] { { h[5] == h[7] ? "true" : "false", "5", h[5] == h[7] ? $"Jupiter and Saturn together in house {h[5]}" : "" } }),   // {flag, planet, text}: read so by pgGrahParibhasha and planetposLalkitab
                 ["dharmiteva"] = Row(h[7] == 11, 7, 7, "Saturn in house 11"),
                 ["muqablekgrah"] = Row(opposite != null, opposite?[0] ?? 0, opposite?[1] ?? 0, opposite == null ? "" : $"{Pl[opposite[0]]} and {Pl[opposite[1]]} face each other"),
                 ["takravkegrah"] = J(takrav),

@@ -110,6 +110,87 @@ namespace birthData.Tests
             Assert.Equal("pgGrahParibhasha", app.Page);
         }
 
+        /// <summary>Searches 10 March 2010 through the search popup's date, month and year pickers.</summary>
+        static string SearchMarch2010(AppSession app, string searchButton)
+        {
+            var screen = app.Do("tap " + searchButton, "tap btnDate");
+            screen = app.Do("tap " + System.Text.RegularExpressions.Regex.Match(screen, @"\[(\d+)\] button: 10\n").Groups[1].Value, "tap MAR");
+            return app.Do("tap " + System.Text.RegularExpressions.Regex.Match(screen, @"button (btn\d+): 2010\n").Groups[1].Value, "tap Search");
+        }
+
+        [Fact]
+        public void DashaStudyShowsLordsAsSpsOrKpAndFindsADate()
+        {
+            var app = AppSession.WithChart();
+            Swipe(app, "Dasha Study");
+            // Jupiter at 5 Cancer: in Pushya (Saturn's nakshatra), in Mercury's sub; its sign lord is the Moon
+            Assert.Contains("lblMD1: Ju\n  label: NL: Sat\n  label: SL: Mer", app.Do("tap chkboxSPS"));
+            Assert.Contains("lblMD1: Ju\n  label: NL: Sat\n  label: NL-RL : \n  label: Moo", app.Do("tap rbtnKP"));
+            Assert.Matches(@"lblMD1: Ju\n  label: \+\d+", app.Do("tap chkboxsign"));
+            var screen = app.Do("tap Search", "tap Cancel");
+            Assert.Equal("horoscopePage", app.Page);
+            Assert.Contains("tb: Vimshottari Pratyantar Dasha", screen);
+            app.Do("tap lblMD1");
+            screen = SearchMarch2010(app, "Search");                 // 2010 falls in the Rahu maha dasha (2001-2019)
+            Assert.Contains("lblMD1: Ra", screen);
+            Assert.Contains("lblAD1: Ra", screen);
+            Assert.Contains("lblAD2: Ju", screen);
+        }
+
+        [Fact]
+        public void ShortDashaOfTheTodayProfileWalksAndSearches()
+        {
+            var app = AppSession.LoggedIn();
+            var screen = app.Do("pick 0 Today", "tap imgEditPlace", "type entName Asha", "type entDate 15", "type entMonth 8", "type entYear 1990",
+                "type entHour 10", "type entminutes 30", "tap spShowKundli");
+            Assert.Contains("tb: Vimshottari Pratyantar Dasha", screen);
+            Assert.Contains("lblAD1: Ve", screen);                   // Jupiter-Venus: Nov 2026 to Jul 2029
+            Assert.Contains("lblAD1: Su", app.Do("tap btnNext"));
+            screen = app.Do("tap btnPrevious", "tap btnPrevious");
+            Assert.Contains("lblAD1: Ke", screen);
+            Assert.Contains("lblPD2: Ve", screen);
+            screen = app.Do("tap lblMD1");
+            Assert.Contains("tb: Vimshottari Antar Dasha", screen);
+            screen = SearchMarch2010(app, "btnSearch");
+            Assert.Equal("HomeCarouselPage", app.Page);
+            Assert.Contains("lblMD1: Ra", screen);
+            Assert.Contains("lblAD2: Ju", screen);
+            screen = app.Do("tap btnSearch", "tap rbtnDasha", "pick pkrDs1 Saturn", "pick pkrDs2 Mercury", "tap Search");
+            Assert.Contains("lblMD1: Sa", screen);
+            Assert.Contains("lblAD2: Me", screen);
+        }
+
+        [Fact]
+        public void ManglikResultOfAMatchTellsEachPersonsMars()
+        {
+            var app = AppSession.LoggedIn();
+            var screen = app.Do("tap lblmatch", "tap btAddNew", "type entName Ravi", "type entDate 10", "type entMonth 5", "type entYear 1992",
+                "type entHour 8", "type entminutes 15", "tap spOK");
+            app.Do("tap " + System.Text.RegularExpressions.Regex.Match(screen, @"cvSecondPerson:\n +\[(\d+)\]").Groups[1].Value + "/New",
+                "type entName Sita", "tap rbtnFemale", "type entDate 3", "type entMonth 9", "type entYear 1994", "type entHour 6", "type entminutes 0",
+                "tap spOK", "tap btnSubmit");
+            Assert.True(app.Phone.Wait(() => app.Page == "MatchMakingcarousel"), app.Screen);
+            screen = app.Do("pick pkrPage Manglik Result");
+            Assert.Matches(@"maleLagnaManglik: Lagna Chart\nMars in house \d+ \(\w+\) from the Lagna\n", screen);
+            Assert.Contains("femaleMoonManglik: Moon Chart\nMars in house 12 (Gemini) from the Moon\nManglik Dosh is present", screen);
+            Assert.Contains("Sita is manglik", screen);
+        }
+
+        [Fact]
+        public void LalKitabPagesOfTheTabsAndGrahParibhashaTellOfTheBirth()
+        {
+            var app = AppSession.WithChart("Dev", "21 12 2020", "10 30");  // Jupiter and Saturn together in the first house
+            var screen = app.Do("back", "tap lbllalkitab");
+            Assert.Contains("lblheading: Lal Kitab Planet Positions", screen);
+            Assert.Matches(@"label: Second\n(  label: Yes\n)*  label: Exal\n  label: Lucky\n", screen);   // the Moon, exalted and lucky in house 2
+            Assert.Contains("Moon in house 2 of the Lal Kitab chart", app.Do("pick 0 Sun-Moon-Mars"));
+            Assert.Contains("Jupiter in house 1 of the Lal Kitab chart", app.Do("pick 0 Mercury-Jupiter-Venus"));
+            Assert.Contains("For Saturn (house 1)", app.Do("pick 0 Saturn-Rahu-Ketu", "tap playText"));
+            Assert.Contains("[speak en] Saturn", app.Printed);
+            screen = app.Do("back", "tap lblgrahpribhasha");
+            Assert.Contains("label: Dharmi Grah Ju\n  label: Jupiter and Saturn together in house 1", screen);
+        }
+
         [Fact]
         public void MuhurtaPagesListTheChosenMonth()
         {

@@ -112,6 +112,7 @@ namespace birthData.Pages.LalKitab
                     HorizontalOptions = LayoutOptions.CenterAndExpand
                 });
             }
+            ((StackLayout)Content).Children.Add(frame);
         }
     }
 }
