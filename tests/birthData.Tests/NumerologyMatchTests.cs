@@ -118,7 +118,9 @@ namespace birthData.Tests
         public void LoShuGridPlacesTheBirthDigitsAndListsTheMissingOnes()
         {
             var app = AppSession.LoggedIn();
-            app.Do("tap lbldmpred", "type EntName Vikram", "tap submit", "back");
+            app.Do("tap lbldmpred");
+            app.Phone.Wait(() => app.Screen.Contains("2000"));   // the popup takes the stored date once it is laid out
+            app.Do("type EntName Vikram", "tap submit", "back");
             app.Do("tap lblLoshu");
             Assert.Equal("pgLoshuGrid", app.Page);
             app.Phone.Wait(() => app.Screen.Contains("Missing Numbers"));   // the grid fills once it is laid out
@@ -132,7 +134,9 @@ namespace birthData.Tests
         public void LoShuPartnerMatchNamesTheNumbersEachPartnerFulfils()
         {
             var app = AppSession.LoggedIn();
-            app.Do("tap lblLoshumaching", "type EntName Ravi", "type EntName1 Sita", "tap Show Report");
+            app.Do("tap lblLoshumaching");
+            app.Phone.Wait(() => app.Screen.Contains("2000"));   // the page fills in the stored person as it appears
+            app.Do("type EntName Ravi", "type EntName1 Sita", "tap Show Report");
             app.Phone.Wait(() => app.Screen.Contains("Fulfilled by Partner Sita"));   // the grids fill once they are laid out
             var screen = app.Screen;
             Assert.Contains("Missing Numbers for 1st person Ravi: ", screen);
