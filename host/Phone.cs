@@ -34,6 +34,9 @@ namespace birthData.Host
         {
             if (Current != null)
             {
+                // the old phone first finishes what was posted to its main thread: Xamarin.Forms queues
+                // one layout pass at a time (a static flag), and one left queued there would stop all later ones
+                Current.Loop.Pump(5, 2000);
                 MessagingCenter.Unsubscribe<Page, AlertArguments>(Current, Page.AlertSignalName);
                 MessagingCenter.Unsubscribe<Page, ActionSheetArguments>(Current, Page.ActionSheetSignalName);
                 MessagingCenter.Unsubscribe<Page, PromptArguments>(Current, Page.PromptSignalName);
