@@ -260,10 +260,15 @@ namespace birthData.Popups
                 var lattitude = position.Latitude;
                 var longitude = position.Longitude;
 
-                // The sign pickers are set before geocoding, so an exception later in this block
-                // leaves them changed while bd keeps its old coordinates.
+                // The sign pickers and the degrees/minutes entries that Show reads are set before
+                // geocoding, so an exception later in this block leaves them changed while bd keeps
+                // its old coordinates.
                 pkrLattSign.SelectedItem =  lattitude < 0 ? "S" : "N";
                 pkrLongSign.SelectedItem = longitude < 0 ? "W" : "E";
+                entLatt1.Text = ((int)Math.Abs(lattitude)).ToString();
+                entLatt2.Text = ((int)(Math.Abs(lattitude) % 1 * 60)).ToString("00");
+                entLongt1.Text = ((int)Math.Abs(longitude)).ToString();
+                entLong2.Text = ((int)(Math.Abs(longitude) % 1 * 60)).ToString("00");
 
                 Geocoder geoCoder = new Geocoder();
                 Position po = new Position(position.Latitude, position.Longitude);

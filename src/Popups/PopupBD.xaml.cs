@@ -139,7 +139,6 @@ namespace birthData.Popups
 							pkrWtMin.SelectedIndex = 0;
 							setAllDefaultValues();
 							pkrAyan.SelectedIndex = 0;
-							setTransitData();
 							appear = true;
 						}
 						if (Application.Current.Properties.ContainsKey("tempbd"))
@@ -159,12 +158,15 @@ namespace birthData.Popups
 							bd = clsGen.getdefaultBd();
 							setEntryValues(bd);
 						}
+						if (string.IsNullOrEmpty(bd.TransitDate))
+							setTransitData();
 						
 						if (Application.Current.Properties.ContainsKey("selectedPlace"))
                         {
 							placeList pl = (placeList)Application.Current.Properties["selectedPlace"];
 							setLattLongValue((pl.latitude) + pl.latsign, pl.longitude + pl.longsign, pl.Timezone);
 							bd.Place = pl.placename;
+							bd.City = pl.cityname;
 							bd.Country = pl.country;
 							bd.TimeZone = pl.Timezone;
 							btnSearchPlace.Text = pl.placename + "," + pl.cityname + "," + pl.country;
@@ -223,7 +225,7 @@ namespace birthData.Popups
 		{
 			loadPkrValues();
 			lang.LoadLanguage(maingrid);
-			PkrLang.SelectedIndex = (int)clsAppSettings.DefaultLanguage;
+			PkrLang.SelectedIndex = PkrLang.Items.IndexOf(clsAppSettings.DefaultLanguage.ToString());
 			pkrAyan.SelectedIndex = 0;
 		}
 		private void setEntryValues(birthData.Models.birthdata bd)

@@ -130,7 +130,7 @@ namespace ApiServer
             var zone = Hours(S(p + "TimeZone"));
             if (double.IsNaN(zone)) { var z = Angle(S(p + "Zone"), double.NaN); zone = double.IsNaN(z) ? Math.Round(lon / 15 * 2) / 2 : z / 15; }
             var war = (I(w + "WarTimeHour", 0) + I(w + "WarTimeMin", 0) / 60.0) * ((S(w + "WartimeSign") ?? "").Trim() == "-" ? -1 : 1);
-            return Compute(local, zone + war, lat, lon, S("ayanmasa"));
+            return Compute(local, zone - war, lat, lon, S("ayanmasa"));   // a "-" correction takes the hours off the clock time
         }
 
         /// <summary>Positions for a local clock time, its offset from UT in hours (war time

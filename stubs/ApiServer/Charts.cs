@@ -426,7 +426,8 @@ namespace ApiServer
 
         // ---- wt/chkwt?dd=&mm=&yy=&hh=&min=&ss=&Countryname=&place=: {War_Hour, War_Minute, war_Sign}
         // (bdnew). The clocks of the second world war: India (and the places in this rule) ran one
-        // hour ahead from 1 Sep 1942 to 14 Oct 1945; other dates have no correction. ----
+        // hour ahead from 1 Sep 1942 to 14 Oct 1945, so the correction takes an hour off ("-", as
+        // clsWartime gives it); other dates have no correction. ----
         public static string WarTime(Request r)
         {
             int Q(string k) => int.TryParse(r.Str(k), out var v) ? v : 0;
@@ -437,7 +438,7 @@ namespace ApiServer
                 war = when >= new DateTime(1942, 9, 1) && when < new DateTime(1945, 10, 15);
             }
             catch (ArgumentOutOfRangeException) { }
-            return new JObject { ["War_Hour"] = war ? "1" : "0", ["War_Minute"] = "0", ["war_Sign"] = "+" }.ToString(Formatting.None);
+            return new JObject { ["War_Hour"] = war ? "1" : "0", ["War_Minute"] = "0", ["war_Sign"] = war ? "-" : "+" }.ToString(Formatting.None);
         }
     }
 }

@@ -182,6 +182,8 @@ namespace birthData.Tests
             Assert.Equal("PopupBD", app.Page);
             Assert.Contains("London", screen);
             Assert.Contains("UNITED KINGDOM", screen);
+            app.Do("tap spShowKundli");
+            Assert.Equal("London", clsAstroCalc.currentBirthdta.City);
         }
 
         [Fact]
@@ -350,6 +352,9 @@ namespace birthData.Tests
             var app = Start();
             app.Do("tap lblhoro", "tap btnCurrentLocation");
             Assert.True(app.Phone.Wait(() => app.Screen.Contains("btnSearchPlace: New Delhi,")));
+            app.Do("tap spShowKundli");   // the device is at 28.61N 77.21E
+            Assert.Equal("28.36N", clsAstroCalc.currentBirthdta.Lattitude);
+            Assert.Equal("77.12E", clsAstroCalc.currentBirthdta.Longitude);
         }
 
         [Fact]

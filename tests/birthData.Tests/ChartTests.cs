@@ -173,6 +173,17 @@ namespace birthData.Tests
             Assert.NotEmpty(((Grid)page.FindByName("gridTransitonLagna")).Children);
             Assert.NotEmpty(((Grid)page.FindByName("gridTransit")).Children);
             NoErrors(app);
+
+            string sent = null;
+            var route = ApiServer.Routes.Table["Horo/getTransitPage"];
+            ApiServer.Routes.Table["Horo/getTransitPage"] = r => { sent = r.Obj.ToString(); return route(r); };
+            try
+            {
+                app.Do("back", "tap lblhoro", "tap btnTransitPlace", "type searchbarCountry UNI", "tap 1", "type searchbar Lon", "tap 2", "tap OK",
+                    "tap spShowKundli", "back", "tap lbltransitlagna");
+            }
+            finally { ApiServer.Routes.Table["Horo/getTransitPage"] = route; }
+            Assert.Contains("\"TransitLattitude\": \"51.30N\"", sent);
         }
 
         [Fact]
@@ -195,13 +206,13 @@ namespace birthData.Tests
             var kund = app.Phone.TopPage();
             var before = Text((Element)kund.FindByName("stkPP"));
             app.Do("tap imgicon");
-            Assert.Equal("popQuickKundli", app.Page);
+            Assert.True(app.Phone.Wait(() => app.Page == "popQuickKundli"), app.Page);
             app.Do("tap +");
-            Assert.Contains("Asha 16/8/1990", app.Screen);
+            Assert.True(app.Phone.Wait(() => app.Screen.Contains("Asha 16/8/1990")), app.Screen);
             var hourPlus = Regex.Matches(app.Screen, @"\[(\d+)\] button: \+")[3].Groups[1].Value; // Date, Month, Year, Hour
             app.Do("tap " + hourPlus);
-            Assert.Contains("16/8/1990 11:", app.Screen);
-            Assert.NotEqual(before, Text((Element)kund.FindByName("stkPP")));
+            Assert.True(app.Phone.Wait(() => app.Screen.Contains("16/8/1990 11:")), app.Screen);
+            Assert.True(app.Phone.Wait(() => before != Text((Element)kund.FindByName("stkPP"))));
             NoErrors(app);
         }
 
@@ -222,9 +233,9 @@ namespace birthData.Tests
         {
             var app = AppSession.LoggedIn();
             app.Do("tap lblvastucomp", "heading 90");
-            Assert.Contains("label: East", app.Screen);
+            Assert.True(app.Phone.Wait(() => app.Screen.Contains("label: East")), app.Screen);
             app.Do("heading 180");
-            Assert.Contains("label: South", app.Screen);
+            Assert.True(app.Phone.Wait(() => app.Screen.Contains("label: South")), app.Screen);
 
             var dir = Directory.CreateDirectory(System.IO.Path.Combine(System.IO.Path.GetTempPath(), "plot-" + Guid.NewGuid().ToString("N")));
             var photo = System.IO.Path.Combine(dir.FullName, "plot.png");

@@ -202,6 +202,8 @@ namespace birthData.Tests
             // a festival whose end the server gives before its start is listed as given
             Assert.Contains("Kalashtami", screen);
             Assert.DoesNotContain("01-Dec-2026", app.Do("tap btnNext", "tap btngenerate"));
+            // an end on another day names its month
+            Assert.Matches(@"label: \d\d,Mar \d\d:\d\d:\d\d [AP]M\n", app.Do("pick datePick 01/03/2027", "tap btngenerate"));
         }
 
         // ---- the rules: Moon at 47 deg = Rohini (4th nakshatra, 40..53.33 deg, lord Moon), 0.525 of it passed at birth ----

@@ -65,6 +65,10 @@ namespace birthData.Tests
                 Assert.Contains("pkrLang: Language = Hindi", screen);
                 screen = app.Do("pick pkrLang English");
                 Assert.Contains("lblhoro: Horoscope", screen);
+
+                app.Do("tap lblhoro", "pick PkrLang Punjabi");   // the birth form's picker
+                Assert.Equal(Models.language.Punjabi, Models.clsAppSettings.DefaultLanguage);
+                Assert.Contains("PkrLang:  = Punjabi", app.Do("tap X", "tap lblhoro"));
             }
             finally
             {

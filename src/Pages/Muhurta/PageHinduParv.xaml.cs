@@ -172,7 +172,7 @@ namespace birthData.Pages.Muhurta
                             };
 
                             if ((k == 1) && (time.Date != val2.ElementAt(k - 1).Value.Date))
-                                lblhourstartTime.Text = time.ToString("dd," + clsLanguage.getLanguageString(time.ToString("MMM")) + " hh:mm:ss tt");
+                                lblhourstartTime.Text = time.ToString("dd,") + clsLanguage.getLanguageString(time.ToString("MMM")) + time.ToString(" hh:mm:ss tt");
                             else
                                 lblhourstartTime.Text = time.ToString("hh:mm:ss tt");
 
