@@ -179,8 +179,9 @@ namespace birthData.Tests
             ApiServer.Routes.Table["Horo/getTransitPage"] = r => { sent = r.Obj.ToString(); return route(r); };
             try
             {
-                app.Do("back", "tap lblhoro", "tap btnTransitPlace", "type searchbarCountry UNI", "tap 1", "type searchbar Lon", "tap 2", "tap OK",
-                    "tap spShowKundli", "back", "tap lbltransitlagna");
+                var screen = app.Do("back", "tap lblhoro", "tap btnTransitPlace", "type searchbarCountry UNI");
+                screen = app.Do("tap " + Num(screen, "UNITED KINGDOM"), "type searchbar Lon");
+                app.Do("tap " + Num(screen, "London"), "tap OK", "tap spShowKundli", "back", "tap lbltransitlagna");
             }
             finally { ApiServer.Routes.Table["Horo/getTransitPage"] = route; }
             Assert.Contains("\"TransitLattitude\": \"51.30N\"", sent);
