@@ -53,6 +53,11 @@ namespace birthData.Host
             services.UriOpened += uri => Print("[open] " + uri);
             services.Quit += phone.Close;
             Device.PlatformServices = services;
+            // as a new process of the app: animations tick on this phone's main loop (Xamarin.Forms keeps
+            // one ticker a process), and the compass is off with nobody listening
+            Ticker.SetDefault(null);
+            Xamarin.Essentials.Compass.Stop();
+            typeof(Xamarin.Essentials.Compass).GetField(nameof(Xamarin.Essentials.Compass.ReadingChanged), BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
             Device.Info = new HostDeviceInfo();
             DependencyService.Register<ISystemResourcesProvider, SystemResourcesProvider>();
             DependencyService.Register<IDeserializer, PropertiesStore>();
