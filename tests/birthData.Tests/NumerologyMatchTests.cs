@@ -136,13 +136,19 @@ namespace birthData.Tests
             var app = AppSession.LoggedIn();
             app.Do("tap lblLoshumaching");
             app.Phone.Wait(() => app.Screen.Contains("2000"));   // the page fills in the stored person as it appears
-            app.Do("type EntName Ravi", "type EntName1 Sita", "tap Show Report");
+            app.Do("type EntName Ravi", "type EntName1 Sita", "tap btnDate1");
+            app.Do("tap " + Btn(app, "button: 25"), "tap JUN");          // Sita: 25/06/1987, picked day, month, year
+            while (Btn(app, "1987") == "")                                  // the year list starts near the current year
+                app.Do("tap " + Btn(app, "button: File: previous.png"));
+            app.Do("tap " + Btn(app, "1987"));
+            app.Phone.Wait(() => app.Page == "pgCompatibilityPArtner");
+            app.Do("tap Show Report");
             app.Phone.Wait(() => app.Screen.Contains("Fulfilled by Partner Sita"));   // the grids fill once they are laid out
             var screen = app.Screen;
             Assert.Contains("Missing Numbers for 1st person Ravi: ", screen);
-            Assert.Contains("Missing Numbers for 2nd person Sita: ", screen);
-            // Sita, born today, has digits Ravi (01/01/2000) lacks
-            Assert.Contains("Number Fulfilled by Partner Sita for Ravi : 6,8", screen);
+            Assert.Contains("Missing Numbers for 2nd person Sita: 3,4\n", screen);
+            // Sita (25/06/1987) has the digits 5 to 9 that Ravi (01/01/2000) lacks
+            Assert.Contains("Number Fulfilled by Partner Sita for Ravi : 5,6,7,8,9", screen);
         }
 
         [Fact]
