@@ -270,6 +270,8 @@ namespace birthData.AstroClasses
             // This starts false, so if every entry is skipped by the check below, the dosha is
             // reported as absent.
             bool coundin = false;
+            // Records which side of the axis the first tested planet lies on.
+            bool? firstside = null;
 
             for (int i = 0; i < 9; i++)
             {
@@ -278,21 +280,19 @@ namespace birthData.AstroClasses
                 // skipped the same way.
                 if (ketu != plks[i] && rahu != plks[i])
                 {
-                    // Inside means strictly between the two raw values, in either order. The two
-                    // branches cover Rahu above Ketu and Ketu above Rahu.
-                    if (rahu > plks[i] && ketu < plks[i])
+                    // Inside means strictly between the two raw values, in either order. All
+                    // planets must lie on the same arc, either inside or on the wrapping arc.
+                    bool inside = (rahu > plks[i] && ketu < plks[i]) || (ketu > plks[i] && rahu < plks[i]);
+                    if (firstside == null || firstside == inside)
                     {
-                        coundin = true;
-                    }
-                    else if (ketu > plks[i] && rahu < plks[i])
-                    {
+                        firstside = inside;
                         coundin = true;
                     }
                     else
                     {
                         coundin = false;
-                        // One planet outside the axis settles the answer. Breaking here stops a
-                        // later in-range planet from setting coundin back to true.
+                        // One planet on the other arc settles the answer. Breaking here stops a
+                        // later planet from setting coundin back to true.
                         break;
                     }
                 }
@@ -401,8 +401,8 @@ namespace birthData.AstroClasses
             else if (clsAppSettings.DefaultLanguage == language.Marathi)
             {
                 // The entry with Rahu in house 7 and Ketu in house 1 sets no Marathi text, so
-                // Marathi returns null for it.
-                strarr[1] = predic.descriptioemar;
+                // Marathi falls back to the English text for it.
+                strarr[1] = predic.descriptioemar ?? predic.descriptioengn;
             }
 
             return strarr;
