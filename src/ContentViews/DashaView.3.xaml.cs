@@ -52,6 +52,7 @@ namespace birthData.ContentViews
             }
             catch (Exception ex)
             {
+                System.Diagnostics.Debug.WriteLine(ex.ToString());
             }
         }
 
