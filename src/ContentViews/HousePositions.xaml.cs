@@ -73,6 +73,7 @@ namespace birthData.ContentViews
             gridhousepos.Children.OfType<Label>().Where(x => x.ClassId != "NA").ToList().ForEach(x => gridhousepos.Children.Remove(x));
 
             gridhousepos.Children.OfType<StackLayout>().Where(x => x.ClassId != "NA").ToList().ForEach(x => gridhousepos.Children.Remove(x));
+            lstlblsignifications.Clear();
 
 
             string[] nakothers = AstroClasses.clsAstroCalc.getNakNames();
