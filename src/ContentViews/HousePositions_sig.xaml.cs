@@ -69,6 +69,7 @@ namespace birthData.ContentViews
                 gridhousepos.Children.Remove(x));
             gridhousepos.Children.OfType<StackLayout>().Where(x => x.ClassId != "NA").ToList().ForEach(x =>
                 gridhousepos.Children.Remove(x));
+            lstlblsignifications.Clear();
             var naknames = clsAstroCalc.getNakNames();
             plnames = clsAstroCalc.getPlanetNames().ToArray();
             var rashinames = clsAstroCalc.getRashiNames();
@@ -195,6 +196,7 @@ namespace birthData.ContentViews
                     var lbl_sig = GetLable(pm + sig[a], Color.Black);
                     stacks.Add(lbl_sig);
                     lstlblsignifications.Add(lbl_sig);
+                    pm = ",";
                 }
                 else
                 {
