@@ -58,7 +58,7 @@ namespace birthData.ContentViews.Lalkitab
             if (dict.ContainsKey("dharmigrah"))
             {
                 dharmibharea = JsonConvert.DeserializeObject<string[,]>(dict["dharmigrah"]);
-                if (dharmibharea[0, 0] == "true")
+                if (dharmibharea != null && dharmibharea[0, 0] == "true")
                 {
                     isExpired = true;
                 }
@@ -79,14 +79,14 @@ namespace birthData.ContentViews.Lalkitab
                 var takrava1 = 0;
                 var takarachal = JsonConvert.DeserializeObject<Dictionary<int, string>>(dict["takravkegrah"]).Count;
             }
-            if (dict.ContainsKey("takravkegrah"))
+            if (dict.ContainsKey("soyahuagrah"))
             {
                 arrSoyahuRahu = JsonConvert.DeserializeObject<int[]>(dict["soyahuagrah"]);
-                if (arrSoyahuRahu == null)
+                if (arrSoyahuRahu != null)
                 {
                     var takrava1 = arrSoyahuRahu[0];
                 }
-                takrava = true;
+                takrava = arrSoyahuRahu != null;
             }
             for (int i = 0; i < 10; i++)
             {
