@@ -277,9 +277,9 @@ namespace birthData.ContentViews
                 this.rashino = Convert.ToInt16(lbl.Text);
                 int lagna = Convert.ToInt16(lstmain[0]["Rashi"]);
                 rotate = (rashino - lagna);
+                rotate = rotate - 1;
                 if (rotateChart != null)
                 {
-                    rotate = rotate - 1;
                     rotateChart(sender, e);
                 }
                 this.GenerateChart(lstmain, rashino);
@@ -345,8 +345,8 @@ namespace birthData.ContentViews
             }
             else
             {
-                chkboxMin.IsVisible = true;
-                lblM.IsVisible = true;
+                chkboxMin.IsVisible = false;
+                lblM.IsVisible = false;
                 chkboxMin.IsChecked = false;
             }
             plotDegree(chkboxDeg.IsChecked);
