@@ -66,7 +66,7 @@ namespace birthData.ContentViews
             if (rotate != 0 && text == "0" ||
                 isLalkitab && (text == "0" || text == "10" || text == "11" || text == "12")) return;
 
-            var planetData = lstmain.FirstOrDefault(xn => xn["Planets"] != null && xn["Planets"].Contains(text));
+            var planetData = lstmain.FirstOrDefault(xn => xn["Planets"] != null && xn["Planets"].Split(',').Contains(text));
             var stkmain = new StackLayout { Orientation = StackOrientation.Horizontal, ClassId = "Rem" };
 
             var lblPlanet = new Label
