@@ -113,7 +113,7 @@ namespace birthData.ContentViews {
                 { width - width / 8, (height * .75) - 15 },
                 { width * .75 - 15, height / 2 },
                 { width - width / 8, height / 4 },
-                { width * .75 - 1, height / 8 }};
+                { width * .75 - 15, height / 8 }};
 
             lblChartName.Text = Chartname;
             if (charttype == clsGen.Tooltype.LagnaChartDetailed) {
