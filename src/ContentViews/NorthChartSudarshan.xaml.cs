@@ -536,9 +536,9 @@ namespace birthData.ContentViews
                 // one larger. Tapping "7" with the first entry at Rashi "3" gives 4, which is
                 // reduced to 3 before the parent's handler reads it.
                 rotate = rashino - FirstrashiRashi;
+                rotate--;
                 if (rotateChart != null)
                 {
-                    rotate--;
                     rotateChart(sender, e);
                 }
                 // The tapped sign becomes house 1, so numbering and planet placement both restart
@@ -549,7 +549,7 @@ namespace birthData.ContentViews
         }
         void removePlanetLables()
         {
-            (from x in absolute.Children.OfType<StackLayout>().ToList()
+            (from x in absolute.Children.OfType<Label>().ToList()
              where x != null && x.ClassId=="Rem"
              select x).ToList().All(x => absolute.Children.Remove(x));
         }
