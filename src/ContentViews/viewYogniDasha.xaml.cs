@@ -131,7 +131,7 @@ namespace birthData.ContentViews
             for (int i = 0; i < 8; i++)
             {
 
-                if (stt == "" && index > 0)
+                if (stt == "")
                 {
                     stt = System.Convert.ToDateTime(arrMahaDasha[index, 1]).ToString("dd-MM-yyyy");
                 }
@@ -165,9 +165,9 @@ namespace birthData.ContentViews
             string stt = "";
             for (int i = 0; i < 8; i++)
             {
-                if (stt == "" && adindex > 0)
+                if (stt == "")
                 {
-                    stt = System.Convert.ToDateTime(arrAntarDasha[mdindex, adindex - 1, 1]).ToString("dd-MM-yyyy");
+                    stt = adindex > 0 ? System.Convert.ToDateTime(arrAntarDasha[mdindex, adindex - 1, 1]).ToString("dd-MM-yyyy") : System.Convert.ToDateTime(arrMahaDasha[mdindex, 1]).ToString("dd-MM-yyyy");
                 }
                 FindtbAndSetText("AD" + (i + 1).ToString(), adstr, adpl);
                 short temppl = System.Convert.ToInt16(arrPAntarDasha[mdindex, adindex, i, 0]);
@@ -189,7 +189,7 @@ namespace birthData.ContentViews
                 lbl.Text = "";
                 lbl.Text = text;
 
-                if (!(postfix.Contains("Start")) || !(postfix.Contains("End")))
+                if (!(postfix.Contains("Start")) && !(postfix.Contains("End")))
                 {
                     StackLayout sl = (StackLayout)this.FindByName("stak" + postfix);
                     Label planetname = sl.Children.OfType<Label>().FirstOrDefault(x => x.ClassId == null);
@@ -387,7 +387,7 @@ namespace birthData.ContentViews
             }
 
             short mdtemp = Convert.ToInt16(arrMahaDasha[search, 0]);
-            string stt = "";
+            string stt = Convert.ToDateTime(arrMahaDasha[search, 1]).ToString("dd-MM-yyyy");
             for (int x = 0; x < cnsearch; x++)
             {
                 FindtbAndSetText("MD" + (x + 1).ToString(), getYogniName(mdtemp), getYoginiPLName(mdtemp));
