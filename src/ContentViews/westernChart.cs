@@ -47,6 +47,7 @@ namespace birthData.ContentViews
 
         public void drawWheel()
         {
+            grid.Children.Clear();
             lstLables = new List<Label>();
             setCircleMargin = 150 + zoominout;
             double angle = 30;
