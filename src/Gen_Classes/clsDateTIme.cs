@@ -7,7 +7,7 @@ namespace birthData.Gen_Classes
     /// Date and time parts kept as strings for binding. Every setter raises PropertyChanged, even
     /// when the new value equals the old one.
     /// </summary>
-    public class clsDateTime
+    public class clsDateTime : INotifyPropertyChanged
     {
         public event PropertyChangedEventHandler PropertyChanged;
 
