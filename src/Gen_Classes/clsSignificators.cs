@@ -29,7 +29,7 @@ namespace birthData.Gen_Classes
         /// <returns></returns>
         public static int[] getDrishtiHouse(string plname, List<Dictionary<string, string>> lst,int rotate=0)
         {
-            int ascNo = Convert.ToInt16(lst.FirstOrDefault(X => (X["Planets"] != null) && X["Planets"].Contains(plname))["House"].ToString()) - rotate;
+            int ascNo = Convert.ToInt16(lst.FirstOrDefault(X => (X["Planets"] != null) && X["Planets"].Split(',').Contains(plname))["House"].ToString()) - rotate;
 
             if (ascNo < 0)
             {
@@ -160,11 +160,15 @@ namespace birthData.Gen_Classes
             int x = 0;
 
 
-            Dictionary<string, string> currentPL = lst.FirstOrDefault(X => (X["Planets"] != null) && X["Planets"].Contains(planetname));
-            int plhouse= Convert.ToInt16(currentPL["House"].ToString()) + rotate;
+            Dictionary<string, string> currentPL = lst.FirstOrDefault(X => (X["Planets"] != null) && X["Planets"].Split(',').Contains(planetname));
+            int plhouse= Convert.ToInt16(currentPL["House"].ToString()) - rotate;
+            if (plhouse <= 0)
+            {
+                plhouse += 12;
+            }
             foreach(Dictionary<string,string> row in lst)
             {
-                if ((Convert.ToInt16(row["House"].ToString()) + rotate) !=plhouse) //not comparing the above mentior planet house as a planet cannot have its own drishti
+                if (row["House"].ToString() != currentPL["House"].ToString()) //not comparing the above mentior planet house as a planet cannot have its own drishti
                 {
 
 
@@ -306,7 +310,7 @@ namespace birthData.Gen_Classes
             int ascno = Convert.ToInt16(lst[0]["Rashi"]) + 1;
 
             int[] sign_pl = new int[3];
-            Dictionary<string, string> currentPL = lst.FirstOrDefault(x => (x["Planet"] != null) && x["Planet"].Contains(Planetname.ToString()));
+            Dictionary<string, string> currentPL = lst.FirstOrDefault(x => (x["Planet"] != null) && x["Planet"].Split(',').Contains(Planetname.ToString()));
 
             sign_pl[0] = Convert.ToInt16(currentPL["House"]);
             switch (Convert.ToInt16(Planetname))
@@ -342,12 +346,12 @@ namespace birthData.Gen_Classes
                 case 8://Rahu
                     int[] pl = getSignificationPL((currentPL["SignLord"]).ToString(), lst, rotatedhouseno);
                     sign_pl[1] = pl[1];
-                    sign_pl[2] = pl[2];
+                    sign_pl[2] = pl.Length > 2 ? pl[2] : 0;
                     break;
                 case 9://Kethu
                     int[] Kpl = getSignificationPL((currentPL["SignLord"]).ToString(), lst, rotatedhouseno);
                     sign_pl[1] = Kpl[1];
-                    sign_pl[2] = Kpl[2];
+                    sign_pl[2] = Kpl.Length > 2 ? Kpl[2] : 0;
                     break;
             }
 
@@ -363,7 +367,7 @@ namespace birthData.Gen_Classes
         {
             ascrashino += rotate;
 
-            if (findrashi < ascrashino)
+            while (findrashi < ascrashino)
             {
                 findrashi += 12;
             }
@@ -384,12 +388,12 @@ namespace birthData.Gen_Classes
             List<Dictionary<string, string>> currentPL;
             if (c)
             {
-                currentPL = lst.Where(x => (x["Planets"] != null) && x["Planets"].Contains(Planetname.ToString())).ToList();
+                currentPL = lst.Where(x => (x["Planets"] != null) && x["Planets"].Split(',').Contains(Planetname.ToString())).ToList();
                 columncheck = "Planets";
             }
             else
             {
-                currentPL = lst.Where(x => (x["Planet"] != null) && x["Planet"].Contains(Planetname.ToString())).ToList();
+                currentPL = lst.Where(x => (x["Planet"] != null) && x["Planet"].Split(',').Contains(Planetname.ToString())).ToList();
                 columncheck = "Planet";
             }
 
@@ -484,12 +488,12 @@ namespace birthData.Gen_Classes
             List<Dictionary<string, string>> currentPL;
             if (c)
             {
-                currentPL = lst.Where(x => (x["Planets"] != null) && x["Planets"].Contains(indexpl.ToString())).ToList();
+                currentPL = lst.Where(x => (x["Planets"] != null) && x["Planets"].Split(',').Contains(indexpl.ToString())).ToList();
                 columncheck = "Planets";
             }
             else
             {
-                currentPL = lst.Where(x => (x["Planet"] != null) && x["Planet"].Contains(indexpl.ToString())).ToList();
+                currentPL = lst.Where(x => (x["Planet"] != null) && x["Planet"].Split(',').Contains(indexpl.ToString())).ToList();
                 columncheck = "Planet";
             }
 
@@ -516,7 +520,10 @@ namespace birthData.Gen_Classes
             var yutiPL = new List<int>();
             foreach (var pl in housewithplanets)
             {
-                yutiPL.Add(Convert.ToInt32(pl[columncheck].ToString()));
+                foreach (var p in pl[columncheck].ToString().Split(','))
+                {
+                    yutiPL.Add(Convert.ToInt32(p));
+                }
             }
 
             yutiPL.Remove(indexpl);
