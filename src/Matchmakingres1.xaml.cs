@@ -41,12 +41,9 @@ namespace birthData
                 try
                 {
                     startindicator();
-                    await Task.Run(() =>
-                       Device.BeginInvokeOnMainThread(() =>
-                       {
-                           lang.LoadLanguage(mainGrid);
-                           setData();
-                       }));
+                    await Task.Yield();
+                    lang.LoadLanguage(mainGrid);
+                    setData();
                 }
                 catch (Exception)
                 {
@@ -59,7 +56,7 @@ namespace birthData
                 }
             }
         }
-        public async void setData() 
+        public void setData() 
         {
             string str = clsLanguage.getLanguageString("Lagna Chart");
             gridchart2.Children.Clear();
