@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using FFImageLoading.Forms;
 using Plugin.Geolocator;
@@ -407,6 +408,7 @@ namespace birthData.Pages
                 catch (Exception ex)
                 {
                     string mes = ex.ToString();
+                    throw;
                 }
 
 
@@ -483,7 +485,7 @@ namespace birthData.Pages
             {
                 string zoneVal;
                 
-                if (!(string.IsNullOrEmpty(pkr1.SelectedItem.ToString())))
+                if (!(string.IsNullOrEmpty(pkr1.SelectedItem?.ToString())))
                     zoneVal = pkr1.SelectedItem.ToString();
                 else
                     zoneVal = "A";
@@ -495,7 +497,7 @@ namespace birthData.Pages
 
                 if (!string.IsNullOrEmpty(Constants.chartLatt))
                 {
-                    birthData.Data.Entities.TimeZone.GoogleTimeZoneResponse response = GetLocalUTC(Convert.ToDouble(Constants.chartLatt), Convert.ToDouble(Constants.chartLong), Convert.ToDateTime(Constants.datetimezone));
+                    birthData.Data.Entities.TimeZone.GoogleTimeZoneResponse response = GetLocalUTC(Convert.ToDouble(Constants.chartLatt), Convert.ToDouble(Constants.chartLong), DateTime.ParseExact(Constants.datetimezone, "dd-MM-yyyy HH:mm:ss", CultureInfo.InvariantCulture));
                     Constants.chartGMT = response.dstOffset + response.rawOffset;
                     Constants.chartGMT = Math.Round(Constants.chartGMT, 2);
                     Constants.chartGMT = Constants.chartGMT / 3600;
@@ -537,6 +539,11 @@ namespace birthData.Pages
         private static string SqlText(string value)
         {
             return value?.Replace("'", "''");
+        }
+
+        private static string UrlText(string value)
+        {
+            return value == null ? null : Uri.EscapeDataString(value);
         }
 
         public void btnSubmitPage(object sender, EventArgs e)
@@ -623,13 +630,13 @@ namespace birthData.Pages
                             }
 
                             string path = DependencyService.Get<IFileService>().GetFilePath("birthData1.sqlite3");
-                            App.database.currExecute("UPDATE Registration set login = '" + SqlText(ask.email) + "', password = '" + SqlText(ask.phone) + "', name = '" + SqlText(ask.name) + "', phone = '" + SqlText(ask.phone) + "', gender = '" + SqlText(Constants.chartGender) + "', isSaved = 0");
+                            App.database.currExecute("UPDATE Registration set login = '" + SqlText(ask.email) + "', password = '" + SqlText(ask.phone) + "', name = '" + SqlText(ask.name) + "', phone = '" + SqlText(ask.phone) + "', gender = '" + SqlText(ask.gender) + "', isSaved = 0");
 
                             string strQue = string.Empty;
                             if (Constants.subject.subid == 225 && Constants.Question != null)
-                                strQue = entname.Text + "%2C%20on%20" + Constants.Question.quesen + "%2C%20%22" + ask.msg;
+                                strQue = UrlText(entname.Text) + "%2C%20on%20" + UrlText(Constants.Question.quesen) + "%2C%20%22" + UrlText(ask.msg);
                             else
-                                strQue = ask.msg;
+                                strQue = UrlText(ask.msg);
                             birthData.Data.Entities.TimeZone.GoogleTimeZoneResponse response = GetLocalUTC(Convert.ToDouble(ask.latitude), Convert.ToDouble(ask.longitude), Convert.ToDateTime(ask.dob + ' ' + ask.tob));
 
                             if (Convert.ToDouble(ask.gmt) == 0.0)
@@ -689,9 +696,9 @@ namespace birthData.Pages
 
                             var data = string.Empty;
                             if (entLatt.Text != "" || entLong.Text != "")
-                                data = "?name=" + ask.name + "&gender=" + Constants.chartGender + "&isOld=Yes&email=" + ask.email + "&mobile=" + ask.phone + "&place=" + Constants.chartSearchPlace + "&latitude=" + ask.latitude + "&longitude=" + ask.longitude + "&dob=" + Convert.ToDateTime(ask.dob).ToString("yyyy-MM-dd") + "&tob=" + ask.tob + "&gmt=" + ask.gmt + "&askconcern=" + strQue + "&topic=" + Constants.subject.subeng + "&answerBy=" + Constants.UserName + "&amount=" + Constants.strApplyAmount;
+                                data = "?name=" + UrlText(ask.name) + "&gender=" + ask.gender + "&isOld=Yes&email=" + UrlText(ask.email) + "&mobile=" + UrlText(ask.phone) + "&place=" + Constants.chartSearchPlace + "&latitude=" + ask.latitude + "&longitude=" + ask.longitude + "&dob=" + Convert.ToDateTime(ask.dob).ToString("yyyy-MM-dd") + "&tob=" + ask.tob + "&gmt=" + ask.gmt + "&askconcern=" + strQue + "&topic=" + Constants.subject.subeng + "&answerBy=" + Constants.UserName + "&amount=" + Constants.strApplyAmount;
                             else
-                                data = "?name=" + ask.name + "&gender=" + Constants.chartGender + "&isOld=Yes&email=" + ask.email + "&mobile=" + ask.phone + "&place=" + Constants.chartSearchPlace + "&latitude=" + "0" + "&longitude=" + "0" + "&dob=" + Convert.ToDateTime(ask.dob).ToString("yyyy-MM-dd") + "&tob=" + ask.tob + "&gmt=" + ask.gmt + "&askconcern=" + strQue + "&topic=" + Constants.subject.subeng + "&answerBy=" + Constants.UserName + "&amount=" + Constants.strApplyAmount;
+                                data = "?name=" + UrlText(ask.name) + "&gender=" + ask.gender + "&isOld=Yes&email=" + UrlText(ask.email) + "&mobile=" + UrlText(ask.phone) + "&place=" + Constants.chartSearchPlace + "&latitude=" + "0" + "&longitude=" + "0" + "&dob=" + Convert.ToDateTime(ask.dob).ToString("yyyy-MM-dd") + "&tob=" + ask.tob + "&gmt=" + ask.gmt + "&askconcern=" + strQue + "&topic=" + Constants.subject.subeng + "&answerBy=" + Constants.UserName + "&amount=" + Constants.strApplyAmount;
 
                             //Create Page
 
@@ -705,7 +712,13 @@ namespace birthData.Pages
                                 if (createUrl["Status"].ToString() == "Success")
                                 {
                                     var values1 = new RestClient(Constants.LalKitabBaseUrl).Execute(new RestRequest("createchart" + data, Method.POST));
-                                    string newChartid = values1.Content.Split('~')[7];
+                                    string[] chartFields = (values1.Content ?? string.Empty).Split('~');
+                                    if (chartFields.Length < 8)
+                                    {
+                                        PopupNavigation.Instance.PushAsync(new PopupPage1("Unable to submit your question, please try again"));
+                                        return;
+                                    }
+                                    string newChartid = chartFields[7];
 
                                     var values = new RestClient(Constants.LalKitabBaseUrl).Execute(new RestRequest("dummy_createcocate" + data + "&parentid=" + newChartid + "&parent=" + Constants.loginemail, Method.POST));
                                     if (values.Content != "A")
@@ -757,6 +770,11 @@ namespace birthData.Pages
                             else
                             {
                                 var values = new RestClient(Constants.LalKitabBaseUrl).Execute(new RestRequest("createchart_1_new" + data, Method.POST));
+                                if (values.ResponseStatus != ResponseStatus.Completed || (int)values.StatusCode < 200 || (int)values.StatusCode > 299)
+                                {
+                                    PopupNavigation.Instance.PushAsync(new PopupPage1("Unable to submit your question, please try again"));
+                                    return;
+                                }
                             }
 
                             if (Constants.OpenForChat)
@@ -778,6 +796,8 @@ namespace birthData.Pages
                         catch (Exception exception)
                         {
                             var restData = exception.ToString();
+                            birthData.Data.Crashlytics.TrackError(exception);
+                            PopupNavigation.Instance.PushAsync(new PopupPage1("Unable to submit your question, please try again"));
                         }
                     }
                     else
@@ -803,25 +823,25 @@ namespace birthData.Pages
             else
             {
                 if (!(string.IsNullOrEmpty(dpkr1.Date.ToString("dd-MM-yyyy") + " " + tpkr1.Time)))
-                    if (!(string.IsNullOrEmpty(pkr1.SelectedItem.ToString())))
+                    if (!(string.IsNullOrEmpty(pkr1.SelectedItem?.ToString())))
                     {
                         tpkr1.IsEnabled = true;
                         LocationAPIs(dpkr1.Date.ToString("dd-MM-yyyy") + " " + tpkr1.Time, dpkr1.Date.ToString("dd-MM-yyyy") + " " + tpkr1.Time);
                     }
                 if (!(string.IsNullOrEmpty(dpkr2.Date.ToString("dd-MM-yyyy") + " " + tpkr2.Time)))
-                    if (!(string.IsNullOrEmpty(pkr2.SelectedItem.ToString())))
+                    if (!(string.IsNullOrEmpty(pkr2.SelectedItem?.ToString())))
                     {
                         tpkr2.IsEnabled = true;
                         LocationAPIs(dpkr2.Date.ToString("dd-MM-yyyy") + " " + tpkr2.Time, dpkr2.Date.ToString("dd-MM-yyyy") + " " + tpkr2.Time);
                     }
                 if (!(string.IsNullOrEmpty(dpkr3.Date.ToString("dd-MM-yyyy") + " " + tpkr3.Time)))
-                    if (!(string.IsNullOrEmpty(pkr3.SelectedItem.ToString())))
+                    if (!(string.IsNullOrEmpty(pkr3.SelectedItem?.ToString())))
                     {
                         tpkr3.IsEnabled = true;
                         LocationAPIs(dpkr3.Date.ToString("dd-MM-yyyy") + " " + tpkr3.Time, dpkr3.Date.ToString("dd-MM-yyyy") + " " + tpkr3.Time);
                     }
                 if (!(string.IsNullOrEmpty(dpkr4.Date.ToString("dd-MM-yyyy") + " " + tpkr4.Time)))
-                    if (!(string.IsNullOrEmpty(pkr4.SelectedItem.ToString())))
+                    if (!(string.IsNullOrEmpty(pkr4.SelectedItem?.ToString())))
                     {
                         tpkr4.IsEnabled = true;
                         LocationAPIs(dpkr4.Date.ToString("dd-MM-yyyy") + " " + tpkr4.Time, dpkr4.Date.ToString("dd-MM-yyyy") + " " + tpkr4.Time);
