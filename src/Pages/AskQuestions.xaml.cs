@@ -187,7 +187,7 @@ namespace birthData.Pages
 
         void setEvents(string j)
         {
-            var no = Convert.ToInt32(j) + 1;
+            var no = 5;
             vm.ask.lstEvents.Clear();
             vm.ask.lstEventsdt.Clear();
             for (int i = 1; i < no; i++)
