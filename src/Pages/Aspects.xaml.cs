@@ -109,15 +109,15 @@ namespace birthData.Pages
             if (!appear)
             {
                 await startindicator();
-                Task.Run(() =>
+                await Task.Run(() =>
                 {
                     this.Dispatcher.BeginInvokeOnMainThread(() =>
                     {
                         init();
                         setData();
+                        stopindicator();
                     });
                 });
-                stopindicator();
 
             }
         }
