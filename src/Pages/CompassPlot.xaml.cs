@@ -37,6 +37,22 @@ namespace birthData.Pages
             pkropacity.SelectedIndex = 0;
             Gen_Classes.clsGen.CurrentPage = "CompassPlot";
         }
+
+        protected override void OnAppearing()
+        {
+            base.OnAppearing();
+            Start();
+            Xamarin.Essentials.Compass.ReadingChanged -= Compass_ReadingChanged;
+            Xamarin.Essentials.Compass.ReadingChanged += Compass_ReadingChanged;
+        }
+
+        protected override void OnDisappearing()
+        {
+            base.OnDisappearing();
+            Xamarin.Essentials.Compass.ReadingChanged -= Compass_ReadingChanged;
+            if (Xamarin.Essentials.Compass.IsMonitoring)
+                Xamarin.Essentials.Compass.Stop();
+        }
         #region Select Plot
         private async void pickPhoto_Clicked(object sender, EventArgs e)
         {
@@ -68,6 +84,7 @@ namespace birthData.Pages
                 }
                 catch (Exception ex)
                 {
+                    await DisplayAlert("Error", ex.Message, "OK");
                 }
             }
             else
