@@ -62,6 +62,11 @@ namespace birthData.Pages.DashaPages
             {
                 getDashaResult();
             }
+            if (antarDasha == null)
+            {
+                DependencyService.Get<IActivityIndicator>().HideLoadingPage();
+                return;
+            }
             
             
             string[,] arr2d1 = null;
