@@ -104,13 +104,14 @@ namespace birthData.Pages.DashaPages
 
                 DependencyService.Get<IActivityIndicator>().ShowLoadingPage("Loading...");
                 // The request and the caching run off the UI thread. The page is built afterwards
-                // in finally, whether or not the call succeeded.
+                // in finally, when a cached result is available.
                 await Task.Run(() =>
                 {
                     string json = JsonConvert.SerializeObject(clsAstroCalc.currentBirthdta);
                     string api = "Pred/getDashaPhal?year="+now.Year.ToString()+"&lang=" + ((int)clsAppSettings.DefaultLanguage).ToString();
                     string DashaPhalResult = clsApi.PostApijson(api, json,"http://horoscope-api.example/");
-                    Application.Current.Properties["DashaPhalResult"] = DashaPhalResult;
+                    if (clsApi.chkErrstatus(DashaPhalResult)[0] == "1")
+                        Application.Current.Properties["DashaPhalResult"] = DashaPhalResult;
                 });
                 
             }
@@ -120,7 +121,8 @@ namespace birthData.Pages.DashaPages
                 
             }
             finally {
-                setData();
+                if (clsGen.CheckPropertiesContains("DashaPhalResult"))
+                    setData();
                 DependencyService.Get<IActivityIndicator>().HideLoadingPage();
             }
             
