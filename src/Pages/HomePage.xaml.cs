@@ -184,8 +184,8 @@ namespace birthData.Pages
                 DependencyService.Get<birthData.Interfaces.IActivityIndicator>().UpdateText("Checking Updates...");
                 var results = clsApi.GetAndroidStoreAppVersion();
                 var version = VersionTracking.CurrentVersion;
-                int upversion = Convert.ToInt32(results.Replace(".", ""));
-                int curVersion = Convert.ToInt32(version.Replace(".", ""));
+                var upversion = new Version(results);
+                var curVersion = new Version(version);
                 bool update = true;
                 if (upversion > curVersion)
                 {
@@ -332,7 +332,11 @@ namespace birthData.Pages
                 }
                 catch (Exception ex)
                 {
-                    // if not crash proceed without doing anything
+                    // if not crash fall back to loading the language list
+                    Task.Run(() =>
+                    {
+                        lang.loadLangaugeAsync();
+                    });
                 }
             }
             else
