@@ -67,7 +67,8 @@ namespace birthData.Pages.LalKitab
                 int add = rashi - moonrashi;
 
 
-                foreach (var item in dctlagnaKC)
+                List<Dictionary<string, string>> dctMoonKC = dctlagnaKC.Select(x => new Dictionary<string, string>(x)).ToList();
+                foreach (var item in dctMoonKC)
                 {
                     int rashino = Convert.ToInt32(item["Rashi"]) + add - 1;
                     if (rashino >= 12)
@@ -81,7 +82,7 @@ namespace birthData.Pages.LalKitab
 
                     item["Rashi"] = rashino.ToString();
                 }
-                var ch1 = new NorthChart1(dctlagnaKC, 0, m, false, 0, 0, clsGen.Tooltype.lagnachart, false, true);
+                var ch1 = new NorthChart1(dctMoonKC, 0, m, false, 0, 0, clsGen.Tooltype.lagnachart, false, true);
 
                 gridLalkitabLagnaChart.Children.Add(chart);
                 gridMoonChart.Children.Add(ch1);
