@@ -179,9 +179,12 @@ namespace birthData.Pages.LalKitab
                     await TextToSpeech.SpeakAsync(Playtext[i], options, cancelToken: cts.Token);
                     lastplayedindex = i;
                 }
+                lastplayedindex = 0;
+                playText.Source = "play.png";
             }
             catch (Exception)
             {
+                playText.Source = "play.png";
             }
             cts = null;
         }
@@ -194,6 +197,7 @@ namespace birthData.Pages.LalKitab
 
         private void stopSpeech()
         {
+            lastplayedindex = 0;
             playText.IsVisible = true;
             playText.Source = "play.png";
             if (cts?.IsCancellationRequested ?? true)
