@@ -78,7 +78,20 @@ namespace birthData.Pages.LalKitab
             }
             catch (Exception)
             {
-                addDefaultFrame();
+                stkmain.Children.Add(new Frame()
+                {
+                    BorderColor = Color.LightGray,
+                    HasShadow = true,
+                    CornerRadius = 10,
+                    Content = new Label()
+                    {
+                        HorizontalOptions = LayoutOptions.CenterAndExpand,
+                        TextColor = clsGen.headingColor,
+                        FontSize = 18,
+                        Text = (clsAppSettings.DefaultLanguage == language.Hindi ? "भविष्यवाणी लोड नहीं हो सकी, कृपया बाद में पुनः प्रयास करें" :
+                               "Could not load predictions, please try again later")
+                    }
+                });
             }
 
         }
