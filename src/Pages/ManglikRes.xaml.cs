@@ -97,6 +97,7 @@ namespace birthData.Pages
             }
             catch(Exception ex)
             {
+                await DisplayAlert("Error", ex.Message, "OK");
 
             }
         }
