@@ -92,6 +92,7 @@ namespace birthData.Pages.Muhurta
             bd.WarTimeMin = "0";
             bd.ayanmasa = clsAppSettings.Ayanamsha;
             List<List<Dictionary<string, DateTime>>> amritsidhi = new List<List<Dictionary<string, DateTime>>>();  
+            bool failed = false;
             try
             {
                 DependencyService.Get<Interfaces.IActivityIndicator>().ShowLoadingPage("Loading...");
@@ -102,6 +103,7 @@ namespace birthData.Pages.Muhurta
                    string jstring = JsonConvert.SerializeObject(bd);
                     string response = clsApi.PostApijson("Muhurta/amratsiddhi?lang=" + ((int)clsAppSettings.DefaultLanguage).ToString(), jstring, "http://service.example/");
                     string[] sit = clsApi.chkErrstatus(response);
+                    failed = sit[0] != "1";
                     if (sit[0] == "1")
                     {
                         amritsidhi = JsonConvert.DeserializeObject<List<List<Dictionary<string, DateTime>>>>(response);
@@ -110,7 +112,7 @@ namespace birthData.Pages.Muhurta
             }
             catch
             {
-
+                failed = true;
             }
             finally
             {
@@ -128,17 +130,19 @@ namespace birthData.Pages.Muhurta
                 {
                     showResultInGrid(VishYog, gridVish);
                     lblNoResult.IsVisible = false;
-                    spAmritYog.IsVisible = false;
+                    spAmritYog.IsVisible = AmritYog.Count > 0;
                     spVishYog.IsVisible = true;
                 }
                 if (VishYog.Count <= 0 && AmritYog.Count <= 0)
                 {
-                    lblNoResult.IsVisible = true;
+                    lblNoResult.IsVisible = !failed;
                     spVishYog.IsVisible = false;
                     spAmritYog.IsVisible = false;
                 }
                     spMain.IsEnabled = true;
                 DependencyService.Get<Interfaces.IActivityIndicator>().HideLoadingPage();
+                if (failed)
+                    DisplayAlert(Gen_Classes.clsGen.appname, "Unable to load data", "Ok");
             }
         }
 
