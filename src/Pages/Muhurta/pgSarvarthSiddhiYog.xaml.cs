@@ -85,11 +85,13 @@ namespace birthData.Pages.Muhurta
                     {
                         sarvarthsiddhi = JsonConvert.DeserializeObject<List<Dictionary<string, DateTime>>>(str1);
                     }
+                    else
+                        throw new InvalidOperationException();
                 });
             }
             catch
             {
-
+                DisplayAlert(clsGen.appname, "Unable to load data. Please try again.", "Ok");
             }
             finally
             {
