@@ -236,14 +236,16 @@ namespace birthData.Pages.Numerology
                             return;
                         }
                         await TextToSpeech.SpeakAsync(Playtext[i], options, cancelToken: cts.Token);
-                            lastplayedindex = i;
+                            lastplayedindex = (cts?.IsCancellationRequested ?? true) ? i : i + 1;
                     }
+                    playText.Source = "play.png";
                 }
 
             }
             catch (Exception ex)
             {
                 // Unable to start text to speech.
+                playText.Source = "play.png";
             }
             cts = null;
 
@@ -259,6 +261,7 @@ namespace birthData.Pages.Numerology
 
         void stopSpeech()
         {
+            lastplayedindex = 0;
             playText.IsVisible = true;
 
             playText.Source = "play.png";
