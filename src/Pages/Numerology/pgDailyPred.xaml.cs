@@ -13,7 +13,7 @@ namespace birthData.Pages.Numerology
         bool appear = false;
         public string[] text
         {
-            get { return new string[] { lbltoday.Text, lbltodayres.Text, lbltodayres.Text, lblnextdayres.Text }; }
+            get { return new string[] { lbltoday.Text, lbltodayres.Text, lblnextday.Text, lblnextdayres.Text }; }
         }
         public pgDailyPred()
         {
@@ -57,7 +57,10 @@ namespace birthData.Pages.Numerology
 
                 appear = true;
             }
-            catch (Exception e) { }
+            catch (Exception e)
+            {
+                DisplayAlert(clsGen.appname, "Unable to load the prediction", "Ok");
+            }
             
         }
         
