@@ -35,9 +35,9 @@ namespace birthData.Pages.Numerology
                     return;
                 }
 
-                appearPage();
-
                 appear = true;
+
+                appearPage();
             }
         }
 
@@ -73,7 +73,7 @@ namespace birthData.Pages.Numerology
 
                 q2.ForEach(x => lbltextdraw.Text = lbltextdraw.Text + x.prediction + "\n");
             }
-            catch (Exception ex) { }
+            catch (Exception ex) { appear = false; }
         }
     }
 }
