@@ -35,11 +35,11 @@ namespace birthData.Pages.Numerology
 				}
 				
 			
+				appear = true;
 			if (openfromMatch==false)
 				appearPage();
 				else
 					appearMatchPage();
-					appear = true;
 			}
 		}
 		void appearMatchPage()
@@ -69,6 +69,8 @@ namespace birthData.Pages.Numerology
             }
 			catch(Exception ex)
 			{
+				appear = false;
+				DisplayAlert(clsGen.appname, "Unable to load health prediction", "Ok");
 			   
 			}
 		}
