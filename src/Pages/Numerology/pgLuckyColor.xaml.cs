@@ -30,20 +30,21 @@ namespace birthData.Pages.Numerology
                     DisplayAlert(Gen_Classes.clsGen.appname, "Internet Required to Continue", "Ok");
                     return;
                 }
-                string json = Application.Current.Properties["Prediction"].ToString();
-
                 try
                 {
+                    string json = Application.Current.Properties["Prediction"].ToString();
                     bdshort obj3 = (bdshort)Application.Current.Properties["NumerologyInput"];
 
                     foreach (clsnumprediction item2 in JsonConvert.DeserializeObject<System.Collections.Generic.List<clsnumprediction>>(json).Where(x => x.id.Contains("luckycolors")).ToList())
                     {
-                        lbltext.Text = item2.prediction + "\n";
+                        lbltext.Text += item2.prediction + "\n";
 
                     }
                 }
                 catch (Exception)
                 {
+                    DisplayAlert(Gen_Classes.clsGen.appname, "Unable to load prediction", "Ok");
+                    return;
                 }
                 appear = true;
             }
