@@ -59,11 +59,14 @@ namespace birthData.Pages.Numerology
         }
         void appear()
         {
+            if (listViewmbyPhone.ItemsSource == null)
+            {
             obbyPhoneno = new ObservableCollection<clsresult>
             {
                  
             };
             listViewmbyPhone.ItemsSource = obbyPhoneno;
+            }
 
             lblLifepathno.Text = clsNumerology.calNumberTotal(dd + mm + yy).ToString();
             lblBNo.Text = clsNumerology.calNumberTotal(dd).ToString();
@@ -126,6 +129,7 @@ namespace birthData.Pages.Numerology
                 dd = popup.dd;
                 mm = popup.mm;
                 yy = popup.yy;
+                obbyPhoneno.Clear();
                 appear();
             }
             await PopupNavigation.Instance.PopAllAsync();
