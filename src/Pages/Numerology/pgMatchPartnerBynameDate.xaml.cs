@@ -152,7 +152,6 @@ namespace birthData.Pages.Numerology
             catch (Exception ex)
             {
                 EntDD.Text = e.OldTextValue;
-                    EntDD.Text = e.NewTextValue;
             }
         }
         private void entMonth_TextChanged(object sender, TextChangedEventArgs e)
