@@ -61,15 +61,11 @@ namespace birthData.Pages.Numerology
             startindicator();
             await System.Threading.Tasks.Task.Run(() =>
             {
-                Device.BeginInvokeOnMainThread(() =>
-                {
-                    string bd = Application.Current.Properties["bd"].ToString();
-                    if (string.IsNullOrEmpty(bd)) { clsGen.setDefaultBirthdata(); bd = Application.Current.Properties["bd"].ToString(); }
-                    birthdata _bd = JsonConvert.DeserializeObject<birthdata>(bd);
-                    getResult(JsonConvert.SerializeObject(_bd));
-                    appear = true;
-                    return;
-                });
+                string bd = Application.Current.Properties["bd"].ToString();
+                if (string.IsNullOrEmpty(bd)) { clsGen.setDefaultBirthdata(); bd = Application.Current.Properties["bd"].ToString(); }
+                birthdata _bd = JsonConvert.DeserializeObject<birthdata>(bd);
+                getResult(JsonConvert.SerializeObject(_bd));
+                return;
             });
             stopindicator();
         }
@@ -80,11 +76,16 @@ namespace birthData.Pages.Numerology
             {
                 string result = clsApi.PostApijson($"numero/getNakphal?lang={(int)clsAppSettings.DefaultLanguage}", postdta, "http://astro.example/");
                 string[] rslt = JsonConvert.DeserializeObject<string[]>(result);
-                lbl1.Text = rslt[0];
-                lbl2.Text = rslt[1];
-                lbl3.Text = rslt[2];
-                lbl4.Text = rslt[3];
-                lbl5.Text = rslt[4];
+                if (rslt == null || rslt.Length < 5) return;
+                Device.BeginInvokeOnMainThread(() =>
+                {
+                    lbl1.Text = rslt[0];
+                    lbl2.Text = rslt[1];
+                    lbl3.Text = rslt[2];
+                    lbl4.Text = rslt[3];
+                    lbl5.Text = rslt[4];
+                });
+                appear = true;
             }
             catch (Exception) { }
         }
