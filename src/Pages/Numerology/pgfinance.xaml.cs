@@ -27,9 +27,9 @@ namespace birthData.Pages.Numerology
                     DisplayAlert(clsGen.appname, "Internet Required to Continue", "Ok");
                     return;
                 }
-                string Prediction = Application.Current.Properties["Prediction"].ToString();
                 try
                 {
+                    string Prediction = Application.Current.Properties["Prediction"].ToString();
                     bdshort numinput = (bdshort)Application.Current.Properties["NumerologyInput"];
                     lblh.Text = clsLanguage.getLanguageString("Finance");
 
@@ -43,7 +43,7 @@ namespace birthData.Pages.Numerology
                 }
                 catch (Exception ex)
                 {
-
+                    return;
                 }
                 appear = true;
             }
