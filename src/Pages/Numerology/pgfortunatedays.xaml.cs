@@ -41,8 +41,8 @@ namespace birthData.Pages.Numerology
             if (!appear)
             {
                 if (!clsGen.NetConnected) { DisplayAlert(clsGen.appname, "Internet Required to Continue", "Ok"); return; }
-                appearPage();
                 appear = true;
+                appearPage();
             }
 
         }
@@ -104,7 +104,8 @@ namespace birthData.Pages.Numerology
             }
             catch (Exception ex)
             {
-
+                appear = false;
+                DisplayAlert(clsGen.appname, "Unable to load details, please try again", "Ok");
             }
         }
     }
