@@ -28,20 +28,22 @@ namespace birthData.Pages.Numerology
                     return;
                 }
 
-                var pred = Application.Current.Properties["Prediction"].ToString();
                 try
                 {
+                    var pred = Application.Current.Properties["Prediction"].ToString();
                     var np = (bdshort)Application.Current.Properties["NumerologyInput"];
 
                     var pre = JsonConvert.DeserializeObject<List<clsnumprediction>>(pred);
                     var data = pre.Where(x => x.id.Contains("importantyears")).ToList();
                     foreach (var p in data)
                     {
-                        lbltext.Text = p.prediction + "\n";  
+                        lbltext.Text += p.prediction + "\n";  
                     }
                 }
                 catch (Exception)
                 {
+                    DisplayAlert(appname, "Unable to load prediction", "Ok");
+                    return;
                 }
                 appear = true;
             }
