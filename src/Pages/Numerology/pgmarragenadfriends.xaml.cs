@@ -35,8 +35,8 @@ namespace birthData.Pages.Numerology
                     DisplayAlert(clsGen.appname,"Internet Required to Continue", "Ok");
                     return;
                      }
-                appearPage();
-                appear = true;}
+                appear = true;
+                appearPage();}
 
         }
         public void appearPage()
@@ -61,7 +61,8 @@ namespace birthData.Pages.Numerology
             }
             catch (Exception ex)
             {
-
+                appear = false;
+                DisplayAlert(clsGen.appname, "Unable to load predictions", "Ok");
             }
         }
     }
