@@ -25,8 +25,8 @@ namespace birthData.Pages.Numerology {
                     return;
                 }
 
-                appearPage();
                 appear = true;
+                appearPage();
             }
         }
 
@@ -52,6 +52,8 @@ namespace birthData.Pages.Numerology {
                 lbltext.Text = "";
                 predictions.ForEach(x => { lbltext.Text += x.prediction + "\n"; });
             } catch (Exception) {
+                appear = false;
+                DisplayAlert(clsGen.appname, "Unable to load prediction", "Ok");
             }
         }
     }
