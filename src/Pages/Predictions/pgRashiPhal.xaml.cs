@@ -17,6 +17,7 @@ namespace birthData.Pages.Predictions
     public partial class pgRashiPhal : ContentPage
     {
         public bool appear;
+        private string pendingResult;
 
         public string[] text
         {
@@ -43,13 +44,8 @@ namespace birthData.Pages.Predictions
                 if (!appear)
                 {
                     DependencyService.Get<IActivityIndicator>().ShowLoadingPage("Loading...");
-                    await Task.Run(() =>
-                    {
-                        Device.BeginInvokeOnMainThread(() =>
-                        {
-                            setData();
-                        });
-                    });
+                    pendingResult = await Task.Run(() => getResult());
+                    setData();
                     DependencyService.Get<IActivityIndicator>().HideLoadingPage();
                 }
               
@@ -64,7 +60,8 @@ namespace birthData.Pages.Predictions
             string[] pNames = clsAstroCalc.getPlanetNamesFull();
             string[] rNames = clsAstroCalc.getRashiNames(false);
 
-            var res = JsonConvert.DeserializeObject<Dictionary<string, string>>(getResult());
+            var res = JsonConvert.DeserializeObject<Dictionary<string, string>>(pendingResult ?? getResult());
+            pendingResult = null;
             int i = 1;
             foreach (var item in res)
             {
