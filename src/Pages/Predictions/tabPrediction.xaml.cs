@@ -113,8 +113,13 @@ namespace birthData.Pages.Predictions
                 }
                 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                if (!(ex is OperationCanceledException))
+                {
+                    playText.Source = "play.png";
+                    stopText.IsVisible = false;
+                }
                 
             }
             cts = null;
