@@ -89,19 +89,30 @@ namespace birthData.Pages
             }
             catch(Exception ex)
             {
-
+                stopindicator();
+                await DisplayAlert(clsLanguage.getLanguageString("Remedies"), "Unable to load data.", "OK");
+                return;
             }
             stopindicator();
         }
         async void getTopics(string catid)
         {
             await startindicator();
-            var s = clsApi.PostApijson("remedies/getTopics?Token=YOUR_API_TOKEN&catid=" + catid + "&lang=" + (int)clsAppSettings.DefaultLanguage, "", "https://api.astroservice.example/");
+            try
+            {
+                var s = clsApi.PostApijson("remedies/getTopics?Token=YOUR_API_TOKEN&catid=" + catid + "&lang=" + (int)clsAppSettings.DefaultLanguage, "", "https://api.astroservice.example/");
 
-            var objRes = JsonConvert.DeserializeObject<Dictionary<string, string>>(s);
-            obTopic = new ObservableCollection<KeyValuePair<string, string>>(
-                    objRes.Select(x => new KeyValuePair<string, string>(x.Key, x.Value)).ToList());
-            lstTopics.ItemsSource = obTopic;
+                var objRes = JsonConvert.DeserializeObject<Dictionary<string, string>>(s);
+                obTopic = new ObservableCollection<KeyValuePair<string, string>>(
+                        objRes.Select(x => new KeyValuePair<string, string>(x.Key, x.Value)).ToList());
+                lstTopics.ItemsSource = obTopic;
+            }
+            catch (Exception)
+            {
+                stopindicator();
+                await DisplayAlert(clsLanguage.getLanguageString("Remedies"), "Unable to load data.", "OK");
+                return;
+            }
 
             stopindicator();
         }
