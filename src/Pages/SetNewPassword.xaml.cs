@@ -28,7 +28,7 @@ namespace birthData.Pages
         public SetNewPassword()
         {
             InitializeComponent();
-            clsGen.CurrentPage = "SendMessage";
+            clsGen.CurrentPage = "SetNewPassword";
         }
 
         protected override void OnAppearing()
