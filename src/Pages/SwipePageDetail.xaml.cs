@@ -78,24 +78,21 @@ namespace birthData.Pages
                         place = clsGen.GetDefaultPlace();
                         Preferences.Set("SwipeDefaultPlace", JsonConvert.SerializeObject(place));
                     }
-                    this.Dispatcher.BeginInvokeOnMainThread(() =>
-                    {
-                        loadPageLables();
-                        this.lblPlace.Text = place.placename + ", " + place.cityname + ", " + place.country;
-                        if (appear == false)
-                        {
-                            if (Preferences.ContainsKey("UserProfileValues"))
-                                UpdateUserDetails();
-                            else
-                            {
-                                this.getDailyPredictionres();
-                                imgEditPlace.Source = "addprofile.png";
-                                this.stkuserProfile.IsVisible = false;
-                            }
-                            appear = true;
-                        }
-                    });
                 });
+                loadPageLables();
+                this.lblPlace.Text = place.placename + ", " + place.cityname + ", " + place.country;
+                if (appear == false)
+                {
+                    if (Preferences.ContainsKey("UserProfileValues"))
+                        UpdateUserDetails();
+                    else
+                    {
+                        this.getDailyPredictionres();
+                        imgEditPlace.Source = "addprofile.png";
+                        this.stkuserProfile.IsVisible = false;
+                    }
+                    appear = true;
+                }
             }
             catch (Exception)
             {
@@ -103,7 +100,7 @@ namespace birthData.Pages
             }
             finally { DependencyService.Get<IActivityIndicator>().HideLoadingPage(); }
         }
-        public void getDailyPredictionres()
+        public async void getDailyPredictionres()
         {
             DateTime d = DateTime.Now;
             bdshort bds = new bdshort();
@@ -130,43 +127,51 @@ namespace birthData.Pages
             string rt = JsonConvert.SerializeObject(dat);
 
 
-            Dictionary<string, string> data = JsonConvert.DeserializeObject<Dictionary<string, string>
-                    >(clsApi.webResponsePost(rt, "https://api.example/Common/getPanchangandPrediciton?lang=" + ((int)clsAppSettings.DefaultLanguage).ToString()));
+            try
+            {
+                string resp = await Task.Run(() => clsApi.webResponsePost(rt, "https://api.example/Common/getPanchangandPrediciton?lang=" + ((int)clsAppSettings.DefaultLanguage).ToString()));
+                Dictionary<string, string> data = JsonConvert.DeserializeObject<Dictionary<string, string>
+                        >(resp);
 
-            string[] arrpred = JsonConvert.DeserializeObject<string[]>(data["DailyPrediction"]);
-            lbltoday.Text = clsLanguage.getLanguageString("Today") + " " + d.ToString("dd-MMM-yyyy") + " " + clsLanguage.getLanguageString("for You");
-            lbltom.Text = clsLanguage.getLanguageString("Tommorrow") + " " + d.AddDays(1).ToString("dd-MMM-yyyy") + " " + clsLanguage.getLanguageString("for You");
-            string[] arr2 = arrpred[0].Split('.');
-            string[] arrtom = arrpred[3].Split('.');
-            lblTodayPred.Text = string.Join("\n", arr2);
-            lblTomPred.Text = string.Join("\n", arrtom);
-            double[] ip = JsonConvert.DeserializeObject<double[]>(data["ppraw"]);
+                string[] arrpred = JsonConvert.DeserializeObject<string[]>(data["DailyPrediction"]);
+                lbltoday.Text = clsLanguage.getLanguageString("Today") + " " + d.ToString("dd-MMM-yyyy") + " " + clsLanguage.getLanguageString("for You");
+                lbltom.Text = clsLanguage.getLanguageString("Tommorrow") + " " + d.AddDays(1).ToString("dd-MMM-yyyy") + " " + clsLanguage.getLanguageString("for You");
+                string[] arr2 = arrpred[0].Split('.');
+                string[] arrtom = arrpred[3].Split('.');
+                lblTodayPred.Text = string.Join("\n", arr2);
+                lblTomPred.Text = string.Join("\n", arrtom);
+                double[] ip = JsonConvert.DeserializeObject<double[]>(data["ppraw"]);
 
-            string strtithi = clsLanguage.getLanguageString(data["C_TithiName"]) + " (" + data["C_Tithi"] + ")";
-            string strvaar = data["C_Vaar"];
-            string strNakshatra = data["C_Nakshatra"];
-            string strkaran = data["C_Karan"];
-            string stryog = data["C_Yog"];
-            string strpaksh = data["C_Paksh"];
-            string strMaaas = data["C_Maas"];
+                string strtithi = clsLanguage.getLanguageString(data["C_TithiName"]) + " (" + data["C_Tithi"] + ")";
+                string strvaar = data["C_Vaar"];
+                string strNakshatra = data["C_Nakshatra"];
+                string strkaran = data["C_Karan"];
+                string stryog = data["C_Yog"];
+                string strpaksh = data["C_Paksh"];
+                string strMaaas = data["C_Maas"];
 
-            double ascang = ip[1];
-            double surang = ip[2];
-            double moonang = ip[3];
+                double ascang = ip[1];
+                double surang = ip[2];
+                double moonang = ip[3];
 
-            string strasc = arrRashi[clsAstroCalc.GetRashiNum(ascang) - 1] + " " + clsAstroCalc.toDegMt(ascang, 0);
-            string strsur = arrRashi[clsAstroCalc.GetRashiNum(surang) - 1] + " " + clsAstroCalc.toDegMt(surang, 0);
-            string strMoon = arrRashi[clsAstroCalc.GetRashiNum(moonang) - 1] + " " + clsAstroCalc.toDegMt(moonang, 0);
+                string strasc = arrRashi[clsAstroCalc.GetRashiNum(ascang) - 1] + " " + clsAstroCalc.toDegMt(ascang, 0);
+                string strsur = arrRashi[clsAstroCalc.GetRashiNum(surang) - 1] + " " + clsAstroCalc.toDegMt(surang, 0);
+                string strMoon = arrRashi[clsAstroCalc.GetRashiNum(moonang) - 1] + " " + clsAstroCalc.toDegMt(moonang, 0);
 
 
-            lblAscR.Text = strasc;
-            lblSunR.Text = strsur;
-            lblMooR.Text = strMoon;
-            lbltithiR.Text = strtithi;
-            lblVarR.Text = strvaar;
-            lblNakR.Text = arrNak[Convert.ToInt32(strNakshatra) - 1];
-            lblKaranR.Text = strkaran;
-            lblYogR.Text = stryog;
+                lblAscR.Text = strasc;
+                lblSunR.Text = strsur;
+                lblMooR.Text = strMoon;
+                lbltithiR.Text = strtithi;
+                lblVarR.Text = strvaar;
+                lblNakR.Text = arrNak[Convert.ToInt32(strNakshatra) - 1];
+                lblKaranR.Text = strkaran;
+                lblYogR.Text = stryog;
+            }
+            catch (Exception)
+            {
+
+            }
 
 
             DependencyService.Get<IActivityIndicator>().HideLoadingPage();
@@ -253,7 +258,6 @@ namespace birthData.Pages
             DependencyService.Get<IActivityIndicator>().ShowLoadingPage("Loading...");
             await Task.Delay(30);
             getDailyPredictionres();
-            DependencyService.Get<IActivityIndicator>().HideLoadingPage();
         }
 
         private void ImageButton_Clicked(object sender, EventArgs e)
