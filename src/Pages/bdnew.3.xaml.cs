@@ -245,7 +245,7 @@ namespace birthData.Pages
                         Children =
                         {
                             new Frame { Padding = new Thickness(0, 1), HasShadow = true, BorderColor = Color.LightGray,
-                                Content = pkrWarSign = new Picker { SelectedIndex = 0, WidthRequest = 50, HorizontalTextAlignment = TextAlignment.Center, FontSize = 16, Items = { "+", "-" } } },
+                                Content = pkrWarSign = new Picker { WidthRequest = 50, HorizontalTextAlignment = TextAlignment.Center, FontSize = 16, Items = { "+", "-" }, SelectedIndex = 0 } },
                         }
                     },
                     new StackLayout
