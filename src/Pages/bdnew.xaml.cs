@@ -68,7 +68,7 @@ namespace birthData.Pages
             {
                 await Task.Run(() =>
                 {
-                    Device.BeginInvokeOnMainThread(() =>
+                    return Device.InvokeOnMainThreadAsync(() =>
                     {
                         if (!appear)
                         {
@@ -99,7 +99,7 @@ namespace birthData.Pages
                         if (Application.Current.Properties.ContainsKey("selectedPlace"))
                         {
                             placeList pl = (placeList)Application.Current.Properties["selectedPlace"];
-                            setLattLongValue(pl.latitude + pl.latsign, pl.longitude + pl.longsign, pl.zone);
+                            setLattLongValue(pl.latitude + pl.latsign, pl.longitude + pl.longsign, string.IsNullOrEmpty(pl.zone) ? pl.zone : pl.zone + pl.zonesign);
                             bd.Place = pl.placename;
                             bd.Country = pl.country;
                             bd.TimeZone = pl.Timezone;
@@ -206,7 +206,7 @@ namespace birthData.Pages
         }
         void loadPlaces(string country)
         {
-            string res = ApiService.PostApi("atlas/getall", "country=" + country);
+            string res = ApiService.PostApi("atlas/getall", "country=" + Uri.EscapeDataString(country ?? ""));
             Xamarin.Essentials.Preferences.Set("PlaceList", res);
         }
 
@@ -272,6 +272,7 @@ namespace birthData.Pages
             bd.Lattitude = entLatt1.Text + "." + entLatt2.Text + pkrLattSign.SelectedItem.ToString();
 
             bd.Longitude = entLongt1.Text + "." + entLong2.Text + pkrLongSign.SelectedItem.ToString();
+            bd.Zone = entZone1.Text + "." + entZone2.Text + pkrzonesign.SelectedItem;
             bd.WarTimeHour = pkrWtHours.SelectedItem.ToString();
             bd.WarTimeMin = pkrWtMin.SelectedItem.ToString();
             bd.WartimeSign = pkrWarSign.SelectedItem.ToString();
@@ -427,7 +428,17 @@ namespace birthData.Pages
             }
 
             
-            getStartupVals(bd);
+            try
+            {
+                getStartupVals(bd);
+            }
+            catch (Exception)
+            {
+                stopindicator();
+                DependencyService.Get<IActivityIndicator>().HideLoadingPage();
+                await DisplayAlert(clsGen.appname, "Error Getting Chart Values", "Ok");
+                return;
+            }
             Navigation.PushAsync(new horoscopePage());
             stopindicator();
             DependencyService.Get<IActivityIndicator>().HideLoadingPage();
@@ -447,7 +458,7 @@ namespace birthData.Pages
         }
         async Task<bool> chkWartime()
         {
-            string rest = clsApi.PostApijson("wt/chkwt?dd=" + bd.Date + "&mm=" + bd.Month + "&yy=" + bd.Year + "&hh=" + bd.Hour + "&min=" + bd.Minutes + "&ss=" + bd.Seconds + "&Countryname=" + bd.Country + "&place=" + bd.Place, "", "http://api.chartservice.example/");
+            string rest = clsApi.PostApijson("wt/chkwt?dd=" + bd.Date + "&mm=" + bd.Month + "&yy=" + bd.Year + "&hh=" + bd.Hour + "&min=" + bd.Minutes + "&ss=" + bd.Seconds + "&Countryname=" + Uri.EscapeDataString(bd.Country ?? "") + "&place=" + Uri.EscapeDataString(bd.Place ?? ""), "", "http://api.chartservice.example/");
             var dict = JsonConvert.DeserializeObject<Dictionary<string, string>>(rest);
             try
             {
