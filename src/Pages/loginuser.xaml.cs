@@ -62,9 +62,9 @@ namespace birthData.Pages
             try
             {
                 await startindicator();
-                await Task.Run(() =>
+                await Task.Run(async () =>
                 {
-                    Device.BeginInvokeOnMainThread(async () =>
+                    await Device.InvokeOnMainThreadAsync(async () =>
                     {
 
                         if (!string.IsNullOrEmpty(entEmail.Text) && !string.IsNullOrEmpty(entPassword.Text))
@@ -79,7 +79,7 @@ namespace birthData.Pages
                             k.device_id = DependencyService.Get<IServiceIMEI>().getImei();
                             string serializeData = JsonConvert.SerializeObject(k);
                             string baseurl = "https://api.horoscope-service.example/loginregister/login?makelogEntry=true";
-                            string jsonres = clsApi.webResponsePost(serializeData, baseurl);
+                            string jsonres = await Task.Run(() => clsApi.webResponsePost(serializeData, baseurl));
                             clsResponse tempres = JsonConvert.DeserializeObject<clsResponse>(jsonres);
                             if (tempres.Response == "Error")
                             {
