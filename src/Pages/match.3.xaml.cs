@@ -115,12 +115,12 @@ namespace birthData.Pages
             clsBirthdataMM bd = new clsBirthdataMM();
 
             bd.user_day = int.Parse(bmDictionary["user_day"].ToString());
-            bd.user_month = int.Parse(bmDictionary["user_month"].ToString());
+            bd.user_month = int.Parse(bmDictionary["user_month_ymd"].ToString());
             bd.user_month_ymd = int.Parse(bmDictionary["user_month_ymd"].ToString());
             bd.user_year = int.Parse(bmDictionary["user_year"].ToString());
 
             bd.user_partner_day = int.Parse(bmDictionary["user_partner_day"].ToString());
-            bd.user_partner_month = int.Parse(bmDictionary["user_partner_month"].ToString());
+            bd.user_partner_month = int.Parse(bmDictionary["user_partner_month_ymd"].ToString());
             bd.user_partner_month_ymd = int.Parse(bmDictionary["user_partner_month_ymd"].ToString());
             bd.user_partner_year = int.Parse(bmDictionary["user_partner_year"].ToString());
 
@@ -137,8 +137,8 @@ namespace birthData.Pages
             bd.user_partner_name = bmDictionary["user_partner_name"].ToString();
             bd.user_place = bmDictionary["user_place"].ToString();
             bd.user_partner_place = bmDictionary["user_partner_place"].ToString();
-            bd.user_timezone = float.Parse(bmDictionary["user_timezone"].ToString());
-            bd.user_partner_timezone = float.Parse(bmDictionary["user_partner_timezone"].ToString());
+            bd.user_timezone = ParseTimezone(bmDictionary["user_timezone"].ToString());
+            bd.user_partner_timezone = ParseTimezone(bmDictionary["user_partner_timezone"].ToString());
             Application.Current.Properties["bdMM"] = JsonConvert.SerializeObject(bd);
             MatchView();
             await Navigation.PushAsync(new matchResult());
@@ -181,8 +181,8 @@ namespace birthData.Pages
             var index = entTimezoneMale.Text.IndexOf("GMT");
 
 
-            bdMM.user_timezone = float.Parse(entTimezoneMale.Text.Remove(0, index + 3));
-            bdMM.user_partner_timezone = float.Parse(entTimezoneFemale.Text.Remove(0, index + 3));
+            bdMM.user_timezone = ParseTimezone(entTimezoneMale.Text);
+            bdMM.user_partner_timezone = ParseTimezone(entTimezoneFemale.Text);
             bdMM.user_gender = rbtnMale1.IsChecked == true ? "MALE" : "Female";
             bdMM.user_partner_gender = rbtnMale2.IsChecked == true ? "MALE" : "Female";
             bdMM.user_ayanamsa = 1;
@@ -194,10 +194,10 @@ namespace birthData.Pages
             bdMM.user_partner_name = EntFName.Text.Trim();
             bdMM.user_place = EntMPlace.Text.Trim();
             bdMM.user_partner_place = EntFPlace.Text.Trim();
-            bdMM.user_partner_timezone = float.Parse(entTimezoneFemale.Text);
-            bdMM.user_timezone = float.Parse(entTimezoneMale.Text);
-            bdMM.user_partner_month_ymd = int.Parse(btnMonthFemale.Text);
-            bdMM.user_month_ymd = int.Parse(btnMonthMale.Text);
+            bdMM.user_partner_timezone = ParseTimezone(entTimezoneFemale.Text);
+            bdMM.user_timezone = ParseTimezone(entTimezoneMale.Text);
+            bdMM.user_partner_month_ymd = bdMM.user_partner_month;
+            bdMM.user_month_ymd = bdMM.user_month;
             Application.Current.Properties["bdMM"] = JsonConvert.SerializeObject(bdMM);
 
             savebd matchingfile2 = new savebd();
@@ -247,14 +247,14 @@ namespace birthData.Pages
             {
 
 
-                var request = new RestRequest($"locationInfo.php?format=json&q=" + EntMPlace.Text, Method.GET);
+                var request = new RestRequest($"locationInfo.php?format=json&q=" + Uri.EscapeDataString(EntMPlace.Text), Method.GET);
                 var content = clsApi.callApi(request);
 
                    var addressComponents = JsonConvert.DeserializeObject<Dictionary<string, string>>((JsonConvert.SerializeObject(JsonConvert.DeserializeObject<Dictionary<string, object>[]>(content.Content)[0]["geoplugin_request"])));
                    entLattMale.Text = addressComponents["geoplugin_latitude"];
                    entLongMale.Text = addressComponents["geoplugin_longitude"];
                    entTimezoneMale.Text = addressComponents["geoplugin_place"] + " - UTC" + addressComponents["geoplugin_timezone"];
-                   clsTimezone timeZoneModel = Gen_Method.GetLocationTimeZonedDST(Convert.ToInt64(addressComponents["geoplugin_timezone"]), int.Parse(btnyearMale.Text), int.Parse(btnMonthMale.Text), int.Parse(btnDateMale.Text), Mtime.Time);
+                   clsTimezone timeZoneModel = Gen_Method.GetLocationTimeZonedDST(Convert.ToInt64(addressComponents["geoplugin_timezone"]), int.Parse(btnyearMale.Text), MonthNumber(btnMonthMale.Text), int.Parse(btnDateMale.Text), Mtime.Time);
                     if (timeZoneModel != null)
                     {
                     entTimezoneMale.Text = entTimezoneMale.Text + " - " + timeZoneModel.abbreviation;
@@ -264,14 +264,14 @@ namespace birthData.Pages
                     entTimezoneMale.Text = entTimezoneMale.Text + " - Standard Time";
                     }
 
-                var requestFemale = new RestRequest($"locationInfo.php?format=json&q=" + EntFPlace.Text, Method.GET);
+                var requestFemale = new RestRequest($"locationInfo.php?format=json&q=" + Uri.EscapeDataString(EntFPlace.Text ?? ""), Method.GET);
                 var contentFemale = clsApi.callApi(requestFemale);
 
                    var addressComponentsFemale = JsonConvert.DeserializeObject<Dictionary<string, string>>((JsonConvert.SerializeObject(JsonConvert.DeserializeObject<Dictionary<string, object>[]>(contentFemale.Content)[0]["geoplugin_request"])));
                 entLattFemale.Text = addressComponentsFemale["geoplugin_latitude"];
                 entLongFemale.Text = addressComponentsFemale["geoplugin_longitude"];
                 entTimezoneFemale.Text = addressComponentsFemale["geoplugin_place"] + " - UTC" + addressComponentsFemale["geoplugin_timezone"];
-                clsTimezone timeZoneModelFemale = Gen_Method.GetLocationTimeZonedDST(Convert.ToInt64(addressComponentsFemale["geoplugin_timezone"]), int.Parse(btnyearFemale.Text), int.Parse(btnMonthFemale.Text), int.Parse(btnDateFemale.Text), Ftime.Time);
+                clsTimezone timeZoneModelFemale = Gen_Method.GetLocationTimeZonedDST(Convert.ToInt64(addressComponentsFemale["geoplugin_timezone"]), int.Parse(btnyearFemale.Text), MonthNumber(btnMonthFemale.Text), int.Parse(btnDateFemale.Text), Ftime.Time);
                 if (timeZoneModelFemale != null)
                 {
                     entTimezoneFemale.Text = entTimezoneFemale.Text + " - " + timeZoneModelFemale.abbreviation;
@@ -295,6 +295,26 @@ namespace birthData.Pages
             await Navigation.PushAsync(new matchMMFive());
         }
 
+
+        private static readonly string[] monthNames = { "Jan", "Feb", "Mar", "Apr", "May", "Jun", "Jul", "Aug", "Sep", "Oct", "Nov", "Dec" };
+
+        private static int MonthNumber(string text)
+        {
+            int month;
+            if (int.TryParse(text, out month)) return month;
+            return Array.IndexOf(monthNames, text.Trim()) + 1;
+        }
+
+        private static float ParseTimezone(string text)
+        {
+            int start = text.IndexOf(" - UTC");
+            if (start >= 0) start += 6;
+            else if ((start = text.IndexOf("GMT")) >= 0) start += 3;
+            else return float.Parse(text);
+            var rest = text.Substring(start);
+            var end = rest.IndexOf(" - ");
+            return float.Parse(end >= 0 ? rest.Substring(0, end) : rest);
+        }
 
         void matching_BindingContextChanged(object sender, System.EventArgs e)
         {
