@@ -102,9 +102,26 @@ namespace birthData.Pages
         void btnSubmit_Click(System.Object sender, System.EventArgs e)
         {
         
+            bool datesValid = isValidDate(btnyearFemale.Text, btnMonthFemale.Text, btnDateFemale.Text) && isValidDate(btnyearMale.Text, btnMonthMale.Text, btnDateMale.Text);
             validatedateFeMale();
             validatedateMale();
+            if (!datesValid)
+            {
+                return;
+            }
             Application.Current.Properties["bdMM"] = JsonConvert.SerializeObject(getbdMM());
+        }
+        private bool isValidDate(string year, string month, string day)
+        {
+            try
+            {
+                DateTime checkdate = new DateTime(Convert.ToInt32(year), Convert.ToInt32(month), Convert.ToInt32(day));
+                return true;
+            }
+            catch (Exception)
+            {
+                return false;
+            }
         }
         private clsBirthdataMM getbdMM()
         {
@@ -469,7 +486,15 @@ namespace birthData.Pages
                         bd.birthdataId = CreateRandomId();
                         bd.catid = popUp.selecteditem.Key;
                         string jsonBD = JsonConvert.SerializeObject(bd);
-                        await SaveData(jsonBD, backingFile, birthdatafolder);
+                        try
+                        {
+                            await SaveData(jsonBD, backingFile, birthdatafolder);
+                        }
+                        catch (Exception)
+                        {
+                            await DisplayAlert("Kundli Chakra", "Birthdata Not Saved", "Ok");
+                            return;
+                        }
                         await DisplayAlert("Saved", "Birthdata Saved", "Ok");
                     }                    
                 }
@@ -494,6 +519,7 @@ namespace birthData.Pages
             }
             catch (Exception E)
             {
+                throw;
             }
         }
         string CreateRandomId()
