@@ -49,11 +49,11 @@ namespace birthData.Pages
                     strOpenList.Insert(0, selectedFileName);
 
                 Application.Current.Properties["Recentopen"] = strOpenList;
-                Application.Current.SavePropertiesAsync();
+                await Application.Current.SavePropertiesAsync();
 
-                Navigation.PopAsync();
+                await Navigation.PopAsync();
             }
-            catch (Exception) { }
+            catch (Exception ex) { await DisplayAlert("Error", ex.Message, "OK"); }
         }
     }
 }
