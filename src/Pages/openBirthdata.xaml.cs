@@ -54,7 +54,7 @@ namespace birthData.Pages
                 clsUserDetails userpref = App.userdet;
                 await startindicator();
                 // File reads and the network sync run off the UI thread.
-                await Task.Run(() =>
+                await Task.Run(async () =>
                 {
 
 
@@ -66,7 +66,7 @@ namespace birthData.Pages
                     }
                     else
                     {
-                        syncNow(userpref);
+                        await syncNow(userpref);
                     }
 
                     lstfoldernames = JsonConvert.DeserializeObject<Dictionary<String, String>>(System.IO.File.ReadAllText(clsAPIbirthdatamethods.birthdatafoldersfile));
@@ -82,7 +82,7 @@ namespace birthData.Pages
             {
                 // Groups are ordered by first letter only. Each group name must be non-empty, or
                 // Substring(0, 1) throws.
-                lstfoldernames = lstfoldernames.OrderByDescending(x => x.Value.Substring(0, 1)).ToDictionary(x => x.Key, x => x.Value);
+                lstfoldernames = lstfoldernames.OrderBy(x => x.Value.Substring(0, 1)).ToDictionary(x => x.Key, x => x.Value);
                 if (lstfoldernames.Count > 0)
                 {
 
@@ -101,7 +101,7 @@ namespace birthData.Pages
         /// "LoginCredential". It only does anything when clsGen.NetConnected is true and the local
         /// file is not empty.
         /// </summary>
-        private async void syncNow(clsUserDetails userpref)
+        private async Task syncNow(clsUserDetails userpref)
         {
             if (clsGen.NetConnected)
             {
@@ -140,9 +140,12 @@ namespace birthData.Pages
                             bool confirmationResult = false;
                             if (deletedBirthdata.Count > 0)
                             {
-                                deleteConfirmation confirmation = new deleteConfirmation(deletedBirthdata);
-                                await PopupNavigation.Instance.PushAsync(confirmation, true);
-                                var result = await confirmation.PopupClosedTask;
+                                var result = await Device.InvokeOnMainThreadAsync(async () =>
+                                {
+                                    deleteConfirmation confirmation = new deleteConfirmation(deletedBirthdata);
+                                    await PopupNavigation.Instance.PushAsync(confirmation, true);
+                                    return await confirmation.PopupClosedTask;
+                                });
                                 confirmationResult = result;
                             }
                             #region
@@ -208,7 +211,7 @@ namespace birthData.Pages
                                 // refreshed once a group has been picked.
                                 if (selecteditem.Key != null)
                                 {
-                                    ReadFile(selecteditem.Key);
+                                    Device.BeginInvokeOnMainThread(() => ReadFile(selecteditem.Key));
 
                                 }
                             }
@@ -328,9 +331,9 @@ namespace birthData.Pages
 
                     clsUserDetails userpref = App.userdet;
                     startindicator();
-                    await Task.Run(() =>
+                    await Task.Run(async () =>
                     {
-                        syncNow(userpref);
+                        await syncNow(userpref);
                     });
 
                 }
