@@ -95,6 +95,8 @@ namespace birthData.Pages
             }
             catch (Exception)
             {
+                gridLagnaVeiw.Children.Clear();
+                DisplayAlert(Title, "No data found", "OK");
             }
 
         }
@@ -219,7 +221,6 @@ namespace birthData.Pages
             };
             Grid.SetColumn(cll1, 0);
             setLabel(cll1, ref row, 0, false);
-            gridLagnaVeiw.Children.Add(cll1);
             for (int k = 1; k <= 12; k++)
             {
                 if (rashino >= 12)
