@@ -30,7 +30,9 @@ namespace birthData.Pages
             {
                 
                 await startindicator();
-                Task.Run(() => { Dispatcher.BeginInvokeOnMainThread(() => { setData(); }); });
+                var done = new TaskCompletionSource<bool>();
+                Dispatcher.BeginInvokeOnMainThread(() => { try { setData(); } finally { done.TrySetResult(true); } });
+                await done.Task;
                 
                 stopindicator();
                 appear = true;
