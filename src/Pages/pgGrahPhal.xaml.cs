@@ -55,10 +55,20 @@ namespace birthData.Pages
                     DependencyService.Get<IActivityIndicator>().ShowLoadingPage("Loading...");
                     await System.Threading.Tasks.Task.Run(() =>
                     {
+                        var tcs = new System.Threading.Tasks.TaskCompletionSource<bool>();
                         Device.BeginInvokeOnMainThread(() =>
                         {
-                            setData();
+                            try
+                            {
+                                setData();
+                                tcs.SetResult(true);
+                            }
+                            catch (Exception ex)
+                            {
+                                tcs.SetException(ex);
+                            }
                         });
+                        return tcs.Task;
                     });
                     DependencyService.Get<IActivityIndicator>().HideLoadingPage();
                 }
