@@ -99,6 +99,8 @@ namespace birthData.Pages
             }
             catch (Exception)
             {
+                DisplayAlert(clsGen.appname, "Unable to load data", "Ok");
+                return;
 
             }
             appear = true;
