@@ -132,6 +132,7 @@ namespace birthData.Pages
             }
             catch (Exception)
             {
+                await DisplayAlert("Error", "Unable to get the result. Please select both names and try again.", "OK");
                 return;
             }
             finally
