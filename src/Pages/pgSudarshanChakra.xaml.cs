@@ -20,6 +20,9 @@ namespace birthData.Pages {
             arrRashi = clsAstroCalc.getRashiNames(true);
             arrnak = clsAstroCalc.getNakNamesFull();
             arrplFull = clsAstroCalc.getPlanetNames();
+            EventHandler onSize = (s, e) => { if (appear && SunchartGrid.Height > 0 && gridLagnaChart.Height > 0) setData(); };
+            SunchartGrid.SizeChanged += onSize;
+            gridLagnaChart.SizeChanged += onSize;
             clsGen.CurrentPage = "pgSudarshanChakra";          
             
         }
@@ -43,8 +46,8 @@ namespace birthData.Pages {
             var w = gridLagnaChart.Height;
             var h = gridLagnaChart.Width;
             var la = lst[0];
-            var moon = lst.FirstOrDefault(x => x["Planets"].Contains("2"));
-            var sun = lst.FirstOrDefault(x => x["Planets"].Contains("1"));
+            var moon = lst.FirstOrDefault(x => x["Planets"].Split(',').Contains("2"));
+            var sun = lst.FirstOrDefault(x => x["Planets"].Split(',').Contains("1"));
             if (clsAppSettings.ChartStyle == chartstyle.North) {
                 NorthChartSudarshan clsNorth = new NorthChartSudarshan(lst, Convert.ToInt32(la["Rashi"]) + 1, chartinfo, false, h, h, clsGen.Tooltype.lagnachart, PlotAsc: true);
                 gridLagnaChart.Children.Add(clsNorth);
@@ -62,6 +65,7 @@ namespace birthData.Pages {
             SetRashinos("MR", moonindex);
             setData(lst, moonindex, "M");
             setData(lst, sunindex, "S");
+            foreach (var v in griddetails.Children.Where(x => Grid.GetRow(x) > 0).ToList()) griddetails.Children.Remove(v);
             setDetailsofPlanets(1, la, 0);
             setDetailsofPlanets(2, sun, 1);
             setDetailsofPlanets(3, moon, 2);
