@@ -23,7 +23,7 @@ namespace birthData.Pages
                 lblDeg.Text += Deg[i] + "\r\n" + "\n";
                 lblPred.Text += Psign[i] + "\r\n" + "\n";
             }
-            Gen_Classes.clsGen.CurrentPage = "pp";
+            Gen_Classes.clsGen.CurrentPage = "ppd";
         }
     }
 }
