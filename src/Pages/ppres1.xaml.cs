@@ -61,6 +61,7 @@ namespace birthData.Pages
                     if (test == null)
                     {
                         activity.IsRunning = false;
+                        await DisplayAlert("Error", "Unable to load data", "Ok");
                         return;
                     }
 
