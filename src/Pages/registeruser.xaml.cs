@@ -65,7 +65,7 @@ namespace birthData.Pages
             apidetails.Name = entName.Text; apidetails.password = entpassword.Text;
             apidetails.Phone = entphone.Text; apidetails.Email = entEmail.Text;
             apidetails.appname = clsGen.appname; apidetails.startdate = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, DateTime.Now.Hour, DateTime.Now.Minute, DateTime.Now.Second);
-            var json = clsApi.webResponsePost(JsonConvert.SerializeObject(apidetails), "https://api.astro-backend.example/loginregister/register");
+            var json = await Task.Run(() => clsApi.webResponsePost(JsonConvert.SerializeObject(apidetails), "https://api.astro-backend.example/loginregister/register"));
             stopindicator();
             if (string.IsNullOrEmpty(json))
             {
@@ -93,7 +93,7 @@ namespace birthData.Pages
         }
         private void eyeshowhide_Tapped(object sender, EventArgs e)
         {
-            if ((eyeicon.Source).ToString().Equals("show"))
+            if (!entpassword.IsPassword)
             {
                 eyeicon.Source = "eyehide.png";
                 entpassword.IsPassword = true;
