@@ -193,7 +193,7 @@ namespace birthData.Pages
             {
                 return;
             }
-            item = (placeList)e.SelectedItem;
+            item = JsonConvert.DeserializeObject<placeList>(JsonConvert.SerializeObject(e.SelectedItem));
 
 
             // The country comes from the chosen country (the search bar takes its name), not from
@@ -247,7 +247,7 @@ namespace birthData.Pages
                 // except 0.
                 if (SavingType != 0)
                 {
-                    chkWartime(item);
+                    await chkWartime(item);
                 }
                 // Application.Current.Properties keeps the object itself, while Preferences stores
                 // it as a JSON string.
@@ -286,7 +286,7 @@ namespace birthData.Pages
             }
         }
 
-        private async void chkWartime(placeList p)
+        private async Task chkWartime(placeList p)
         {
             var obj = new clsWartime();
             var now = DateTime.Now;
@@ -314,6 +314,10 @@ namespace birthData.Pages
 
         async void btnSaveAsDefault_Clicked(object sender, EventArgs e)
         {
+            if (item == null)
+            {
+                return;
+            }
             // This stores the last selected place. SavingType 0 uses the key "DefaultPlace", which
             // is separate from "selectedPlace".
             if (SavingType == 0)
