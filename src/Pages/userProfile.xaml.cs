@@ -98,12 +98,18 @@ namespace birthData.Pages
                 return;
             }
             await startindicator();
+            var oldPassword = logindetails.password;
             logindetails.password = entNewpassword.Text;
             var result = clsApi.webResponsePost(JsonConvert.SerializeObject(logindetails), "http://api.astro-service.example/loginregister/changepass");
             stopindicator();
-            if (result.Equals("Successfull"))
+            if (result.Contains("Successfull"))
             {
+                Xamarin.Essentials.Preferences.Set("LoginCredential", JsonConvert.SerializeObject(logindetails));
                 DependencyService.Get<Interfaces.IToastMessage>().Show("Password Changed Successfully");
+            }
+            else
+            {
+                logindetails.password = oldPassword;
             }
         }
 
