@@ -31,6 +31,8 @@ namespace birthData.Pages
 
         private void webview_Navigating(object sender, WebNavigatingEventArgs e)
         {
+			progressbar.Progress = 0;
+			progressbar.IsVisible = true;
 			progressbar.ProgressTo(0.9, 900, Easing.Linear);
 		}
     }
