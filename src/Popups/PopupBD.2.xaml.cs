@@ -18,6 +18,8 @@ namespace birthData.Popups
 {
     public partial class PopupBD : PopupPage
     {
+        private bool startupValsFailed;
+
         private async void submitBd()
         {
             birthdata oldbirthdata=bd.ShallowCopy();
@@ -52,6 +54,12 @@ namespace birthData.Popups
                     }
                     ClearHoroscopeSavedvalues();
                     getStartupVals(bd, fileName);
+                    if (startupValsFailed)
+                    {
+                        await DisplayAlert(clsGen.appname, "Error Getting Chart Values", "Ok");
+                        DependencyService.Get<birthData.Interfaces.IActivityIndicator>().HideLoadingPage();
+                        return;
+                    }
                     if (popupPage == 0)
                     {
                         horoscopePage pgCurrent= (horoscopePage)Navigation.NavigationStack.FirstOrDefault(x => x is horoscopePage);
@@ -118,7 +126,7 @@ namespace birthData.Popups
                     }
                     try
                     {
-                        taskCompletionSource.SetResult("Ok");
+                        taskCompletionSource.TrySetResult("Ok");
 
                         await Rg.Plugins.Popup.Services.PopupNavigation.Instance.PopAsync(true);
                     }
@@ -136,7 +144,7 @@ namespace birthData.Popups
                     clsAstroCalc.currentBirthdta = bd;
                     clsAstroCalc.Tithi = Convert.ToInt32(readvals[4]);
                     await Navigation.PushAsync(new horoscopePage());
-                    taskCompletionSource.SetResult("Ok");
+                    taskCompletionSource.TrySetResult("Ok");
                     await Rg.Plugins.Popup.Services.PopupNavigation.Instance.PopAsync(true);
                 }
                 else
@@ -159,6 +167,7 @@ namespace birthData.Popups
 
         private async void getStartupVals(birthdata bd,string fileName)
         {
+            startupValsFailed = false;
             string str=clsApi.PostApijson(url: "Horo/getbasicval",
                                            postdata: JsonConvert.SerializeObject(bd),
                                            rooturl: "https://astro.starchart.example/");
@@ -193,7 +202,7 @@ namespace birthData.Popups
             }
             catch (Exception)
             {
-                
+                startupValsFailed = true;
             }
         }
 
@@ -256,7 +265,10 @@ namespace birthData.Popups
                     
                     if (popup.save)
                     {
-                        setBdValues();
+                        if (!setBdValues())
+                        {
+                            return;
+                        }
                         bd.fileName = filename;
                         bd.lastUpdatedt = new DateTime(dt.Year, dt.Month, dt.Day, dt.Hour, dt.Minute, dt.Second);
                         bd.Userid = clsGen.userid;
