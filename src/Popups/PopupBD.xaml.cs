@@ -126,9 +126,9 @@ namespace birthData.Popups
 
 			try
 			{
-				await Task.Run(() =>
+				await Task.Run(async () =>
 				{
-					Device.BeginInvokeOnMainThread(() =>
+					await Device.InvokeOnMainThreadAsync(() =>
 					{
 						if (appear == false)
 						{
@@ -336,6 +336,7 @@ namespace birthData.Popups
 			bool blnResult = await clsGen.checkPermission();
 			if (!blnResult)
 			{
+				birthData.Gen_Classes.clsGen.stopindicator();
 				await DisplayAlert(clsGen.appname, "Internet Required to continue with birthdata", "Ok");
 				return;
 			}
@@ -348,6 +349,7 @@ namespace birthData.Popups
 			bool blnResult = await clsGen.checkPermission();
 			if (!blnResult)
 			{
+				birthData.Gen_Classes.clsGen.stopindicator();
 				await DisplayAlert(clsGen.appname, "Permission Required to continue with birthdata", "Ok");
 				return;
 			}
