@@ -37,7 +37,7 @@ namespace birthData.Popups
         }
         private void Button_Clicked(object sender, EventArgs e)
         {
-            taskCompletionSource.SetResult("Cancel");
+            taskCompletionSource.TrySetResult("Cancel");
             Rg.Plugins.Popup.Services.PopupNavigation.Instance.PopAsync();
         }
         TaskCompletionSource<string> taskCompletionSource;
@@ -60,7 +60,7 @@ namespace birthData.Popups
             }
             save = true;
             Filename = entFileName.Text; 
-            taskCompletionSource.SetResult(selecteditem.Key);
+            taskCompletionSource.TrySetResult(selecteditem.Key);
             try
             {
                 Rg.Plugins.Popup.Services.PopupNavigation.Instance.PopAsync();
@@ -162,13 +162,18 @@ namespace birthData.Popups
                         {
                             clsGen.FolderCategory.Remove(selecteditem.Key);
                             clsGen.FolderCategory.Add(selecteditem.Key, a);
+                            selecteditem = new KeyValuePair<string, string>(selecteditem.Key, a);
                             reassignListItemSource();
+                        }
+                        else
+                        {
+                            DependencyService.Get<IToastMessage>().Show("Error While Editing Group", true);
                         }
                     }
                 }
                 catch (Exception)
                 {
-
+                    DependencyService.Get<IToastMessage>().Show("Error While Editing Group", true);
 
                 }
             }
@@ -210,6 +215,7 @@ namespace birthData.Popups
                 if (res.Contains("Successful"))
                 {
                     clsGen.FolderCategory.Remove(selecteditem.Key);
+                    selecteditem = default(KeyValuePair<string, string>);
                     reassignListItemSource();
                     DependencyService.Get<IToastMessage>().Show("Delete Successfully");
                 }
