@@ -70,13 +70,13 @@ namespace birthData.Popups
 
                 }
             }
-            taskCompletionSource.SetResult("Done");
+            taskCompletionSource.TrySetResult("Done");
             PopupNavigation.Instance.PopAllAsync();
         }
 
         private async void Button_Clicked(object sender, EventArgs e)
         {
-            taskCompletionSource.SetResult("Cancel");
+            taskCompletionSource.TrySetResult("Cancel");
             PopupNavigation.Instance.PopAllAsync();
         }
     }
