@@ -50,7 +50,8 @@ namespace birthData.Popups
                 chart = new NorthChart1(lstchart, l + 1, s1, false, 0, 0, clsGen.Tooltype.lagnachart,false,true);
                 int moonRashi = Convert.ToInt32(lstchart.Where(x => x["Planets"] == "2").FirstOrDefault()["Rashi"]);
                 int y = l - moonRashi;
-                foreach (Dictionary<string,string> item in lstchart)
+                List<Dictionary<string, string>> moonchart = lstchart.Select(x => new Dictionary<string, string>(x)).ToList();
+                foreach (Dictionary<string,string> item in moonchart)
                 {
                     int rashi = Convert.ToInt32(item["Rashi"]) + y - 1; 
                     if (rashi >= 12)
@@ -63,7 +64,7 @@ namespace birthData.Popups
                     }
                     item["Rashi"] = rashi.ToString();
                 }
-                NorthChart1 chart1 = new NorthChart1(lstchart, 0, s2, false, 0, 0, clsGen.Tooltype.lagnachart,false,true);
+                NorthChart1 chart1 = new NorthChart1(moonchart, 0, s2, false, 0, 0, clsGen.Tooltype.lagnachart,false,true);
                 gridLagnaChart.Children.Add(chart);
                 gridMoonChart.Children.Add(chart1);
                 chart1.setRashiNo(1);
@@ -89,6 +90,7 @@ namespace birthData.Popups
             DependencyService.Get<IActivityIndicator>().ShowLoadingPage("Loading...");
             await Task.Delay(50);
             DateTime d = new DateTime(Convert.ToInt16(bd.Year), Convert.ToInt16(bd.Month), Convert.ToInt16(bd.Date), Convert.ToInt16(bd.Hour), Convert.ToInt16(bd.Minutes), Convert.ToInt16(bd.Seconds));
+            DateTime prev = d;
             switch (steppertype)
             {
                 case "1":
@@ -121,19 +123,34 @@ namespace birthData.Popups
             {
                 Dictionary<string, string> apiresult = JsonConvert.DeserializeObject<Dictionary<string, string>>(response);
                 double[] pposraw = JsonConvert.DeserializeObject<double[]>(apiresult["ppraw"]);
-                ppos = astro.getpp(pposraw, true);
-                lstchart = JsonConvert.DeserializeObject<List<Dictionary<string, string>>>(apiresult["lagnachartdetailed"]);
-                clsAstroCalc.pp = JsonConvert.DeserializeObject<double[]>(apiresult["ppraw"]);
-                clsAstroCalc.ppF2 = JsonConvert.DeserializeObject<double[]>(apiresult["ppF2"]);
-                clsAstroCalc.varga = JsonConvert.DeserializeObject<int[,]>(apiresult["varga"]);
-                clsAstroCalc.lagnachart = JsonConvert.DeserializeObject<List<Dictionary<string, string>>>(apiresult["lagnachartdetailed"]);
+                List<Dictionary<string, string>> newppos = astro.getpp(pposraw, true);
+                List<Dictionary<string, string>> newchart = JsonConvert.DeserializeObject<List<Dictionary<string, string>>>(apiresult["lagnachartdetailed"]);
+                double[] newpp = JsonConvert.DeserializeObject<double[]>(apiresult["ppraw"]);
+                double[] newppF2 = JsonConvert.DeserializeObject<double[]>(apiresult["ppF2"]);
+                int[,] newvarga = JsonConvert.DeserializeObject<int[,]>(apiresult["varga"]);
+                List<Dictionary<string, string>> newlagna = JsonConvert.DeserializeObject<List<Dictionary<string, string>>>(apiresult["lagnachartdetailed"]);
+                int newtithi = Convert.ToInt32(apiresult["Tithi"]);
+                ppos = newppos;
+                lstchart = newchart;
+                clsAstroCalc.pp = newpp;
+                clsAstroCalc.ppF2 = newppF2;
+                clsAstroCalc.varga = newvarga;
+                clsAstroCalc.lagnachart = newlagna;
                 clsAstroCalc.currentBirthdta = bd;
-                clsAstroCalc.Tithi = Convert.ToInt32(apiresult["Tithi"]);
+                clsAstroCalc.Tithi = newtithi;
                 addControls();
             }
             catch (Exception)
             {
-
+                bd.Date = prev.Day.ToString();
+                bd.Month = prev.Month.ToString();
+                bd.Year = prev.Year.ToString();
+                bd.Hour = prev.Hour.ToString();
+                bd.Minutes = prev.Minute.ToString();
+                bd.Seconds = prev.Second.ToString();
+                DependencyService.Get<IActivityIndicator>().HideLoadingPage();
+                await DisplayAlert("Error", "Unable to update the chart. Please try again.", "OK");
+                return;
             }
             DependencyService.Get<IActivityIndicator>().HideLoadingPage();
         }
