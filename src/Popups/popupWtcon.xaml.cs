@@ -23,16 +23,24 @@ namespace birthData.Popups
 
         private void Cancel_Clicked(object sender, System.EventArgs e)
         {
-            // SetResult throws once the task is already completed, so a later tap cannot change
-            // the answer.
-            taskCompletionSource.SetResult("Cancel");
+            // TrySetResult returns false once the task is already completed, so a later tap cannot
+            // change the answer.
+            if (!taskCompletionSource.TrySetResult("Cancel"))
+                return;
             PopupNavigation.Instance.PopAsync(true);
         }
 
         private void Applu_clicked(object sender, System.EventArgs e)
         {
-            taskCompletionSource.SetResult("Apply");
+            if (!taskCompletionSource.TrySetResult("Apply"))
+                return;
             PopupNavigation.Instance.PopAsync(true);
+        }
+
+        protected override void OnDisappearing()
+        {
+            base.OnDisappearing();
+            taskCompletionSource.TrySetResult("Cancel");
         }
     }
 }
