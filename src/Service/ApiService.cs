@@ -33,14 +33,16 @@ namespace birthData.Service
                     string packetToSend = postData + auth_token();
                     Byte[] byteArray = System.Text.Encoding.UTF8.GetBytes(packetToSend);
                     request.ContentLength = byteArray.Length;
-                    Stream s = request.GetRequestStream();
-                    s.Write(byteArray, 0, byteArray.Length);
-                    WebResponse response = request.GetResponse();
-                    Stream datastream = response.GetResponseStream();
-                    StreamReader reader = new StreamReader(datastream);
-                    Out = reader.ReadToEnd();
-                    datastream.Dispose();
-                    reader.Dispose();
+                    using (Stream s = request.GetRequestStream())
+                        s.Write(byteArray, 0, byteArray.Length);
+                    using (WebResponse response = request.GetResponse())
+                    {
+                        Stream datastream = response.GetResponseStream();
+                        StreamReader reader = new StreamReader(datastream);
+                        Out = reader.ReadToEnd();
+                        datastream.Dispose();
+                        reader.Dispose();
+                    }
                 }
                 catch (WebException ex)
                 {
@@ -55,6 +57,10 @@ namespace birthData.Service
                     else if (ex.Status == WebExceptionStatus.Timeout)
                     {
                         Out = "Request timeout is expired.";
+                    }
+                    else
+                    {
+                        Out = ex.Message;
                     }
                 }
             }
@@ -78,15 +84,17 @@ namespace birthData.Service
                     request.ContentType = "application/Json";
                     Byte[] byteArray = System.Text.Encoding.UTF8.GetBytes(postData);
                     request.ContentLength = byteArray.Length;
-                    Stream s = request.GetRequestStream();
-                    s.Write(byteArray, 0, byteArray.Length);
-                    WebResponse response = request.GetResponse();
-                    Stream datastream = response.GetResponseStream();
-                    StreamReader reader = new StreamReader(datastream);
-                    Out = reader.ReadToEnd();
-                    datastream.Dispose();
-                    reader.Dispose();
-                    return Out;
+                    using (Stream s = request.GetRequestStream())
+                        s.Write(byteArray, 0, byteArray.Length);
+                    using (WebResponse response = request.GetResponse())
+                    {
+                        Stream datastream = response.GetResponseStream();
+                        StreamReader reader = new StreamReader(datastream);
+                        Out = reader.ReadToEnd();
+                        datastream.Dispose();
+                        reader.Dispose();
+                        return Out;
+                    }
                 }
                 catch (WebException ex)
                 {
@@ -102,6 +110,10 @@ namespace birthData.Service
                     else if (ex.Status == WebExceptionStatus.Timeout)
                     {
                         Out = "Request timeout.";
+                    }
+                    else
+                    {
+                        Out = ex.Message;
                     }
                 }
                 return Out;
@@ -128,7 +140,11 @@ namespace birthData.Service
         public static string[] chkErrstatus(string res)
         {
             string[] Out = { "1", "" };
-            if (res.Substring(0, 1) == "{")
+            if (string.IsNullOrEmpty(res))
+            {
+                Out[0] = "0";
+            }
+            else if (res.Substring(0, 1) == "{")
             {
                 JObject data = JObject.Parse(res);
                 Out[0] = "0";
@@ -164,9 +180,9 @@ namespace birthData.Service
             try
             {
                 WebRequest req = WebRequest.Create("http://api.chartservice.example/" + url + postdata);
-                WebResponse resp = req.GetResponse();
-                StreamReader sr = new StreamReader(resp.GetResponseStream());
-                Out = sr.ReadToEnd().ToString();
+                using (WebResponse resp = req.GetResponse())
+                using (StreamReader sr = new StreamReader(resp.GetResponseStream()))
+                    Out = sr.ReadToEnd().ToString();
             }
             catch (Exception ex)
             {
@@ -197,13 +213,15 @@ namespace birthData.Service
 
         public static string Getplaces(string place, string country, bool getcountries)
         {
-            string fullUrl = "http://api.chartservice.example/atlas/find?places=" + place + "&country=" + country;
+            string fullUrl = "http://api.chartservice.example/atlas/find?places=" + Uri.EscapeDataString(place ?? "") + "&country=" + Uri.EscapeDataString(country ?? "");
             if (getcountries == true) fullUrl = "http://api.chartservice.example/atlas/getcountry";
             string Out = "";
             try
             {
                 var request = WebRequest.Create(fullUrl);
-                return new StreamReader(((HttpWebResponse)request.GetResponse()).GetResponseStream()).ReadToEnd();
+                using (var webResponse = (HttpWebResponse)request.GetResponse())
+                using (var reader = new StreamReader(webResponse.GetResponseStream()))
+                    return reader.ReadToEnd();
             }
             catch (WebException ex)
             {
@@ -212,7 +230,8 @@ namespace birthData.Service
                 {
                     using (var response = new StreamReader(ex.Response.GetResponseStream()))
                     {
-                        object content = JsonConvert.DeserializeObject(response.ReadToEnd());
+                        Out = response.ReadToEnd();
+                        object content = JsonConvert.DeserializeObject(Out);
                     }
                 }
                 else if (ex.Status == WebExceptionStatus.Timeout)
@@ -225,7 +244,7 @@ namespace birthData.Service
 
         public static async Task<List<placeList>> getPlaceList(string place, string country)
         {
-            Uri uri = new Uri("http://api.chartservice.example/atlas/find?places=" + place + "&country=" + country);
+            Uri uri = new Uri("http://api.chartservice.example/atlas/find?places=" + Uri.EscapeDataString(place ?? "") + "&country=" + Uri.EscapeDataString(country ?? ""));
             try
             {
                 var client = new HttpClient();
@@ -245,7 +264,7 @@ namespace birthData.Service
         }
         public static async Task<List<placeList>> getStateList(string country)
         {
-            Uri uri = new Uri("http://api.chartservice.example/atlas/getstate?country=" + country);
+            Uri uri = new Uri("http://api.chartservice.example/atlas/getstate?country=" + Uri.EscapeDataString(country ?? ""));
             try
             {
                 var client = new HttpClient();
