@@ -174,7 +174,7 @@ namespace birthData_Lordenex.Popups
             var shh = new ShareTest();
             shh.ShareText(textT);
 
-            taskCompletionSource.SetResult(true);
+            taskCompletionSource.TrySetResult(true);
             await PopupNavigation.Instance.PopAsync(true);
             DependencyService.Get<IActivityIndicator>().HideLoadingPage();
         }
@@ -245,7 +245,7 @@ namespace birthData_Lordenex.Popups
                 DependencyService.Get<IShare>().Share(text);
             }
 
-            taskCompletionSource.SetResult(true);
+            taskCompletionSource.TrySetResult(true);
             await PopupNavigation.Instance.PopAsync(true);
         }
 
@@ -254,6 +254,7 @@ namespace birthData_Lordenex.Popups
             string jsonbd = JsonConvert.SerializeObject(bd);
             if (Preferences.ContainsKey("TransitPlace"))
             {
+                bd = JsonConvert.DeserializeObject<birthdata>(jsonbd);
                 var lst = JsonConvert.DeserializeObject<placeList>(Preferences.Get("TransitPlace", ""));
                 bd.Lattitude = lst.latitude + lst.latsign;
                 bd.Longitude = lst.longitude + lst.longsign;
@@ -264,6 +265,7 @@ namespace birthData_Lordenex.Popups
                 bd.WartimeSign = lst.wtSign;
                 bd.WarTimeHour = lst.wtHour;
                 bd.WarTimeMin = lst.wtMinute;
+                jsonbd = JsonConvert.SerializeObject(bd);
             }
 
             string result = clsApi.PostApijson($"panchang/getPanchangDetails?lang={((int)clsAppSettings.DefaultLanguage).ToString()}", jsonbd);
@@ -316,6 +318,10 @@ namespace birthData_Lordenex.Popups
         {
             text += "\n\n";
             string result = clsApi.PostApijson($"panchang/hora?lang={((int)clsAppSettings.DefaultLanguage).ToString()}", jsonbd);
+            if (clsApi.chkErrstatus(result)[0] == "0")
+            {
+                return;
+            }
             string[,] hors2 = JsonConvert.DeserializeObject<string[,]>(result);
 
             text += "🌄 *" + clsLanguage.getLanguageString("Day Hora") + "* 🌄" + "\n";
@@ -341,7 +347,7 @@ namespace birthData_Lordenex.Popups
                 return;
             }
             var ghats = JsonConvert.DeserializeObject<Dictionary<string, string>>(result);
-            text += "❄️ *Ghat Chakra* ❄️";
+            text += "❄️ *Ghat Chakra* ❄️" + "\n";
             for (int i = 0; i < ghats.Count; i++)
             {
                 text += clsLanguage.getLanguageString(ghats.ElementAt(i).Key) + ":          " + clsLanguage.getLanguageString(ghats.ElementAt(i).Value) + "\n";
