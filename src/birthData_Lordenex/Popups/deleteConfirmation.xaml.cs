@@ -27,6 +27,7 @@ namespace birthData_Lordenex.Popups
 
         private void btnConfirm_Clicked(object sender, EventArgs e)
         {
+            if (taskCompletionSource.Task.IsCompleted) return;
             var data = birthData.clsApi.chkErrstatus(birthData.clsApi.webResponsePost(JsonConvert.SerializeObject(deletedBD), "https://api.birthrecords.example/bd/confirmDelete"));
             if (data[0] == "1") {
                 taskCompletionSource.SetResult(true);
@@ -42,6 +43,7 @@ namespace birthData_Lordenex.Popups
 
         private void btnCancel_Clicked(object sender, EventArgs e)
         {
+            if (taskCompletionSource.Task.IsCompleted) return;
             var data = birthData.clsApi.chkErrstatus(birthData.clsApi.webResponsePost(JsonConvert.SerializeObject(deletedBD), "https://api.birthrecords.example/bd/restoreBD"));
             taskCompletionSource.SetResult(false);
             PopupNavigation.Instance.PopAsync();
