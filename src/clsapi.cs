@@ -68,7 +68,7 @@ namespace birthData
             {
                 using (var httpClient = new HttpClient())
                 {
-                    var html = httpClient.GetAsync("https://play.google.com/store/apps/details?id=" + AppInfo.PackageName + "&hl=en_CA").Result;
+                    var html = httpClient.GetStringAsync("https://play.google.com/store/apps/details?id=" + AppInfo.PackageName + "&hl=en_CA").Result;
                     var doc = Dcsoup.Parse(html);
                     Elements element = doc.Select("div:containsOwn(Current Version)");
                     currentVersion = element.Text;
@@ -151,7 +151,7 @@ namespace birthData
                         var ExceptionStr = streamReader.ReadToEnd();
                         try
                         {
-                            ResponseStr = Newtonsoft.Json.JsonConvert.DeserializeObject(ExceptionStr).ToString();
+                            ResponseStr = Newtonsoft.Json.JsonConvert.DeserializeObject(ExceptionStr)?.ToString() ?? "";
 
                         }
                         catch (Newtonsoft.Json.JsonReaderException)
@@ -309,12 +309,13 @@ namespace birthData
             {
                 var WRequest = System.Net.WebRequest.Create(url);
 
-                var objResponse = WRequest.GetResponse();
+                using (var objResponse = WRequest.GetResponse())
+                using (var objStreamReader = new System.IO.StreamReader(objResponse.GetResponseStream()))
+                {
+                    var result = objStreamReader.ReadToEnd();
 
-                var objStreamReader = new System.IO.StreamReader(objResponse.GetResponseStream());
-                var result = objStreamReader.ReadToEnd();
-
-                return result;
+                    return result;
+                }
             }
 
             catch (System.Net.WebException ex)
@@ -323,8 +324,14 @@ namespace birthData
                 {
                     var streamReader = new System.IO.StreamReader(ex.Response.GetResponseStream());
                     var ExceptionStr = streamReader.ReadToEnd();
-                    var excObj = Newtonsoft.Json.JsonConvert.DeserializeObject(ExceptionStr);
-                    responseStr = excObj.ToString();
+                    try
+                    {
+                        var excObj = Newtonsoft.Json.JsonConvert.DeserializeObject(ExceptionStr);
+                        responseStr = excObj?.ToString() ?? "";
+                    }
+                    catch (Newtonsoft.Json.JsonReaderException)
+                    {
+                    }
                     return responseStr;
                 }
                 else if (ex.Status == System.Net.WebExceptionStatus.Timeout)
