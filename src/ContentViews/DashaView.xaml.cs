@@ -366,7 +366,7 @@ namespace birthData.ContentViews
         private string[] GetPlnameWithSignification(int plname, string stackname)
         {
             var retVal = new string[2];
-            var rainfo = lst.FirstOrDefault(x => (x["Planets"]?.Contains(plname.ToString())) == true);
+            var rainfo = lst.FirstOrDefault(x => (x["Planets"]?.Split(',').Contains(plname.ToString())) == true);
             int nlindex = Convert.ToInt16(rainfo["NakshatraLord"]);
             int slindex = Convert.ToInt16(rainfo["SubLord"]);
             PlotNLSL(plname, nlindex, slindex, stackname);
@@ -378,7 +378,7 @@ namespace birthData.ContentViews
         private string GetPlnameWithSignification(string plname, string stackname)
         {
             int plindex = significations.getindexofPlanet(plname);
-            var rainfo = lst.FirstOrDefault(x => x["Planets"]?.Contains(plindex.ToString()) == true);
+            var rainfo = lst.FirstOrDefault(x => x["Planets"]?.Split(',').Contains(plindex.ToString()) == true);
             int nlindex = Convert.ToInt16(rainfo["NakshatraLord"]);
             int slindex = Convert.ToInt16(rainfo["SubLord"]);
             PlotNLSL(plindex, nlindex, slindex, stackname);
@@ -480,7 +480,7 @@ namespace birthData.ContentViews
         private List<StackLayout> getRLNLSL(int val, bool addsignification)
         {
             List<StackLayout> retValue = new List<StackLayout>();
-            var rainfo = lst.FirstOrDefault(x => x["Planets"]?.Contains(val.ToString()) == true);
+            var rainfo = lst.FirstOrDefault(x => x["Planets"]?.Split(',').Contains(val.ToString()) == true);
             Label[] lblarr = new Label[3];
             string[] prefix = new string[] { "NL-RL : ", "NL-NL : ", "NL-SL : " };
             int[] intarr = new int[]

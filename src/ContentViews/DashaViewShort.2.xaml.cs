@@ -45,7 +45,7 @@ namespace birthData.ContentViews {
 
         private string[] GetPlnameWithSignification(int plname, string stackname) {
             string[] array = new string[2];
-            Dictionary<string, string> dictionary = lst.FirstOrDefault((Dictionary<string, string> x) => x["Planets"] != null && x["Planets"].Contains(plname.ToString()));
+            Dictionary<string, string> dictionary = lst.FirstOrDefault((Dictionary<string, string> x) => x["Planets"] != null && x["Planets"].Split(',').Contains(plname.ToString()));
             int nl = Convert.ToInt16(dictionary["NakshatraLord"]);
             int sl = Convert.ToInt16(dictionary["SubLord"]);
             PlotNLSL(plname, nl, sl, stackname);
@@ -56,7 +56,7 @@ namespace birthData.ContentViews {
 
         private string GetPlnameWithSignification(string plname, string stackname) {
             int plindex = significations.getindexofPlanet(plname);
-            Dictionary<string, string> dictionary = lst.FirstOrDefault((Dictionary<string, string> x) => x["Planets"] != null && x["Planets"].Contains(plindex.ToString()));
+            Dictionary<string, string> dictionary = lst.FirstOrDefault((Dictionary<string, string> x) => x["Planets"] != null && x["Planets"].Split(',').Contains(plindex.ToString()));
             int nl = Convert.ToInt16(dictionary["NakshatraLord"]);
             int sl = Convert.ToInt16(dictionary["SubLord"]);
             PlotNLSL(plindex, nl, sl, stackname);
@@ -104,7 +104,7 @@ namespace birthData.ContentViews {
 
         private List<StackLayout> getRLNLSL(int val, bool addsignification) {
             List<StackLayout> list = new List<StackLayout>();
-            Dictionary<string, string> dictionary = lst.FirstOrDefault((Dictionary<string, string> x) => x["Planets"] != null && x["Planets"].Contains(val.ToString()));
+            Dictionary<string, string> dictionary = lst.FirstOrDefault((Dictionary<string, string> x) => x["Planets"] != null && x["Planets"].Split(',').Contains(val.ToString()));
             Label[] labels = new Label[3];
             string[] source = new string[3] { "RL : ", "NL : ", "SL : " };
             int[] array = new int[3]
