@@ -159,13 +159,13 @@ namespace birthData.Popups
             await Rg.Plugins.Popup.Services.PopupNavigation.Instance.PopAsync(true);
             // The result is set only after the popup has been popped, so awaiters resume once it
             // is gone.
-            taskCompletionSource.SetResult("Cancel");
+            taskCompletionSource.TrySetResult("Cancel");
         }
 
         private async void btnOk_Clicked(object sender, EventArgs e)
         {
             await Rg.Plugins.Popup.Services.PopupNavigation.Instance.PopAsync(true);
-            taskCompletionSource.SetResult("Saved");
+            taskCompletionSource.TrySetResult("Saved");
         }
     }
 }

@@ -41,7 +41,7 @@ namespace birthData.Popups
         void Cancel_Click(object sender, EventArgs e)
         {
             save = false;
-            taskCompletionSource.SetResult("Cancel");
+            taskCompletionSource.TrySetResult("Cancel");
             PopupNavigation.Instance.PopAsync(true);
         }
 
@@ -50,7 +50,7 @@ namespace birthData.Popups
             if (!string.IsNullOrEmpty(entFolderName.Text))
             {
                 save = true;
-                taskCompletionSource.SetResult(this.entFolderName.Text); 
+                taskCompletionSource.TrySetResult(this.entFolderName.Text); 
                 PopupNavigation.Instance.PopAsync(true);
             }
             

@@ -97,7 +97,7 @@ namespace birthData.Popups
                     await this.Navigation.PushAsync(clsOpenbirthdata);
 
                     await PopupNavigation.Instance.PopAsync(true);
-                    taskCompletionSource.SetResult("Open");
+                    taskCompletionSource.TrySetResult("Open");
                 }
                 else
                 {
@@ -240,7 +240,7 @@ namespace birthData.Popups
             // Stores the current entries in bd before leaving for the search page.
             setBdValues(true);
             await this.Navigation.PushAsync(searchpage);
-            taskCompletionSource.SetResult("Place");
+            taskCompletionSource.TrySetResult("Place");
 
             await PopupNavigation.Instance.PopAllAsync(true);
             clsGen.stopindicator();
@@ -306,7 +306,7 @@ namespace birthData.Popups
             searchpage.SavingType = 2;
             setBdValues(true);
             await this.Navigation.PushAsync(searchpage);
-            taskCompletionSource.SetResult("Place");
+            taskCompletionSource.TrySetResult("Place");
 
             await PopupNavigation.Instance.PopAllAsync(true);
             clsGen.stopindicator();
@@ -717,10 +717,9 @@ namespace birthData.Popups
 
         private void Closepopup_Click(object sender,EventArgs e)
         {
-            // A TaskCompletionSource accepts only one SetResult. A second call throws
-            // InvalidOperationException, so each closing path completes it once and then pops the
-            // popup.
-            taskCompletionSource.SetResult("Close");
+            // A TaskCompletionSource takes only the first result; TrySetResult ignores a later one, so
+            // a second tap cannot change the answer.
+            taskCompletionSource.TrySetResult("Close");
             PopupNavigation.Instance.PopAsync(true);
         }
 

@@ -113,7 +113,7 @@ namespace birthData.Popups
             yy = btnyear.Text;
             name = EntName.Text;
             DOB = btnDate.Text + "/" + btnMonth.Text + "/" + btnyear.Text;
-            taskCompletionSource.SetResult("save");
+            taskCompletionSource.TrySetResult("save");
             PopupNavigation.Instance.PopAsync(true);
         }
 

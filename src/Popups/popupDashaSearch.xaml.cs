@@ -161,7 +161,7 @@ namespace birthData.Popups {
             }
             Application.Current.Properties["DashaSearch"] = itemvalue;
             blnSearch = true;
-            taskCompletionSource.SetResult("true");
+            taskCompletionSource.TrySetResult("true");
         }
 
         private void hidecombinationresut()
