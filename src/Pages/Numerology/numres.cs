@@ -58,6 +58,8 @@ namespace birthData.Pages.Numerology
             }
             catch (Exception ex)
             {
+                DisplayAlert(clsGen.appname, "Unable to load prediction", "Ok");
+                return;
             }
             appear = true;
         }

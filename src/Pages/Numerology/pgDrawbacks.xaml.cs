@@ -27,15 +27,16 @@ namespace birthData.Pages.Numerology
                 else
                 {
 
-                    var res = Application.Current.Properties["Prediction"].ToString();
                     try
                     {
+                        var res = Application.Current.Properties["Prediction"].ToString();
                         var inp = (bdshort)Application.Current.Properties["NumerologyInput"];
                         var obj = JsonConvert.DeserializeObject<List<clsnumprediction>>(res);
                     }
                     catch (Exception e)
                     {
-                        
+                        DisplayAlert(clsGen.appname, "Unable to load prediction", "Ok");
+                        return;
                     }
 
 

@@ -31,17 +31,19 @@ namespace birthData.Pages.Numerology
                     return;
                 }
 
-                var response = Application.Current.Properties["Prediction"].ToString();
-
                 try
                 {
+                    var response = Application.Current.Properties["Prediction"].ToString();
                     lblh.Text = clsLanguage.getLanguageString("Lucky Jewellery");
                     var loBdIn = (bdshort)Application.Current.Properties["NumerologyInput"];
 
                     JsonConvert.DeserializeObject<List<clsnumprediction>>(response).Where(x => x.id.Contains("luckyjewelsandstones")).ToList().ForEach(x => { lbltext.Text += (x.prediction) + "\n"; });
                 }
                 catch (Exception er)
-                { }
+                {
+                    DisplayAlert(clsGen.appname, "Unable to load prediction", "Ok");
+                    return;
+                }
 
                 appear = true;
             }

@@ -44,7 +44,7 @@ namespace birthData.Pages.Numerology
             }
             catch (Exception ex)
             {
-
+                DisplayAlert(clsGen.appname, "Unable to load the prediction", "Ok");
             }
         }
     }

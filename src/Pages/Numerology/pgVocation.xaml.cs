@@ -36,8 +36,8 @@ namespace birthData.Pages.Numerology
                     DisplayAlert(clsGen.appname, "Internet Required to Continue", "Ok");
                     return;
                 }
-                appearPage();
                 appear = true;
+                appearPage();
             }
            
         }
@@ -67,8 +67,8 @@ namespace birthData.Pages.Numerology
             }
             catch (Exception)
             {
-
-               
+                appear = false;
+                DisplayAlert(clsGen.appname, "Unable to load prediction", "Ok");
             }
         }
     }

@@ -52,7 +52,7 @@ namespace birthData.Pages.Numerology
             }
             catch (Exception)
             {
-
+                DisplayAlert(clsGen.appname, "Unable to load the prediction", "Ok");
             }
         }
     }
