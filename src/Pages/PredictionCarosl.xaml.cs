@@ -215,9 +215,11 @@ namespace birthData.Pages
                     await TextToSpeech.SpeakAsync(text[i], options, cancelToken: cts.Token);
                     lastplayedindex = i;
                 }
+                playText.Source = "play.png";
             }
             catch (Exception)
             { 
+                playText.Source = "play.png";
             }
             cts = null;
         }
@@ -231,6 +233,7 @@ namespace birthData.Pages
 
         private void stopSpeech()
         {
+            lastplayedindex = 0;
             playText.IsVisible = true;
             playText.Source = "play.png";
             stopText.IsVisible = false;
