@@ -89,7 +89,7 @@ namespace birthData.ContentViews
             {width - (width / 8), (height * 0.75) - 15 },
             {(width * 0.75) -15, (height / 2) },
             {width - width / 8,(height / 4) },
-            {(width*0.75)-1, height / 8 }};
+            {(width*0.75)-15, height / 8 }};
             lblChartName.Text = Chartname;
             lblChartName.TextColor = clsGen.headingColor;
             rashinomain = rashino;
