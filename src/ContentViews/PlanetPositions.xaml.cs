@@ -91,6 +91,7 @@ namespace birthData.ContentViews
 			var stks = grid.Children.OfType<StackLayout>().Where(x => x.ClassId != "NA").ToList();
 			items.ForEach(x => grid.Children.Remove(x));
 			stks.ForEach(x => grid.Children.Remove(x as View));
+			lstlblsignifications.Clear();
 		}
 
 		async public void loadppres(List<Dictionary<string, string>> lst)
