@@ -24,7 +24,7 @@ namespace birthData.Pages.Predictions
 
 			 bd = clsAstroCalc.currentBirthdta;
 			 arrplanets = clsAstroCalc.getPlanetNamesFull();
-			clsGen.CurrentPage= "lalkitabCombinationGrahphal";
+			clsGen.CurrentPage= "pgManglikParihaar";
 		}
 
 		protected override void OnAppearing()
