@@ -93,9 +93,14 @@ namespace birthData.Pages.Muhurta
                     string json = clsApi.PostApijson("Muhurta/hinduparv?lang=" + ((int)Models.clsAppSettings.DefaultLanguage).ToString(), str, "http://astro.example/");
                     if (clsApi.chkErrstatus(json)[0] == "1")
                         hinduparv = JsonConvert.DeserializeObject<Dictionary<string, Dictionary<string, Dictionary<string, DateTime>>>>(json);
+                    else
+                        throw new InvalidOperationException();
                 });
             }
-            catch { }
+            catch
+            {
+                DisplayAlert(clsGen.appname, "Unable to load data. Please try again.", "Ok");
+            }
             finally
             {
                 for (int i = 0; i < hinduparv.Count; i++)
