@@ -357,6 +357,10 @@ namespace birthData.Pages
 
             b = clsApi.PostApijson($"panchang/hora?lang={(int)clsAppSettings.DefaultLanguage}",
                     json, "https://astro.horoscope-service.example/");
+            if (clsApi.chkErrstatus(b)[0] == "0")
+            {
+                return;
+            }
             string[,] hourdata = JsonConvert.DeserializeObject<string[,]>(b);
             result += "🌄 *" + clsLanguage.getLanguageString("Day Hora") + "* 🌄\n";
             for (int j = 1; j <= 12; j++)
