@@ -44,13 +44,8 @@ namespace birthData.Pages.Predictions
                 if (!appear)
                 {
                     DependencyService.Get<IActivityIndicator>().ShowLoadingPage("Loading...");
-                    await Task.Run(() =>
-                    {
-                        Device.BeginInvokeOnMainThread(() =>
-                        {
-                            setData();
-                        });
-                    });
+                    await Task.Yield();
+                    setData();
                     DependencyService.Get<IActivityIndicator>().HideLoadingPage();
                 }
             }
