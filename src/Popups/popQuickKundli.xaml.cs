@@ -103,6 +103,7 @@ namespace birthData.Popups
             await Task.Delay(50);
 
             DateTime datestr = new DateTime(Convert.ToInt16(bd.Year), Convert.ToInt16(bd.Month), Convert.ToInt16(bd.Date), Convert.ToInt16(bd.Hour), Convert.ToInt16(bd.Minutes), Convert.ToInt16(bd.Seconds));
+            DateTime prev = datestr;
             switch (steppertype)
             {
                 case "1":
@@ -138,22 +139,38 @@ namespace birthData.Popups
                 Dictionary<string, string> dic = JsonConvert.DeserializeObject<Dictionary<string, string>>(url);
                 double[] dpp = JsonConvert.DeserializeObject<double[]>(dic["ppraw"]);
 
-                ppos = astro.getpp(dpp,true);
-                lstchart = JsonConvert.DeserializeObject<List<Dictionary<string, string>>>(dic["lagnachartdetailed"]);
+                List<Dictionary<string, string>> newppos = astro.getpp(dpp,true);
+                List<Dictionary<string, string>> newchart = JsonConvert.DeserializeObject<List<Dictionary<string, string>>>(dic["lagnachartdetailed"]);
+                double[] newppF2 = JsonConvert.DeserializeObject<double[]>(dic["ppF2"]);
+                int[,] newvarga = JsonConvert.DeserializeObject<int[,]>(dic["varga"]);
+                int newtithi = Convert.ToInt32(dic["Tithi"]);
+                ppos = newppos;
+                lstchart = newchart;
 
                 clsAstroCalc.pp = JsonConvert.DeserializeObject<double[]>(dic["ppraw"]);
-                clsAstroCalc.ppF2 = JsonConvert.DeserializeObject<double[]>(dic["ppF2"]);
-                clsAstroCalc.varga = JsonConvert.DeserializeObject<int[,]>(dic["varga"]);
+                clsAstroCalc.ppF2 = newppF2;
+                clsAstroCalc.varga = newvarga;
                 clsAstroCalc.lagnachart = JsonConvert.DeserializeObject<List<Dictionary<string, string>>>(dic["lagnachartdetailed"]);
                 clsAstroCalc.currentBirthdta = bd;
-                clsAstroCalc.Tithi = Convert.ToInt32(dic["Tithi"]);
+                clsAstroCalc.Tithi = newtithi;
 
                 Application.Current.Properties["bd"] = jsondata;
 
                 addControls();
                 changedata?.Invoke(new object(), new EventArgs());
             }
-            catch (Exception ex) { }
+            catch (Exception ex)
+            {
+                bd.Date = prev.Day.ToString();
+                bd.Month = prev.Month.ToString();
+                bd.Year = prev.Year.ToString();
+                bd.Hour = prev.Hour.ToString();
+                bd.Minutes = prev.Minute.ToString();
+                bd.Seconds = prev.Second.ToString();
+                DependencyService.Get<IActivityIndicator>().HideLoadingPage();
+                await DisplayAlert("Error", "Unable to update the chart. Please try again.", "OK");
+                return;
+            }
 
             DependencyService.Get<IActivityIndicator>().HideLoadingPage();
         }
