@@ -67,6 +67,20 @@ namespace birthData.Tests
             Assert.Equal(new[] { 7, 4, 8 }, clsSignificators.getDrishtiHouse("3", chart));
             Assert.Equal(new[] { 11, 9, 1 }, clsSignificators.getDrishtiHouse("5", chart));
             Assert.Equal(new[] { 4, 12, 7 }, clsSignificators.getDrishtiHouse("7", chart));
+            // the Sun is found in house 4, not in the earlier house that holds planet 10
+            chart = Chart(("10", 1), ("", 2), ("", 3), ("1", 4), ("", 5), ("", 6), ("", 7), ("", 8), ("", 9), ("", 10), ("", 11), ("", 12));
+            Assert.Equal(10, clsSignificators.getDrishtiHouse("1", chart)[0]);
+        }
+
+        [Fact]
+        public void KaalSarpHoldsWhenAllPlanetsLieOnEitherSideOfTheNodes()
+        {
+            // slots: 1 ascendant, 2-8 Sun to Saturn, 9 Rahu, 10 Ketu; the planets lie on the arc
+            // from Rahu at 300 past 0 to Ketu at 120
+            var pp = new double[] { 0, 10, 310, 320, 340, 10, 40, 80, 100, 300, 120 };
+            Assert.True(new clsPredictions().getKaalSarp(pp).ContainsKey("Prediction"));
+            pp[8] = 200;
+            Assert.False(new clsPredictions().getKaalSarp(pp).ContainsKey("Prediction"));
         }
 
         [Fact]
