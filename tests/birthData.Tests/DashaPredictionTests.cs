@@ -66,6 +66,9 @@ namespace birthData.Tests
             Assert.Contains("lblplotteddasha: Yogini Pratyantar Dasha", screen);
             Assert.Contains("lblPD1: Pingla", screen);
             Assert.Contains("lblplotteddasha: Yogini Maha Dasha", app.Do("tap lblplotteddasha"));
+            // the first antar and pratyantar dashas start with the birth
+            Assert.Contains("lblStart1: 15-08-1990", app.Do("tap lblMD1"));
+            Assert.Contains("lblStart1: 15-08-1990", app.Do("tap lblAD1"));
         }
 
         [Fact]
