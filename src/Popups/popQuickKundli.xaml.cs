@@ -91,6 +91,15 @@ namespace birthData.Popups
             
 
         }
+        private void setBdDate(DateTime d)
+        {
+            bd.Date = d.Day.ToString();
+            bd.Month = d.Month.ToString();
+            bd.Year = d.Year.ToString();
+            bd.Hour = d.Hour.ToString();
+            bd.Minutes = d.Minute.ToString();
+            bd.Seconds = d.Second.ToString();
+        }
         private void PopupPage_BackgroundClicked(object sender, EventArgs e)
         {
             closePopup?.Invoke(sender, e);
@@ -125,12 +134,7 @@ namespace birthData.Popups
                     datestr = datestr.AddSeconds(value);
                     break;
             }
-            bd.Date= datestr.Day.ToString ();
-            bd.Month= datestr.Month.ToString();
-            bd.Year= datestr.Year.ToString ();
-            bd.Hour= datestr.Hour.ToString ();
-            bd.Minutes= datestr.Minute.ToString ();
-            bd.Seconds = datestr.Second.ToString();
+            setBdDate(datestr);
 
             string jsondata = JsonConvert.SerializeObject(bd);
             string url = clsApi.PostApijson("Horo/getbasicval" , jsondata, "http://api.example/");
@@ -161,12 +165,7 @@ namespace birthData.Popups
             }
             catch (Exception ex)
             {
-                bd.Date = prev.Day.ToString();
-                bd.Month = prev.Month.ToString();
-                bd.Year = prev.Year.ToString();
-                bd.Hour = prev.Hour.ToString();
-                bd.Minutes = prev.Minute.ToString();
-                bd.Seconds = prev.Second.ToString();
+                setBdDate(prev);
                 DependencyService.Get<IActivityIndicator>().HideLoadingPage();
                 await DisplayAlert("Error", "Unable to update the chart. Please try again.", "OK");
                 return;

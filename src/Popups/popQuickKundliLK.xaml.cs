@@ -112,12 +112,7 @@ namespace birthData.Popups
                     d = d.AddSeconds(value);
                     break;
             }
-            bd.Date = d.Day.ToString();
-            bd.Month = d.Month.ToString();
-            bd.Year = d.Year.ToString();
-            bd.Hour = d.Hour.ToString();
-            bd.Minutes = d.Minute.ToString();
-            bd.Seconds = d.Second.ToString();
+            setBdDate(d);
             string response = clsApi.PostApijson("Horo/getbasicval", JsonConvert.SerializeObject(bd), "http://api.example/");
             try
             {
@@ -125,34 +120,36 @@ namespace birthData.Popups
                 double[] pposraw = JsonConvert.DeserializeObject<double[]>(apiresult["ppraw"]);
                 List<Dictionary<string, string>> newppos = astro.getpp(pposraw, true);
                 List<Dictionary<string, string>> newchart = JsonConvert.DeserializeObject<List<Dictionary<string, string>>>(apiresult["lagnachartdetailed"]);
-                double[] newpp = JsonConvert.DeserializeObject<double[]>(apiresult["ppraw"]);
                 double[] newppF2 = JsonConvert.DeserializeObject<double[]>(apiresult["ppF2"]);
                 int[,] newvarga = JsonConvert.DeserializeObject<int[,]>(apiresult["varga"]);
-                List<Dictionary<string, string>> newlagna = JsonConvert.DeserializeObject<List<Dictionary<string, string>>>(apiresult["lagnachartdetailed"]);
                 int newtithi = Convert.ToInt32(apiresult["Tithi"]);
                 ppos = newppos;
                 lstchart = newchart;
-                clsAstroCalc.pp = newpp;
+                clsAstroCalc.pp = JsonConvert.DeserializeObject<double[]>(apiresult["ppraw"]);
                 clsAstroCalc.ppF2 = newppF2;
                 clsAstroCalc.varga = newvarga;
-                clsAstroCalc.lagnachart = newlagna;
+                clsAstroCalc.lagnachart = JsonConvert.DeserializeObject<List<Dictionary<string, string>>>(apiresult["lagnachartdetailed"]);
                 clsAstroCalc.currentBirthdta = bd;
                 clsAstroCalc.Tithi = newtithi;
                 addControls();
             }
             catch (Exception)
             {
-                bd.Date = prev.Day.ToString();
-                bd.Month = prev.Month.ToString();
-                bd.Year = prev.Year.ToString();
-                bd.Hour = prev.Hour.ToString();
-                bd.Minutes = prev.Minute.ToString();
-                bd.Seconds = prev.Second.ToString();
+                setBdDate(prev);
                 DependencyService.Get<IActivityIndicator>().HideLoadingPage();
                 await DisplayAlert("Error", "Unable to update the chart. Please try again.", "OK");
                 return;
             }
             DependencyService.Get<IActivityIndicator>().HideLoadingPage();
+        }
+        private void setBdDate(DateTime d)
+        {
+            bd.Date = d.Day.ToString();
+            bd.Month = d.Month.ToString();
+            bd.Year = d.Year.ToString();
+            bd.Hour = d.Hour.ToString();
+            bd.Minutes = d.Minute.ToString();
+            bd.Seconds = d.Second.ToString();
         }
         private void PopupPage_BackgroundClicked(object sender, EventArgs e)
         {
