@@ -73,29 +73,18 @@ namespace birthData.Pages.LalKitab
                 }
                 else
                 {
-                    addDefaultFrame();
+                    addDefaultFrame(clsAppSettings.DefaultLanguage == language.Hindi ? "इस कुंडली में ऐसा कोई योग नहीं है" :
+                               "There is no such combination in this kundli");
                 }
             }
             catch (Exception)
             {
-                stkmain.Children.Add(new Frame()
-                {
-                    BorderColor = Color.LightGray,
-                    HasShadow = true,
-                    CornerRadius = 10,
-                    Content = new Label()
-                    {
-                        HorizontalOptions = LayoutOptions.CenterAndExpand,
-                        TextColor = clsGen.headingColor,
-                        FontSize = 18,
-                        Text = (clsAppSettings.DefaultLanguage == language.Hindi ? "भविष्यवाणी लोड नहीं हो सकी, कृपया बाद में पुनः प्रयास करें" :
-                               "Could not load predictions, please try again later")
-                    }
-                });
+                addDefaultFrame(clsAppSettings.DefaultLanguage == language.Hindi ? "भविष्यवाणी लोड नहीं हो सकी, कृपया बाद में पुनः प्रयास करें" :
+                               "Could not load predictions, please try again later");
             }
 
         }
-        void addDefaultFrame()
+        void addDefaultFrame(string text)
         {
             Frame fm = new Frame()
             {
@@ -110,8 +99,7 @@ namespace birthData.Pages.LalKitab
                 TextColor = clsGen.headingColor,
                 FontSize = 18
             };
-            lbl.Text = (clsAppSettings.DefaultLanguage == language.Hindi ? "इस कुंडली में ऐसा कोई योग नहीं है" :
-                               "There is no such combination in this kundli");
+            lbl.Text = text;
 
             fm.Content = lbl;
             stkmain.Children.Add(fm);
