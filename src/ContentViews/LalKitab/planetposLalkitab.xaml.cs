@@ -31,7 +31,7 @@ namespace birthData.ContentViews.Lalkitab
             lblh8.Text = Gen_Classes.clsLanguage.getLanguageString("Deb");
             lblh9.Text = Gen_Classes.clsLanguage.getLanguageString("Lucky");
             arrplnames = clsAstroCalc.getPlanetNames();
-            bool isExpired = false;
+            bool dharmi = false;
             bool muqableka = false;
             bool takrava = false;
             string[,] andherarea = null;
@@ -60,7 +60,7 @@ namespace birthData.ContentViews.Lalkitab
                 dharmibharea = JsonConvert.DeserializeObject<string[,]>(dict["dharmigrah"]);
                 if (dharmibharea != null && dharmibharea[0, 0] == "true")
                 {
-                    isExpired = true;
+                    dharmi = true;
                 }
             }
             if (dict.ContainsKey("muqablekgrah"))
@@ -114,7 +114,7 @@ namespace birthData.ContentViews.Lalkitab
                             setLabel(Gen_Classes.clsLanguage.getLanguageString("Yes"), i + 1, 4);
                         }
                     }
-                    if (isExpired == true && dharmibharea[0, 1] == i.ToString())
+                    if (dharmi == true && dharmibharea[0, 1] == i.ToString())
                     {
                         setLabel(Gen_Classes.clsLanguage.getLanguageString("Yes"), i + 1, 5);
                     }
