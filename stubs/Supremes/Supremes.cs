@@ -3,7 +3,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Net.Http;
 using System.Text.RegularExpressions;
 using Supremes.Nodes;
 
@@ -59,9 +58,6 @@ namespace Supremes
     public static class Dcsoup
     {
         private static readonly HashSet<string> VoidTags = new HashSet<string> { "br", "img", "meta", "link", "input", "hr", "area", "base", "col", "source", "wbr" };
-
-        public static Document Parse(HttpResponseMessage response) =>
-            Parse(response.Content.ReadAsStringAsync().Result);
 
         public static Document Parse(string html)
         {
