@@ -30,9 +30,8 @@ namespace birthData.Pages
             {
                 
                 await startindicator();
-                var done = new TaskCompletionSource<bool>();
-                Dispatcher.BeginInvokeOnMainThread(() => { try { setData(); } finally { done.TrySetResult(true); } });
-                await done.Task;
+                await Task.Yield();
+                setData();
                 
                 stopindicator();
                 appear = true;

@@ -53,23 +53,8 @@ namespace birthData.Pages
                 if (appear == false)
                 {
                     DependencyService.Get<IActivityIndicator>().ShowLoadingPage("Loading...");
-                    await System.Threading.Tasks.Task.Run(() =>
-                    {
-                        var tcs = new System.Threading.Tasks.TaskCompletionSource<bool>();
-                        Device.BeginInvokeOnMainThread(() =>
-                        {
-                            try
-                            {
-                                setData();
-                                tcs.SetResult(true);
-                            }
-                            catch (Exception ex)
-                            {
-                                tcs.SetException(ex);
-                            }
-                        });
-                        return tcs.Task;
-                    });
+                    await System.Threading.Tasks.Task.Yield();
+                    setData();
                     DependencyService.Get<IActivityIndicator>().HideLoadingPage();
                 }
             }
