@@ -882,16 +882,13 @@ namespace birthData.AstroClasses
         #region PD
         /// <summary>
         /// Returns the indexes in plant_gochar of the values in tempo, in ascending order of value,
-        /// where tempo is a sorted copy of plant_gochar. Index 0 and any value equal to
-        /// plant_gochar[0] are left out, and slots not filled stay 0 at the end. Example:
-        /// plant_gochar {3, 1, 2} with tempo {1, 2, 3} gives {1, 2, 0}.
+        /// where tempo is a sorted copy of plant_gochar. Equal values all map to the first index
+        /// holding them. Example: plant_gochar {3, 1, 2} with tempo {1, 2, 3} gives {1, 2, 0}.
         /// </summary>
         public static int[] GetposofGreatArr(double[] tempo, double[] plant_gochar)
         {
             int i = 0;
-            double tempo0 = 0;
             int[] FindMax = new int[tempo.Length];
-            tempo0 = plant_gochar[0];
             int j;
             for (j = 0; j <= tempo.Length - 1; j++)
             {
@@ -899,36 +896,21 @@ namespace birthData.AstroClasses
                 // index and no search is needed.
                 if (tempo[j] == plant_gochar[j])
                 {
-                    // Values equal to plant_gochar[0] are skipped here and in the search branch,
-                    // so the first entry never shows up in the result.
-                    if ((tempo[j] != tempo0))
-                    {
-                        if (j != 0)
-                        {
-                            FindMax[i] = j;
-                            i = i + 1;
-                        }
-                    }
+                    FindMax[i] = j;
+                    i = i + 1;
                 }
                 else
                 {
-                    if (tempo[j] != tempo0)
+                    int k;
+                    // Otherwise searches plant_gochar for the value. With duplicates the first
+                    // matching index is taken, so equal values all map to that same index.
+                    for (k = 0; k <= tempo.Length - 1; k++)
                     {
-                        int k;
-                        // Otherwise searches plant_gochar for the value. With duplicates the first
-                        // matching index above 0 is taken, so equal values all map to that same
-                        // index.
-                        for (k = 0; k <= tempo.Length - 1; k++)
+                        if (tempo[j] == plant_gochar[k])
                         {
-                            if (tempo[j] == plant_gochar[k])
-                            {
-                                if (k != 0)
-                                {
-                                    FindMax[i] = k;
-                                    i = i + 1;
-                                    break;
-                                }
-                            }
+                            FindMax[i] = k;
+                            i = i + 1;
+                            break;
                         }
                     }
                 }
@@ -1993,8 +1975,7 @@ namespace birthData.AstroClasses
             Array.Copy(allEg, tallEg, allEg.Length);
             Array.Sort(tallEg);
             int[] FindMax2 = new int[tallEg.Length];
-            // FindMax2 lists allEg indexes in ascending order of start point. GetposofGreatArr
-            // leaves out index 0 and values equal to allEg[0], and pads its end with zeros.
+            // FindMax2 lists allEg indexes in ascending order of start point.
             FindMax2 = GetposofGreatArr(tallEg, allEg);
             exn = 0;
             // Walks the starts upward and stops at the first one past tt1; the row before it is
@@ -2022,14 +2003,8 @@ namespace birthData.AstroClasses
                 }
                 else
                 {
-                    if (exn == 0)
-                    {
-                        allstrmatch = allDegSignLord[FindMax2[exn]];
-                    }
-                    else
-                    {
-                        allstrmatch = allDegSignLord[FindMax2[exn - 1]];
-                    }
+                    // The row starts at or before tt1: it holds tt1 unless a later start does too.
+                    allstrmatch = allDegSignLord[FindMax2[exn]];
                 }
             }
             return allstrmatch;
@@ -2133,7 +2108,8 @@ namespace birthData.AstroClasses
         /// <summary>
         /// Compares the gap in degrees between the planet and Sunpos with an inclusive limit per
         /// planet: Moon 12, Mars 17, Mercury 14, Jupiter 11, Venus 10 and Saturn 15. Example: Sun
-        /// at 100° and Mercury at 110° are 10 apart, within 14, so "COM". Other planets return "".
+        /// at 100° and Mercury at 110° are 10 apart, within 14, so "COM"; the gap is taken the short
+        /// way round, so Sun at 359° and Mercury at 5° are 6 apart. Other planets return "".
         /// PlanetName needs at least three characters or Substring throws.
         /// </summary>
         public static string getCOM(string PlanetName, double ndeg, double Sunpos)
@@ -2143,6 +2119,7 @@ namespace birthData.AstroClasses
             string PLnm = PlanetName;
             PLnm = PLnm.Substring(0, 3).ToUpper();
             Gcm = System.Math.Abs(Sunpos - ndeg);
+            if (Gcm > 180) Gcm = 360 - Gcm;
             atondeg = "";
             if ((PLnm == "MOO" | PLnm == "MON") & Gcm <= 12)
             {

@@ -43,6 +43,20 @@ namespace birthData.Tests
         public void SubLordWalksTheNineSpansFromTheNakshatraLord(double arcSeconds, string lord) =>
             Assert.Equal(lord, clsAstroCalc.SubLORD(arcSeconds), ignoreCase: true);
 
+        [Theory]
+        [InlineData(100, "KET")]       // Ashwini's first sub-sub span (Ketu's own, 0 to 163)
+        [InlineData(36000, "KET")]     // 10 Aries: the span starting at 35881
+        [InlineData(47500, "SAT")]     // Ashwini's last span (46922 to its end)
+        [InlineData(96030, "SUN")]     // Krittika's first span, whose rows run on into Taurus
+        public void SubSubLordIsTheSpanHoldingThePosition(double arcSeconds, string lord) =>
+            Assert.Equal(lord, clsAstroCalc.SubSUbLord(arcSeconds));
+
+        [Theory]
+        [InlineData(5, 359, "COM")]    // 6 degrees apart across 0 Aries
+        [InlineData(200, 359, "")]
+        public void CombustTakesTheShortArcToTheSun(double mercury, double sun, string combust) =>
+            Assert.Equal(combust, clsAstroCalc.getCOM("Mercury", mercury, sun));
+
         [Fact]
         public void NakshatraLordOfEveryNinthNakshatraIsMercury()
         {
