@@ -424,7 +424,8 @@ namespace birthData.ContentViews
                 currentPlottedDasha = 2;
             }
 
-            searchbyDate(clsGen.converttoDatetime(df.StartDt).AddHours(1));
+            // "-" marks the first period of a level, whose start is not shown: the hour before its end is searched instead
+            searchbyDate(df.StartDt == "-" ? clsGen.converttoDatetime(df.endDt).AddHours(-1) : clsGen.converttoDatetime(df.StartDt).AddHours(1));
         }
 
         private void searchCombinational(object sender, EventArgs e)

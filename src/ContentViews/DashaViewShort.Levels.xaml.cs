@@ -32,7 +32,8 @@ namespace birthData.ContentViews
                 currentPlottedDasha = 2;
             }
                
-            searchbyDate(clsGen.converttoDatetime( d.StartDt).AddHours(1));
+            // "-" marks the first period of a level, whose start is not shown: the hour before its end is searched instead
+            searchbyDate(d.StartDt == "-" ? clsGen.converttoDatetime(d.endDt).AddHours(-1) : clsGen.converttoDatetime(d.StartDt).AddHours(1));
 
         }
         void searchCombinational(object sender, EventArgs e)

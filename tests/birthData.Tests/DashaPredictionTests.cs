@@ -161,6 +161,12 @@ namespace birthData.Tests
             screen = app.Do("tap btnSearch", "tap rbtnDasha", "pick pkrDs1 Saturn", "pick pkrDs2 Mercury", "tap Search");
             Assert.Contains("lblMD1: Sa", screen);
             Assert.Contains("lblAD2: Me", screen);
+            // a combination found as the first period of its level shows "-" for its start
+            screen = app.Do("tap btnSearch", "tap rbtnCombinationsearch", "pick pkrcs1 Saturn", "pick pkrcs2 Saturn", "pick pkrcs3 Saturn", "tap Search");
+            screen = app.Do("tap " + System.Text.RegularExpressions.Regex.Match(screen, @"\[(\d+)\] Sa-Sa-Sa \| - ").Groups[1].Value, "tap Cancel");
+            Assert.Contains("lblMD1: Sa\n", screen);
+            Assert.Contains("lblAD1: Sa\n", screen);
+            Assert.Contains("lblPD2: Me\n", screen);
         }
 
         [Fact]
