@@ -71,7 +71,7 @@ namespace birthData.Pages
             }
             catch (Exception ex)
 			{
-
+				await DisplayAlert(clsGen.appname, ex.Message, "Ok");
 			}
 
 		}
