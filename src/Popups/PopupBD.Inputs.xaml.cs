@@ -25,7 +25,7 @@ namespace birthData.Popups
     public partial class PopupBD : PopupPage, INotifyPropertyChanged
     {
         /// <summary>
-        /// Any exception is caught here, so the caller cannot tell whether the file was written.
+        /// A failed write is thrown on to the caller, as match.SaveData does.
         /// </summary>
         public async Task SaveData(string Data, string filename)
         {
@@ -42,7 +42,7 @@ namespace birthData.Popups
             }
             catch (Exception ex)
             {
-
+                throw;
             }
 
         }
