@@ -28,9 +28,9 @@ namespace birthData
         public static string secretKey = "YOUR_SECRET_KEY";
         public static string secretkey_bd = "YOUR_SECRET_KEY_BD";
 
-        public const string rootUrl_KPS = "http://astro.horoscope-service.example/";
+        public const string rootUrl_KPS = "https://astro.horoscope-service.example/";
 
-        public const string rootUrl_bd = "http://api.horoscope-service.example/";
+        public const string rootUrl_bd = "https://api.horoscope-service.example/";
         public const string BaseUrl = rootUrl_bd;
         #endregion
 

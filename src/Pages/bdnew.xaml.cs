@@ -447,7 +447,7 @@ namespace birthData.Pages
 
         void getStartupVals(birthdata bd)
         {
-            string res = clsApi.PostApijson("Horo/getbasicval", JsonConvert.SerializeObject(bd), "http://astro.chartservice.example/");
+            string res = clsApi.PostApijson("Horo/getbasicval", JsonConvert.SerializeObject(bd), "https://astro.chartservice.example/");
             var dict = JsonConvert.DeserializeObject<Dictionary<string, string>>(res);
             birthData.AstroClasses.clsAstroCalc.pp = JsonConvert.DeserializeObject<double[]>(dict["ppraw"]);
             birthData.AstroClasses.clsAstroCalc.ppF2 = JsonConvert.DeserializeObject<double[]>(dict["ppF2"]);
@@ -458,7 +458,7 @@ namespace birthData.Pages
         }
         async Task<bool> chkWartime()
         {
-            string rest = clsApi.PostApijson("wt/chkwt?dd=" + bd.Date + "&mm=" + bd.Month + "&yy=" + bd.Year + "&hh=" + bd.Hour + "&min=" + bd.Minutes + "&ss=" + bd.Seconds + "&Countryname=" + Uri.EscapeDataString(bd.Country ?? "") + "&place=" + Uri.EscapeDataString(bd.Place ?? ""), "", "http://api.chartservice.example/");
+            string rest = clsApi.PostApijson("wt/chkwt?dd=" + bd.Date + "&mm=" + bd.Month + "&yy=" + bd.Year + "&hh=" + bd.Hour + "&min=" + bd.Minutes + "&ss=" + bd.Seconds + "&Countryname=" + Uri.EscapeDataString(bd.Country ?? "") + "&place=" + Uri.EscapeDataString(bd.Place ?? ""), "", "https://api.chartservice.example/");
             var dict = JsonConvert.DeserializeObject<Dictionary<string, string>>(rest);
             try
             {

@@ -100,7 +100,7 @@ namespace birthData.Pages
             await startindicator();
             var oldPassword = logindetails.password;
             logindetails.password = entNewpassword.Text;
-            var result = clsApi.webResponsePost(JsonConvert.SerializeObject(logindetails), "http://api.astro-service.example/loginregister/changepass");
+            var result = clsApi.webResponsePost(JsonConvert.SerializeObject(logindetails), "https://api.astro-service.example/loginregister/changepass");
             stopindicator();
             if (result.Contains("Successfull"))
             {

@@ -122,7 +122,7 @@ namespace birthData.Popups
                 if (popup.save)
                 {
                     string url = "bd/addcat?newcat=" + Uri.EscapeDataString(a ?? "");
-                    string res = clsApi.PostApijson(url, jsonlogincredential, "http://api.birthdata.example/");
+                    string res = clsApi.PostApijson(url, jsonlogincredential, "https://api.birthdata.example/");
                     try
                     {
                         clsGen.FolderCategory = JsonConvert.DeserializeObject<Dictionary<string, string>>(res);
@@ -157,7 +157,7 @@ namespace birthData.Popups
                     if (popup.save)
                     {
                         string url = "bd/editcat?newcatname=" + Uri.EscapeDataString(a ?? "") + "&oldcat=" + Uri.EscapeDataString(selecteditem.Value ?? "");
-                        string res = clsApi.PostApijson(url, jsonlogincredential, "http://api.birthdata.example/");
+                        string res = clsApi.PostApijson(url, jsonlogincredential, "https://api.birthdata.example/");
                         if (res.Contains("Successfull"))
                         {
                             clsGen.FolderCategory.Remove(selecteditem.Key);
@@ -211,7 +211,7 @@ namespace birthData.Popups
             {
                 string url = "bd/delgroup?catname=" + Uri.EscapeDataString(selecteditem.Value ?? "");
                 var bridgeJson = JsonConvert.SerializeObject(App.userdet);
-                string res = clsApi.PostApijson(url, bridgeJson, "http://api.birthdata.example/");
+                string res = clsApi.PostApijson(url, bridgeJson, "https://api.birthdata.example/");
                 if (res.Contains("Successful"))
                 {
                     clsGen.FolderCategory.Remove(selecteditem.Key);

@@ -137,7 +137,7 @@ namespace birthData.Popups
             setBdDate(datestr);
 
             string jsondata = JsonConvert.SerializeObject(bd);
-            string url = clsApi.PostApijson("Horo/getbasicval" , jsondata, "http://api.example/");
+            string url = clsApi.PostApijson("Horo/getbasicval" , jsondata, "https://api.example/");
             try
             {
                 Dictionary<string, string> dic = JsonConvert.DeserializeObject<Dictionary<string, string>>(url);

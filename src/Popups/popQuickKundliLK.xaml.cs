@@ -113,7 +113,7 @@ namespace birthData.Popups
                     break;
             }
             setBdDate(d);
-            string response = clsApi.PostApijson("Horo/getbasicval", JsonConvert.SerializeObject(bd), "http://api.example/");
+            string response = clsApi.PostApijson("Horo/getbasicval", JsonConvert.SerializeObject(bd), "https://api.example/");
             try
             {
                 Dictionary<string, string> apiresult = JsonConvert.DeserializeObject<Dictionary<string, string>>(response);

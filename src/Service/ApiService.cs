@@ -27,7 +27,7 @@ namespace birthData.Service
             {
                 try
                 {
-                    HttpWebRequest request = (HttpWebRequest)WebRequest.Create("http://api.chartservice.example/" + url);
+                    HttpWebRequest request = (HttpWebRequest)WebRequest.Create("https://api.chartservice.example/" + url);
                     request.Method = "POST";
                     request.ContentType = "application/x-www-form-urlencoded";
                     string packetToSend = postData + auth_token();
@@ -156,7 +156,7 @@ namespace birthData.Service
         public static async Task<List<placeList>> getPlacePost()
         {
             HttpClient client = new HttpClient();
-            client.BaseAddress = new Uri("http://api.chartservice.example/");
+            client.BaseAddress = new Uri("https://api.chartservice.example/");
             string url = "atlas/getall?country=india" + auth_token();
             HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Post, url);
 

@@ -23,7 +23,7 @@ namespace birthData.Test
         }
         private async void getStartupVals(birthdata bd)
         {
-            string result = clsApi.PostApijson("Horo/getbasicval", JsonConvert.SerializeObject(bd),"http://astro.chartservice.example/");
+            string result = clsApi.PostApijson("Horo/getbasicval", JsonConvert.SerializeObject(bd),"https://astro.chartservice.example/");
             try
             {
                 Dictionary<string, string> dct = JsonConvert.DeserializeObject<Dictionary<string, string>>(result);

@@ -199,7 +199,7 @@ namespace ApiServer
                 status = 500;
                 answer = "{\"Message\":\"" + ex.Message.Replace("\"", "'") + "\"}";
             }
-            Log.WriteLine($"[ApiServer] {request.Method} {uri.Host}{request.Path} -> {status}");
+            Log.WriteLine($"[ApiServer] {request.Method} {uri.Scheme}://{uri.Host}{request.Path} -> {status}");
             var bytes = Encoding.UTF8.GetBytes(answer);
             var reason = status == 200 ? "OK" : status == 404 ? "Not Found" : "Internal Server Error";
             var headBytes = Encoding.ASCII.GetBytes($"HTTP/1.1 {status} {reason}\r\nContent-Type: application/json; charset=utf-8\r\nContent-Length: {bytes.Length}\r\nConnection: close\r\n\r\n");

@@ -13,6 +13,12 @@ namespace birthData.Tests
     public static class Server
     {
         public static readonly List<string> Mails = new List<string>();
+        private static readonly StringWriter RequestLog = new StringWriter();
+        /// <summary>The stand-in's log: one line a request, with its scheme, host and path.</summary>
+        public static readonly TextWriter Requests = TextWriter.Synchronized(RequestLog);
+
+        /// <summary>The log so far (its writer locks itself while it writes).</summary>
+        public static string RequestsSoFar() { lock (Requests) return RequestLog.ToString(); }
         private static bool started;
 
         public static void Ensure()
@@ -24,7 +30,7 @@ namespace birthData.Tests
             Directory.CreateDirectory(Path.Combine(home, "Documents"));
             Environment.SetEnvironmentVariable("HOME", home);
             ApiServer.Store.FilePath = Path.Combine(Path.GetTempPath(), "birthdata-tests-" + Guid.NewGuid().ToString("N") + ".json");
-            ApiServer.Program.Log = TextWriter.Null;
+            ApiServer.Program.Log = Requests;
             ApiServer.Smtp.MailReceived += mail => { lock (Mails) Mails.Add(mail); };
             ApiServer.Program.Start(
                 int.Parse(Environment.GetEnvironmentVariable("API_PORT") ?? "18787"),
@@ -38,11 +44,16 @@ namespace birthData.Tests
     {
         public Phone Phone { get; }
         public List<string> Printed { get; } = new List<string>();
+        private readonly int requestsFrom;
+
+        /// <summary>The requests the stand-in answered since this session started.</summary>
+        public string Requests => Server.RequestsSoFar().Substring(requestsFrom);
 
         /// <param name="home">the phone's folder: a new one, or one a session used before (the same phone started again)</param>
         public AppSession(string home = null)
         {
             Server.Ensure();
+            requestsFrom = Server.RequestsSoFar().Length;
             Environment.SetEnvironmentVariable("BIRTHDATA_HOME", home ?? Path.Combine(Path.GetTempPath(), "birthdata-phone-" + Guid.NewGuid().ToString("N")));
             // a fresh start: no user, no chart loaded, no groups read
             Gen_Classes.clsGen.isUserLogin = false;

@@ -212,6 +212,9 @@ namespace birthData.Tests
             Assert.True(app.Toasted("Delete Successfully"));
             screen = app.Do("");
             Assert.DoesNotContain("Other", screen);
+            // the login details go over TLS with each change of the groups, and to the category list
+            Assert.Contains("POST https://api.birthdata.example/bd/addcat", app.Requests);
+            Assert.Contains("POST https://api.horoscope-service.example/bd/getCat", app.Requests);
 
             TapRow(app, "Kin");
             app.Do("tap Save");
@@ -376,6 +379,7 @@ namespace birthData.Tests
             TapText(app, "Show");
             Assert.True(app.Phone.Wait(() => app.Page == "horoscopePage"), app.Screen);
             Assert.Equal("Kavya", clsAstroCalc.currentBirthdta.Name);
+            Assert.Contains("POST https://astro.chartservice.example/Horo/getbasicval", app.Requests);   // the birth goes over TLS
         }
     }
 }

@@ -214,6 +214,7 @@ namespace birthData.Tests
             app.Do("tap " + hourPlus);
             Assert.True(app.Phone.Wait(() => app.Screen.Contains("16/8/1990 11:")), app.Screen);
             Assert.True(app.Phone.Wait(() => before != Text((Element)kund.FindByName("stkPP"))));
+            Assert.Contains("POST https://api.example/Horo/getbasicval", app.Requests);   // the birth goes over TLS
             NoErrors(app);
         }
 
@@ -223,6 +224,7 @@ namespace birthData.Tests
             var app = AppSession.WithChart();
             app.Do("back", "tap lblwestern");
             Assert.Equal("Testpage", app.Page);
+            Assert.Contains("POST https://astro.chartservice.example/Horo/getbasicval", app.Requests);
             Assert.NotEmpty(All(app.Phone.TopPage()).OfType<ContentViews.westernChart>());
             Assert.Contains("label: Ari", app.Screen);
             Assert.Contains("label: Mo", app.Screen);

@@ -98,6 +98,7 @@ namespace birthData.Tests
             Assert.Contains("Mars is in its own sign Aries", Swipe(app, "Manglik Dosha Parihar"));
             Assert.Contains("Kaalsarp Dosha is not found", Swipe(app, "Kaalsarp"));
             Assert.Contains("Saturn enters Aries, the 12th sign from the Moon sign Taurus, on 10-Jun-2027", Swipe(app, "Sadesati"));
+            Assert.Contains("POST https://astro.example/Pred/getSadesati", app.Requests);   // the birth goes over TLS
         }
 
         [Fact]

@@ -81,7 +81,7 @@ namespace birthData.Pages.Predictions
         {
             string json = JsonConvert.SerializeObject(bd);
             string url = "Pred/getSadesati?lang=" + ((int)clsAppSettings.DefaultLanguage).ToString();
-            return clsApi.PostApijson(url, json, "http://astro.example/");
+            return clsApi.PostApijson(url, json, "https://astro.example/");
         }
     }
 }
