@@ -424,7 +424,7 @@ namespace birthData.ContentViews
                 currentPlottedDasha = 2;
             }
 
-            // "-" marks the first period of a level, whose start is not shown: the hour before its end is searched instead
+            // "-" marks a period that starts with the first maha dasha, whose start is not shown: the hour before its end is searched instead
             searchbyDate(df.StartDt == "-" ? clsGen.converttoDatetime(df.endDt).AddHours(-1) : clsGen.converttoDatetime(df.StartDt).AddHours(1));
         }
 
@@ -469,7 +469,7 @@ namespace birthData.ContentViews
 
             }
 
-            string startDate = index2 == 0 ? "-" : Convert.ToDateTime(antarDasha[index1, index2 - 1, 1]).ToString("dd-MM-yyyy");
+            string startDate = index2 == 0 ? (index1 == 0 ? "-" : Convert.ToDateTime(mahaDasha[index1 - 1, 1]).ToString("dd-MM-yyyy")) : Convert.ToDateTime(antarDasha[index1, index2 - 1, 1]).ToString("dd-MM-yyyy");
 
             int planetIndex1 = getDashaPLName(index3);
             for (int i = 0; i < count1; i++)
@@ -533,7 +533,9 @@ namespace birthData.ContentViews
                     break;
                 }
             }
-            string startDate = index3 == 0 ? "-" : Convert.ToDateTime(pratyantarDasha[index1, index2, index3 - 1, 1]).ToString("dd-MM-yyyy");
+            string startDate = index3 == 0 ? (index2 == 0 ? (index1 == 0 ? "-" : Convert.ToDateTime(mahaDasha[index1 - 1, 1]).ToString("dd-MM-yyyy"))
+                : Convert.ToDateTime(antarDasha[index1, index2 - 1, 1]).ToString("dd-MM-yyyy"))
+                : Convert.ToDateTime(pratyantarDasha[index1, index2, index3 - 1, 1]).ToString("dd-MM-yyyy");
             for (int i = 0; i < count1; i++)
             {
                 FindtbAndSetText("MD" + (i + 1).ToString(), GetPlnameWithSignification(planetIndex, "stakMD" + (i + 1).ToString()), true, true);
@@ -855,7 +857,7 @@ namespace birthData.ContentViews
 
             }
 
-            string startDate = index2 == 0 ? "-" : Convert.ToDateTime(antarDasha[index1, index2 - 1, 1]).ToString("dd-MM-yyyy");
+            string startDate = index2 == 0 ? (index1 == 0 ? "-" : Convert.ToDateTime(mahaDasha[index1 - 1, 1]).ToString("dd-MM-yyyy")) : Convert.ToDateTime(antarDasha[index1, index2 - 1, 1]).ToString("dd-MM-yyyy");
             int planetIndex1 = getDashaPLName(index3);
             for (int i = 0; i < count1; i++)
             {
@@ -916,7 +918,9 @@ namespace birthData.ContentViews
                 }
 
             }
-            string startDate = index3 == 0 ? "-" : Convert.ToDateTime(pratyantarDasha[index1, index2, index3 - 1, 1]).ToString("dd-MM-yyyy");
+            string startDate = index3 == 0 ? (index2 == 0 ? (index1 == 0 ? "-" : Convert.ToDateTime(mahaDasha[index1 - 1, 1]).ToString("dd-MM-yyyy"))
+                : Convert.ToDateTime(antarDasha[index1, index2 - 1, 1]).ToString("dd-MM-yyyy"))
+                : Convert.ToDateTime(pratyantarDasha[index1, index2, index3 - 1, 1]).ToString("dd-MM-yyyy");
             for (int i = 0; i < count1; i++)
             {
                 int plindex1 = getDashaPLName(Convert.ToInt16(sookshamDasha[index1, index2, index3, i, 0]));

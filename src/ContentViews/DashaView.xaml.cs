@@ -174,7 +174,7 @@ namespace birthData.ContentViews
             int l2 = pdashaArr.GetLength(1);
             int adIndex = getDashaPLName(Convert.ToInt16(mahaDasha[mdindex, 0]));
             int pdIndex = getDashaPLName(Convert.ToInt16(antarDasha[mdindex, antrindex, 0]));
-            string dasaStartDate = antrindex == 0 ? "-" : Convert.ToDateTime(antarDasha[mdindex, antrindex - 1, 1]).ToString("dd-MM-yyyy");
+            string dasaStartDate = antrindex == 0 ? (mdindex == 0 ? "-" : Convert.ToDateTime(mahaDasha[mdindex - 1, 1]).ToString("dd-MM-yyyy")) : Convert.ToDateTime(antarDasha[mdindex, antrindex - 1, 1]).ToString("dd-MM-yyyy");
             for (int i = 0; i < l2; i++)
             {
                 FindtbAndSetText("MD" + (i + 1), GetPlnameWithSignification(adIndex, "stakMD" + (i + 1)), true, true);
@@ -205,7 +205,9 @@ namespace birthData.ContentViews
             int adIndex = getDashaPLName(Convert.ToInt16(mahaDasha[mdindex, 0]));
             int pdIndex = getDashaPLName(Convert.ToInt16(antarDasha[mdindex, antrindex, 0]));
             int sdIndex = getDashaPLName(Convert.ToInt16(pratyantarDasha[mdindex, antrindex, pantarindex, 0]));
-            string dasaStartDate = pantarindex == 0 ? "-" : Convert.ToDateTime(pratyantarDasha[mdindex, antrindex, pantarindex - 1, 1]).ToString("dd-MM-yyyy");
+            string dasaStartDate = pantarindex == 0 ? (antrindex == 0 ? (mdindex == 0 ? "-" : Convert.ToDateTime(mahaDasha[mdindex - 1, 1]).ToString("dd-MM-yyyy"))
+                : Convert.ToDateTime(antarDasha[mdindex, antrindex - 1, 1]).ToString("dd-MM-yyyy"))
+                : Convert.ToDateTime(pratyantarDasha[mdindex, antrindex, pantarindex - 1, 1]).ToString("dd-MM-yyyy");
             for (int i = 0; i < l2; i++)
             {
                 FindtbAndSetText("MD" + (i + 1), GetPlnameWithSignification(adIndex, "stakMD" + (i + 1)), true, true);
@@ -635,6 +637,9 @@ namespace birthData.ContentViews
 
         private void searchbyDate(DateTime dt)
         {
+            // below the maha dashas a date is found from the birth to the end of the ninth maha dasha, as the searches walk them
+            if (currentPlottedDasha != -1 && !clsGen.dateFallsBetween(dt, clsGen.converttoDatetime(bd.Date + "/" + bd.Month + "/" + bd.Year), clsGen.converttoDatetime(mahaDasha[8, 1])))
+                return;
             clearAllRectangle();
             CollapsedAllCol();
             if (currentPlottedDasha == -1)

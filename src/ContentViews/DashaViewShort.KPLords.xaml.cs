@@ -237,6 +237,8 @@ namespace birthData.ContentViews {
         }
 
         private void searchbyDate(DateTime dt) {
+            // below the maha dashas a date is found from the birth to the end of the ninth maha dasha, as the searches walk them
+            if (currentPlottedDasha != -1 && !Gen_Classes.clsGen.dateFallsBetween(dt, Gen_Classes.clsGen.converttoDatetime(bd.Date + "/" + bd.Month + "/" + bd.Year), Gen_Classes.clsGen.converttoDatetime(mahaDasha[8, 1]))) return;
             clearAllRectangle();
             CollapsedAllCol();
 

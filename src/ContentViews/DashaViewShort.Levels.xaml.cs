@@ -32,7 +32,7 @@ namespace birthData.ContentViews
                 currentPlottedDasha = 2;
             }
                
-            // "-" marks the first period of a level, whose start is not shown: the hour before its end is searched instead
+            // "-" marks a period that starts with the first maha dasha, whose start is not shown: the hour before its end is searched instead
             searchbyDate(d.StartDt == "-" ? clsGen.converttoDatetime(d.endDt).AddHours(-1) : clsGen.converttoDatetime(d.StartDt).AddHours(1));
 
         }
@@ -69,7 +69,7 @@ namespace birthData.ContentViews
                     break;
                 }
             }
-            string dobe = index2 == 0 ? "-" : Convert.ToDateTime(antarDasha[index1, index2 - 1, 1]).ToString("dd-MM-yyyy");
+            string dobe = index2 == 0 ? (index1 == 0 ? "-" : Convert.ToDateTime(mahaDasha[index1 - 1, 1]).ToString("dd-MM-yyyy")) : Convert.ToDateTime(antarDasha[index1, index2 - 1, 1]).ToString("dd-MM-yyyy");
             int pPD = getDashaPLName(index3);
             for (int i = 0; i < rows; i++)
             {
@@ -128,7 +128,9 @@ namespace birthData.ContentViews
                     break;
                 }
             }
-            string dobe = index3 == 0 ? "-" : Convert.ToDateTime(pratyantarDasha[index1, index2, index3 - 1, 1]).ToString("dd-MM-yyyy");
+            string dobe = index3 == 0 ? (index2 == 0 ? (index1 == 0 ? "-" : Convert.ToDateTime(mahaDasha[index1 - 1, 1]).ToString("dd-MM-yyyy"))
+                : Convert.ToDateTime(antarDasha[index1, index2 - 1, 1]).ToString("dd-MM-yyyy"))
+                : Convert.ToDateTime(pratyantarDasha[index1, index2, index3 - 1, 1]).ToString("dd-MM-yyyy");
 
             for (int i = 0; i < rows; i++)
             {
@@ -410,7 +412,7 @@ namespace birthData.ContentViews
                     break;
                 }
             }
-            string dobe = index2 == 0 ? "-" : Convert.ToDateTime(antarDasha[index1, index2 - 1, 1]).ToString("dd-MM-yyyy");
+            string dobe = index2 == 0 ? (index1 == 0 ? "-" : Convert.ToDateTime(mahaDasha[index1 - 1, 1]).ToString("dd-MM-yyyy")) : Convert.ToDateTime(antarDasha[index1, index2 - 1, 1]).ToString("dd-MM-yyyy");
             int pPD = getDashaPLName(index3);
             for (int i = 0; i < rows; i++)
             {
@@ -464,7 +466,9 @@ namespace birthData.ContentViews
                     break;
                 }
             }
-            var dobe = index3 == 0 ? "-" : Convert.ToDateTime(pratyantarDasha[index1, index2, index3 - 1, 1]).ToString("dd-MM-yyyy");
+            var dobe = index3 == 0 ? (index2 == 0 ? (index1 == 0 ? "-" : Convert.ToDateTime(mahaDasha[index1 - 1, 1]).ToString("dd-MM-yyyy"))
+                : Convert.ToDateTime(antarDasha[index1, index2 - 1, 1]).ToString("dd-MM-yyyy"))
+                : Convert.ToDateTime(pratyantarDasha[index1, index2, index3 - 1, 1]).ToString("dd-MM-yyyy");
 
             for (int i = 0; i < rows; i++)
             {

@@ -74,7 +74,7 @@ namespace birthData.ContentViews
         public DashaViewShort(Dictionary<string, string> dict, birthdata bdata)
         {
             InitializeComponent();
-
+            bd = bdata;
             if (clsGen.CheckPropertiesContains("MahaDasha"))
             {
                 mahaDasha = JsonConvert.DeserializeObject<string[,]>(dict["MahaDasha"]);
@@ -85,7 +85,6 @@ namespace birthData.ContentViews
             else
             {
                 AstroClass.Dasavimyogini dasha = new AstroClass.Dasavimyogini(clsAstroCalc.pp, clsAstroCalc.ppF2, clsAstroCalc.varga, clsAstroCalc.currentBirthdta.Date, clsAstroCalc.currentBirthdta.Month, clsAstroCalc.currentBirthdta.Year, clsAstroCalc.pp[3]);
-                bd = bdata;
                 dasha.KD_Vimshottari(false, false);
                 mahaDasha = dasha.kd_Maha;
                 antarDasha = dasha.kd_ANTAR;
@@ -251,7 +250,7 @@ namespace birthData.ContentViews
             int MDnameindex = getDashaPLName(Convert.ToInt16(mahaDasha[mdindex, 0]));
             int ADnameindex = getDashaPLName(Convert.ToInt16(antarDasha[mdindex, antrindex, 0]));
 
-            string start = antrindex == 0 ? "-" : Convert.ToDateTime(antarDasha[mdindex, antrindex-1, 1]).ToString("dd-MM-yyyy");
+            string start = antrindex == 0 ? (mdindex == 0 ? "-" : Convert.ToDateTime(mahaDasha[mdindex - 1, 1]).ToString("dd-MM-yyyy")) : Convert.ToDateTime(antarDasha[mdindex, antrindex-1, 1]).ToString("dd-MM-yyyy");
             for (int i = 0; i < row; i++)
             {
                 FindtbAndSetText(string.Concat("MD", (i + 1).ToString()), GetPlnameWithSignification(MDnameindex, string.Concat("stakMD", (i + 1).ToString())), true, true);
@@ -285,7 +284,9 @@ namespace birthData.ContentViews
             int ADnameindex = getDashaPLName(Convert.ToInt16(antarDasha[mdindex, antrindex, 0]));
             int PDnameindex = getDashaPLName(Convert.ToInt16(pratyantarDasha[mdindex, antrindex, pantarindex, 0]));
 
-            string start = pantarindex == 0 ? "-" : Convert.ToDateTime(pratyantarDasha[mdindex, antrindex, pantarindex-1, 1]).ToString("dd-MM-yyyy");
+            string start = pantarindex == 0 ? (antrindex == 0 ? (mdindex == 0 ? "-" : Convert.ToDateTime(mahaDasha[mdindex - 1, 1]).ToString("dd-MM-yyyy"))
+                : Convert.ToDateTime(antarDasha[mdindex, antrindex - 1, 1]).ToString("dd-MM-yyyy"))
+                : Convert.ToDateTime(pratyantarDasha[mdindex, antrindex, pantarindex-1, 1]).ToString("dd-MM-yyyy");
             for (int i = 0; i < row; i++)
             {
                 FindtbAndSetText(string.Concat("MD", (i + 1).ToString()), GetPlnameWithSignification(MDnameindex, string.Concat("stakMD", (i + 1).ToString())), true, true);

@@ -192,6 +192,8 @@ namespace birthData.Pages
                     text = pageNakPhal.getText;
                 else if (CurrentPage is pgGrahPhal)
                     text = pageGrahPhal.text;
+                else if (CurrentPage is pgRashiPhal)
+                    text = pageRashiPhal.text;
 
                 locale = (await TextToSpeech.GetLocalesAsync()).FirstOrDefault(x => x.Country == Gen_Classes.clsGen.countryCode[index] 
                     && x.Language == Gen_Classes.clsGen.languageCode[index]);

@@ -91,7 +91,11 @@ namespace birthData.Tests
         {
             var app = AppSession.WithChart();
             Assert.Contains("Born in Rohini", app.Do("back", "tap lblhoroPred"));
-            Assert.Contains("lblpl2: Moon (Taurus)", Swipe(app, "Rashi"));
+            var screen = Swipe(app, "Rashi");
+            Assert.Contains("lblpl2: Moon (Taurus)", screen);
+            var rashiPhal = System.Text.RegularExpressions.Regex.Match(screen, @"lbl1Rasph1: ([^.\n]+)").Groups[1].Value;
+            app.Do("tap playText");   // Rashi Phal is read aloud
+            Assert.True(app.Phone.Wait(() => app.Printed.Any(p => p.StartsWith("[speak") && p.Contains(rashiPhal))), rashiPhal);
             Assert.Contains("Mars in house 8, in Aries", Swipe(app, "Grah"));
             Assert.Contains("Sign of First House is Virgo", Swipe(app, "Gem"));
             Assert.Contains("Manglik Dosh is present", Swipe(app, "Manglik Dosha"));
@@ -162,9 +166,20 @@ namespace birthData.Tests
             screen = app.Do("tap btnSearch", "tap rbtnDasha", "pick pkrDs1 Saturn", "pick pkrDs2 Mercury", "tap Search");
             Assert.Contains("lblMD1: Sa", screen);
             Assert.Contains("lblAD2: Me", screen);
-            // a combination found as the first period of its level shows "-" for its start
-            screen = app.Do("tap btnSearch", "tap rbtnCombinationsearch", "pick pkrcs1 Saturn", "pick pkrcs2 Saturn", "pick pkrcs3 Saturn", "tap Search");
-            screen = app.Do("tap " + System.Text.RegularExpressions.Regex.Match(screen, @"\[(\d+)\] Sa-Sa-Sa \| - ").Groups[1].Value, "tap Cancel");
+            // Moon-Moon ended before the birth, in the Moon maha dasha: its start shows "-", and tapping it finds nothing
+            app.Do("tap btnSearch", "tap rbtnCombinationsearch", "pick pkrcs1 Moon", "pick pkrcs2 Moon", "tap Search");
+            Assert.True(app.Phone.Wait(() => app.Screen.Contains("Mo-Mo | - |")), app.Screen);
+            screen = app.Do("tap " + System.Text.RegularExpressions.Regex.Match(app.Screen, @"\[(\d+)\] Mo-Mo \| - ").Groups[1].Value, "tap Cancel");
+            Assert.Contains("lblAD2: Me\n", screen);
+            Assert.DoesNotContain(app.Printed, p => p.StartsWith("[app error]"));
+            // the combinations that open the Saturn maha dasha start with it, at every level
+            app.Do("tap btnSearch", "tap rbtnCombinationsearch", "pick pkrcs1 Saturn", "pick pkrcs2 Saturn", "pick pkrcs3 Saturn", "pick pkrcs4 Saturn", "tap Search");
+            Assert.True(app.Phone.Wait(() => app.Screen.Contains("Sa-Sa-Sa-Sa |")), app.Screen);   // the list fills once it is laid out
+            screen = app.Screen;
+            var saturnStart = System.Text.RegularExpressions.Regex.Match(screen, @"Sa-Sa \| (\d\d-\d\d-\d{4}) ").Groups[1].Value;
+            Assert.Contains("Sa-Sa-Sa | " + saturnStart + " |", screen);
+            Assert.Contains("Sa-Sa-Sa-Sa | " + saturnStart + " |", screen);
+            screen = app.Do("tap " + System.Text.RegularExpressions.Regex.Match(screen, @"\[(\d+)\] Sa-Sa-Sa \| ").Groups[1].Value, "tap Cancel");
             Assert.Contains("lblMD1: Sa\n", screen);
             Assert.Contains("lblAD1: Sa\n", screen);
             Assert.Contains("lblPD2: Me\n", screen);
