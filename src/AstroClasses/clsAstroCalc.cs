@@ -763,7 +763,8 @@ namespace birthData.AstroClasses
                     // "82.30E" gives (82 × 60 + 30) × 4 / 3600 = 5.5 hours, so bb is 30 and the
                     // result is "5.30".
                     t = (((((int)zfl * 60) + aa) * 4) / 60) / 60;
-                    bb = (t - System.Math.Truncate(t)) * 60;
+                    // Rounded as aa is: "82.45E" is 5 hours 31 minutes, not 30.999...
+                    bb = Math.Round((t - System.Math.Truncate(t)) * 60, 9);
                     // Minutes are not zero-padded, so 5 hours 5 minutes comes out as "5.5", not
                     // "5.05".
                     ret = ((int)t).ToString() + "." + ((int)bb).ToString();
@@ -771,7 +772,8 @@ namespace birthData.AstroClasses
                 else
                 {
                     double Zn = Convert.ToDouble(zone);
-                    double Zr = (Zn - System.Math.Truncate(Zn)) * 100;
+                    // Rounded as aa is: "5.30" gives 30 minutes, not 29.999...
+                    double Zr = Math.Round((Zn - System.Math.Truncate(Zn)) * 100);
                     // Minutes of time divided by 4 give degrees. Example: "5.00" gives (5 × 60 +
                     // 0) / 4 = 75 degrees and the result "75.0E".
                     double t1 = ((((int)Zn * 60) + Zr) / 4);

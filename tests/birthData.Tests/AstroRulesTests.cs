@@ -57,6 +57,12 @@ namespace birthData.Tests
         public void CombustTakesTheShortArcToTheSun(double mercury, double sun, string combust) =>
             Assert.Equal(combust, clsAstroCalc.getCOM("Mercury", mercury, sun));
 
+        [Theory]
+        [InlineData("3.30", false, "52.30E")]    // 30 minutes, not 29.999...
+        [InlineData("82.45E", true, "5.31")]     // 31 minutes, not 30.999...
+        public void ZoneAndLongitudeConvertWholeMinutes(string zone, bool toTime, string converted) =>
+            Assert.Equal(converted, clsAstroCalc.GetZoneConverted(zone, toTime));
+
         [Fact]
         public void NakshatraLordOfEveryNinthNakshatraIsMercury()
         {
