@@ -686,6 +686,7 @@ namespace birthData.Gen_Classes
                         string strPath = Folder + "/" + bd.catid + "/" + bd.fileName + ".txt";
                         if (!IsInsideFolder(Folder, strPath))
                             continue;
+                        Directory.CreateDirectory(Path.GetDirectoryName(strPath));
                         if (!File.Exists(strPath))
                         {
                             File.Create(strPath).Close();
@@ -1039,7 +1040,7 @@ namespace birthData.Gen_Classes
 
         public static string removeSpecialCharacter(string text)
         {
-            return Regex.Replace(text, "^[A-Za-z]", "");
+            return Regex.Replace(text, "[^A-Za-z0-9 ]", "");
         }
 
 

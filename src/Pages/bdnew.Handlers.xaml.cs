@@ -73,7 +73,15 @@ namespace birthData.Pages
 							bd.catid = popup.selecteditem.Key;
 							lstbd.Add(bd);
 							var bdetails = JsonConvert.SerializeObject(lstbd);
-							await SaveData(bdetails, birthdatafolder);
+							try
+							{
+								await SaveData(bdetails, birthdatafolder);
+							}
+							catch (Exception)
+							{
+								await DisplayAlert("Kundli Chakra", "Birthdata Not Saved", "Ok");
+								return;
+							}
 							await DisplayAlert("Saved", "Birthdata Saved", "Ok");
 						}
 						else
@@ -115,6 +123,7 @@ namespace birthData.Pages
 			}
 			catch (Exception)
 			{
+				throw;
 			}
 
 		}

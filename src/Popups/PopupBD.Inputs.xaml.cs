@@ -487,7 +487,8 @@ namespace birthData.Popups
         /// <summary>
         /// A single digit is kept in the entry only. Two digits are copied to the button and move
         /// focus on. A value over 31 shows a toast and reverts only when it has more than two
-        /// characters. Non-numeric or overflowing text makes Convert throw, and the entry reverts.
+        /// characters. Non-numeric or overflowing text makes Convert throw, and the entry and the
+        /// button go back to the earlier text.
         /// </summary>
         private void entDate_TextChanged(object sender, TextChangedEventArgs e)
         {
@@ -517,7 +518,7 @@ namespace birthData.Popups
             catch (Exception ex)
             {
                 entDate.Text = e.OldTextValue;
-                btnDate.Text = e.NewTextValue;
+                btnDate.Text = e.OldTextValue;
             }
         }
 
@@ -545,7 +546,7 @@ namespace birthData.Popups
             catch (Exception ex)
             {
                 entMonth.Text = e.OldTextValue;
-                btnMonth.Text = e.NewTextValue;
+                btnMonth.Text = e.OldTextValue;
             }
         }
 
@@ -572,7 +573,7 @@ namespace birthData.Popups
             catch (Exception ex)
             {
                 entYear.Text = e.OldTextValue;
-                btnyear.Text = e.NewTextValue;
+                btnyear.Text = e.OldTextValue;
             }
         }
 
@@ -600,7 +601,7 @@ namespace birthData.Popups
             catch (Exception Ex)
             {
                 entHour.Text = e.OldTextValue;
-                btnHour.Text = e.NewTextValue;
+                btnHour.Text = e.OldTextValue;
             }
         }
 
@@ -628,7 +629,7 @@ namespace birthData.Popups
             catch (Exception ex)
             {
                 entminutes.Text = e.OldTextValue;
-                btnMinutes.Text = e.NewTextValue;
+                btnMinutes.Text = e.OldTextValue;
             }
         }
 
@@ -657,7 +658,7 @@ namespace birthData.Popups
             catch (Exception ex)
             {
                 entsSeconds.Text = e.OldTextValue;
-                btnSeconds.Text = e.NewTextValue;
+                btnSeconds.Text = e.OldTextValue;
             }
         }
 

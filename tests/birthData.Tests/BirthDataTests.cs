@@ -81,7 +81,13 @@ namespace birthData.Tests
             app.Do("type entMonth 13", "type entHour 24");
             Assert.True(app.Toasted("Enter Valid Month"));
             Assert.True(app.Toasted("Enter Valid Hour"));
+            // text that is no number goes back to the last date, in the entry and in the picker's button
+            Assert.Contains("btnDate: 3\n", app.Do("type entDate 3", "type entDate 3x", "tap cbeasyinput"));
         }
+
+        [Fact]
+        public void AServersPlainReplyIsReadWithoutItsQuotesAndSymbols() =>
+            Assert.Equal(new[] { "1", "Birth data saved" }, clsApi.chkErrstatus("\"Birth data saved!\""));
 
         [Fact]
         public void DateAndTimePickersGiveTheBirth()
