@@ -228,11 +228,13 @@ namespace birthData.Pages
             string a = bd.Name + "  " + bd.Date + "/" + bd.Month + "/" + bd.Year +
                 " " + bd.Hour + ":" + bd.Minutes + ":" + bd.Seconds + " Hrs\n";
             a += bd.Place + " " + bd.City + " " + bd.Country;
+            // the data list holds the filled slots only: an empty slot takes a new entry, a filled one is replaced
+            int dataIndex = lstSecondPerson.Take(index).Count(x => x != "");
+            if (lstSecondPerson[index] == "") birthdataVals.Insert(dataIndex, bd); else birthdataVals[dataIndex] = bd;
             lstSecondPerson.RemoveAt(index);
             lstSecondPerson.Insert(index, a);
             cvSecondPerson.ItemsSource = null;
             cvSecondPerson.ItemsSource = lstSecondPerson;
-            birthdataVals.Insert(index, bd);
         }
         private void btnOpen_Clicked(object sender, EventArgs e)
         {

@@ -85,7 +85,7 @@ namespace birthData.Pages
 				stk.Children.Clear();
 				lblName.Text = popup.name;
 				lblDOB.Text = popup.dd + "/" + popup.mm + "/" + popup.yy;
-				stk.Children.Add(new ContentViews.Loshugrid { dd = popup.dd, mm = popup.mm, yy = popup.yy });
+				stk.Children.Add(new ContentViews.Loshugrid { dd = popup.dd, mm = popup.mm, yy = popup.yy, name = popup.name, showmissingnumbers = true });
 			}
 		}
 

@@ -128,6 +128,10 @@ namespace birthData.Tests
             Assert.Contains("lbl1: 11", screen);                      // 01/01/2000: 1, 1, 2
             Assert.Contains("lbl2: 2", screen);
             Assert.Contains("Missing Numbers 3,4,5,6,7,8,9", screen);
+            // a new name redraws the grid with it and with the missing numbers
+            app.Do("tap " + System.Text.RegularExpressions.Regex.Match(screen, @"\[(\d+)\] button: File: editicon").Groups[1].Value, "type EntName Ravi", "tap submit");
+            Assert.True(app.Phone.Wait(() => app.Screen.Contains("Missing Numbers 3,4,5,6,7,8,9")), app.Screen);
+            Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(app.Screen, "lblName: Ravi").Count);
         }
 
         [Fact]
@@ -216,11 +220,13 @@ namespace birthData.Tests
             Assert.Contains("Select Second Person's Data", app.Screen);
             app.Do("tap Ok");
             TapInRow(app, "cvSecondPerson", 0, "New");
+            app.Do("type entName Gita", "tap rbtnFemale", "type entDate 4", "type entMonth 9", "type entYear 1994", "tap spOK");
+            TapInRow(app, "cvSecondPerson", 0, "New");   // the filled slot, chosen again, takes the new person in place of the old
             var screen = app.Do("type entName Sita", "tap rbtnFemale", "type entDate 3", "type entMonth 9", "type entYear 1994", "tap spOK");
             Assert.Contains("Sita  03/09/1994", screen);
             app.Do("tap btnSubmit");
             Assert.True(app.Phone.Wait(() => app.Page == "MatchMakingcarousel" || app.Page == "Matchmakingres1"), app.Screen);
-            Assert.Contains("Sita", app.Screen);
+            Assert.Contains("pkrBd:  = Sita of 1 (Sita)", app.Screen);
         }
 
         [Fact]
