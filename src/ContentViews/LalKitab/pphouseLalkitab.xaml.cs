@@ -45,7 +45,7 @@ namespace birthData.ContentViews.LalKitab
                 setLabel(arrap, i + 1, 3);
                 int[] arruc = clsLalkitab.arrrashiucchGrah[i];
                 setLabel(arruc, i + 1, 4);
-                int[] arrman = clsLalkitab.arrrashiMalikGrah[i];
+                int[] arrman = clsLalkitab.arrrashineechGrah[i];
                 setLabel(arrman, i + 1, 5);
                 int arrkis = clsLalkitab.arrKismat[i];
                 setLabel(plnames[arrkis], i + 1, 6, gridhousepos);
