@@ -58,6 +58,17 @@ namespace AstroClass
         }
 
         /// <summary>
+        /// The start ("dd-MM-yyyy") of pratyantar pd of antar ad of maha dasha md in these tables: the end of
+        /// the period before it at the deepest level where it is not the first, since a first sub-period starts
+        /// with its parent. "-" for a period that starts with the first maha dasha, whose start is not stored.
+        /// </summary>
+        public static string PeriodStart(string[,] maha, string[,,] antar, string[,,,] pratya, int md, int ad, int pd = 0)
+        {
+            string end = pd > 0 ? pratya[md, ad, pd - 1, 1] : ad > 0 ? antar[md, ad - 1, 1] : md > 0 ? maha[md - 1, 1] : null;
+            return end == null ? "-" : Convert.ToDateTime(end).ToString("dd-MM-yyyy");
+        }
+
+        /// <summary>
         /// Fills kd_Maha [10,2], kd_ANTAR [10,9,2], kd_Pratya [10,9,9,2], kd_Sooksh [10,9,9,9,2]: column 0 the
         /// lord's index in PlanetSeq, column 1 the period's end date. The first maha dasha is the Moon's
         /// nakshatra lord, running the part of the nakshatra left; the tenth is that lord again.

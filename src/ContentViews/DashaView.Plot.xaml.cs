@@ -469,7 +469,7 @@ namespace birthData.ContentViews
 
             }
 
-            string startDate = index2 == 0 ? (index1 == 0 ? "-" : Convert.ToDateTime(mahaDasha[index1 - 1, 1]).ToString("dd-MM-yyyy")) : Convert.ToDateTime(antarDasha[index1, index2 - 1, 1]).ToString("dd-MM-yyyy");
+            string startDate = AstroClass.Dasavimyogini.PeriodStart(mahaDasha, antarDasha, pratyantarDasha, index1, index2);
 
             int planetIndex1 = getDashaPLName(index3);
             for (int i = 0; i < count1; i++)
@@ -533,9 +533,7 @@ namespace birthData.ContentViews
                     break;
                 }
             }
-            string startDate = index3 == 0 ? (index2 == 0 ? (index1 == 0 ? "-" : Convert.ToDateTime(mahaDasha[index1 - 1, 1]).ToString("dd-MM-yyyy"))
-                : Convert.ToDateTime(antarDasha[index1, index2 - 1, 1]).ToString("dd-MM-yyyy"))
-                : Convert.ToDateTime(pratyantarDasha[index1, index2, index3 - 1, 1]).ToString("dd-MM-yyyy");
+            string startDate = AstroClass.Dasavimyogini.PeriodStart(mahaDasha, antarDasha, pratyantarDasha, index1, index2, index3);
             for (int i = 0; i < count1; i++)
             {
                 FindtbAndSetText("MD" + (i + 1).ToString(), GetPlnameWithSignification(planetIndex, "stakMD" + (i + 1).ToString()), true, true);
@@ -857,7 +855,7 @@ namespace birthData.ContentViews
 
             }
 
-            string startDate = index2 == 0 ? (index1 == 0 ? "-" : Convert.ToDateTime(mahaDasha[index1 - 1, 1]).ToString("dd-MM-yyyy")) : Convert.ToDateTime(antarDasha[index1, index2 - 1, 1]).ToString("dd-MM-yyyy");
+            string startDate = AstroClass.Dasavimyogini.PeriodStart(mahaDasha, antarDasha, pratyantarDasha, index1, index2);
             int planetIndex1 = getDashaPLName(index3);
             for (int i = 0; i < count1; i++)
             {
@@ -918,9 +916,7 @@ namespace birthData.ContentViews
                 }
 
             }
-            string startDate = index3 == 0 ? (index2 == 0 ? (index1 == 0 ? "-" : Convert.ToDateTime(mahaDasha[index1 - 1, 1]).ToString("dd-MM-yyyy"))
-                : Convert.ToDateTime(antarDasha[index1, index2 - 1, 1]).ToString("dd-MM-yyyy"))
-                : Convert.ToDateTime(pratyantarDasha[index1, index2, index3 - 1, 1]).ToString("dd-MM-yyyy");
+            string startDate = AstroClass.Dasavimyogini.PeriodStart(mahaDasha, antarDasha, pratyantarDasha, index1, index2, index3);
             for (int i = 0; i < count1; i++)
             {
                 int plindex1 = getDashaPLName(Convert.ToInt16(sookshamDasha[index1, index2, index3, i, 0]));

@@ -174,7 +174,7 @@ namespace birthData.ContentViews
             int l2 = pdashaArr.GetLength(1);
             int adIndex = getDashaPLName(Convert.ToInt16(mahaDasha[mdindex, 0]));
             int pdIndex = getDashaPLName(Convert.ToInt16(antarDasha[mdindex, antrindex, 0]));
-            string dasaStartDate = antrindex == 0 ? (mdindex == 0 ? "-" : Convert.ToDateTime(mahaDasha[mdindex - 1, 1]).ToString("dd-MM-yyyy")) : Convert.ToDateTime(antarDasha[mdindex, antrindex - 1, 1]).ToString("dd-MM-yyyy");
+            string dasaStartDate = AstroClass.Dasavimyogini.PeriodStart(mahaDasha, antarDasha, pratyantarDasha, mdindex, antrindex);
             for (int i = 0; i < l2; i++)
             {
                 FindtbAndSetText("MD" + (i + 1), GetPlnameWithSignification(adIndex, "stakMD" + (i + 1)), true, true);
@@ -205,9 +205,7 @@ namespace birthData.ContentViews
             int adIndex = getDashaPLName(Convert.ToInt16(mahaDasha[mdindex, 0]));
             int pdIndex = getDashaPLName(Convert.ToInt16(antarDasha[mdindex, antrindex, 0]));
             int sdIndex = getDashaPLName(Convert.ToInt16(pratyantarDasha[mdindex, antrindex, pantarindex, 0]));
-            string dasaStartDate = pantarindex == 0 ? (antrindex == 0 ? (mdindex == 0 ? "-" : Convert.ToDateTime(mahaDasha[mdindex - 1, 1]).ToString("dd-MM-yyyy"))
-                : Convert.ToDateTime(antarDasha[mdindex, antrindex - 1, 1]).ToString("dd-MM-yyyy"))
-                : Convert.ToDateTime(pratyantarDasha[mdindex, antrindex, pantarindex - 1, 1]).ToString("dd-MM-yyyy");
+            string dasaStartDate = AstroClass.Dasavimyogini.PeriodStart(mahaDasha, antarDasha, pratyantarDasha, mdindex, antrindex, pantarindex);
             for (int i = 0; i < l2; i++)
             {
                 FindtbAndSetText("MD" + (i + 1), GetPlnameWithSignification(adIndex, "stakMD" + (i + 1)), true, true);

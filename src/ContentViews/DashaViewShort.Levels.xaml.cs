@@ -69,7 +69,7 @@ namespace birthData.ContentViews
                     break;
                 }
             }
-            string dobe = index2 == 0 ? (index1 == 0 ? "-" : Convert.ToDateTime(mahaDasha[index1 - 1, 1]).ToString("dd-MM-yyyy")) : Convert.ToDateTime(antarDasha[index1, index2 - 1, 1]).ToString("dd-MM-yyyy");
+            string dobe = AstroClass.Dasavimyogini.PeriodStart(mahaDasha, antarDasha, pratyantarDasha, index1, index2);
             int pPD = getDashaPLName(index3);
             for (int i = 0; i < rows; i++)
             {
@@ -128,9 +128,7 @@ namespace birthData.ContentViews
                     break;
                 }
             }
-            string dobe = index3 == 0 ? (index2 == 0 ? (index1 == 0 ? "-" : Convert.ToDateTime(mahaDasha[index1 - 1, 1]).ToString("dd-MM-yyyy"))
-                : Convert.ToDateTime(antarDasha[index1, index2 - 1, 1]).ToString("dd-MM-yyyy"))
-                : Convert.ToDateTime(pratyantarDasha[index1, index2, index3 - 1, 1]).ToString("dd-MM-yyyy");
+            string dobe = AstroClass.Dasavimyogini.PeriodStart(mahaDasha, antarDasha, pratyantarDasha, index1, index2, index3);
 
             for (int i = 0; i < rows; i++)
             {
@@ -412,7 +410,7 @@ namespace birthData.ContentViews
                     break;
                 }
             }
-            string dobe = index2 == 0 ? (index1 == 0 ? "-" : Convert.ToDateTime(mahaDasha[index1 - 1, 1]).ToString("dd-MM-yyyy")) : Convert.ToDateTime(antarDasha[index1, index2 - 1, 1]).ToString("dd-MM-yyyy");
+            string dobe = AstroClass.Dasavimyogini.PeriodStart(mahaDasha, antarDasha, pratyantarDasha, index1, index2);
             int pPD = getDashaPLName(index3);
             for (int i = 0; i < rows; i++)
             {
@@ -466,9 +464,7 @@ namespace birthData.ContentViews
                     break;
                 }
             }
-            var dobe = index3 == 0 ? (index2 == 0 ? (index1 == 0 ? "-" : Convert.ToDateTime(mahaDasha[index1 - 1, 1]).ToString("dd-MM-yyyy"))
-                : Convert.ToDateTime(antarDasha[index1, index2 - 1, 1]).ToString("dd-MM-yyyy"))
-                : Convert.ToDateTime(pratyantarDasha[index1, index2, index3 - 1, 1]).ToString("dd-MM-yyyy");
+            var dobe = AstroClass.Dasavimyogini.PeriodStart(mahaDasha, antarDasha, pratyantarDasha, index1, index2, index3);
 
             for (int i = 0; i < rows; i++)
             {

@@ -250,7 +250,7 @@ namespace birthData.ContentViews
             int MDnameindex = getDashaPLName(Convert.ToInt16(mahaDasha[mdindex, 0]));
             int ADnameindex = getDashaPLName(Convert.ToInt16(antarDasha[mdindex, antrindex, 0]));
 
-            string start = antrindex == 0 ? (mdindex == 0 ? "-" : Convert.ToDateTime(mahaDasha[mdindex - 1, 1]).ToString("dd-MM-yyyy")) : Convert.ToDateTime(antarDasha[mdindex, antrindex-1, 1]).ToString("dd-MM-yyyy");
+            string start = AstroClass.Dasavimyogini.PeriodStart(mahaDasha, antarDasha, pratyantarDasha, mdindex, antrindex);
             for (int i = 0; i < row; i++)
             {
                 FindtbAndSetText(string.Concat("MD", (i + 1).ToString()), GetPlnameWithSignification(MDnameindex, string.Concat("stakMD", (i + 1).ToString())), true, true);
@@ -284,9 +284,7 @@ namespace birthData.ContentViews
             int ADnameindex = getDashaPLName(Convert.ToInt16(antarDasha[mdindex, antrindex, 0]));
             int PDnameindex = getDashaPLName(Convert.ToInt16(pratyantarDasha[mdindex, antrindex, pantarindex, 0]));
 
-            string start = pantarindex == 0 ? (antrindex == 0 ? (mdindex == 0 ? "-" : Convert.ToDateTime(mahaDasha[mdindex - 1, 1]).ToString("dd-MM-yyyy"))
-                : Convert.ToDateTime(antarDasha[mdindex, antrindex - 1, 1]).ToString("dd-MM-yyyy"))
-                : Convert.ToDateTime(pratyantarDasha[mdindex, antrindex, pantarindex-1, 1]).ToString("dd-MM-yyyy");
+            string start = AstroClass.Dasavimyogini.PeriodStart(mahaDasha, antarDasha, pratyantarDasha, mdindex, antrindex, pantarindex);
             for (int i = 0; i < row; i++)
             {
                 FindtbAndSetText(string.Concat("MD", (i + 1).ToString()), GetPlnameWithSignification(MDnameindex, string.Concat("stakMD", (i + 1).ToString())), true, true);
