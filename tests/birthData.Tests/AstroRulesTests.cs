@@ -64,6 +64,21 @@ namespace birthData.Tests
             Assert.Equal(converted, clsAstroCalc.GetZoneConverted(zone, toTime));
 
         [Fact]
+        public void HindiNakshatraNamesTellUttaraFromPurvaBhadrapada()
+        {
+            try
+            {
+                Models.clsAppSettings.DefaultLanguage = Models.language.Hindi;
+                Assert.NotEqual(clsAstroCalc.getNakNames()[24], clsAstroCalc.getNakNames()[25]);
+                Assert.NotEqual(clsAstroCalc.getNakNamesFull()[24], clsAstroCalc.getNakNamesFull()[25]);
+            }
+            finally
+            {
+                Models.clsAppSettings.DefaultLanguage = Models.language.English;
+            }
+        }
+
+        [Fact]
         public void NakshatraLordOfEveryNinthNakshatraIsMercury()
         {
             // Ashlesha (9th) and Revati (27th) are ruled by Mercury, Ashwini (1st) by Ketu.
