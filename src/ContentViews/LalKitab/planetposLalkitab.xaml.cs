@@ -102,7 +102,8 @@ namespace birthData.ContentViews.Lalkitab
                 {
                     int[][] matrix = clsLalkitab.arrrashiMalikGrah;
                     var flats = matrix.SelectMany(row => row, (row, value) => new { row = row, value = value }).Where(a => a.value == i).ToArray();
-                    var FlatArray = flats.Select(a => a.row).ToArray();
+                    var FlatArray = flats.Select(a => Array.IndexOf(matrix, a.row) + 1).ToArray();
+                    setLabel(string.Join(",", FlatArray), i + 1, 2);
                     if (clsLalkitab.arrGrahPakkeGhar[houseNum - 1].Contains(i))
                     {
                         setLabel(Gen_Classes.clsLanguage.getLanguageString("Yes"), i + 1, 3);
