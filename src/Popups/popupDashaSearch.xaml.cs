@@ -117,7 +117,16 @@ namespace birthData.Popups {
             if (rbtnDate.IsChecked)
             {
                 blnSearch = true;
-                searchdt = new DateTime(Convert.ToInt32(btnyear.Text), Convert.ToInt32(btnMonth.Text), Convert.ToInt32(btnDate.Text));
+                try
+                {
+                    searchdt = new DateTime(Convert.ToInt32(btnyear.Text), Convert.ToInt32(btnMonth.Text), Convert.ToInt32(btnDate.Text));
+                }
+                catch (Exception)
+                {
+                    // a day the month doesn't have is not searched: the date check tells the user and reopens the day picker
+                    CheckValidDateTime();
+                    return;
+                }
                 searchType = 0;
                 itemvalue.SetValue("0", 0, 0);
                 itemvalue.SetValue(searchdt.ToString(), 0, 1);

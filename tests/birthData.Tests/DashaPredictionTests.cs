@@ -143,6 +143,13 @@ namespace birthData.Tests
             Assert.Contains("lblMD1: Ra", screen);
             Assert.Contains("lblAD1: Ra", screen);
             Assert.Contains("lblAD2: Ju", screen);
+            // 31 February is refused with the date check's alert, and the popup stays for another date
+            screen = app.Do("tap Search", "tap btnDate");
+            app.Do("tap " + System.Text.RegularExpressions.Regex.Match(screen, @"\[(\d+)\] button: 31\n").Groups[1].Value, "tap FEB");
+            Assert.True(app.Phone.Wait(() => app.Screen.Contains("Invalid Date")), app.Screen);
+            screen = app.Do("tap Ok", "tap Search");
+            Assert.True(app.Phone.Wait(() => app.Screen.Contains("Invalid Date")), app.Screen);
+            Assert.Equal("popupDashaSearch", app.Page);
         }
 
         [Fact]
@@ -207,7 +214,8 @@ namespace birthData.Tests
             var app = AppSession.WithChart("Dev", "21 12 2020", "10 30");  // Jupiter and Saturn together in the first house
             var screen = app.Do("back", "tap lbllalkitab");
             Assert.Contains("lblheading: Lal Kitab Planet Positions", screen);
-            Assert.Matches(@"label: Second\n(  label: Yes\n)*  label: Exal\n  label: Lucky\n", screen);   // the Moon, exalted and lucky in house 2
+            Assert.Matches(@"label: Second\n  label: 4\n(  label: Yes\n)*  label: Exal\n  label: Lucky\n", screen);   // the Moon, lord of house 4, exalted and lucky in house 2
+            Assert.Contains("label: 3,6\n", screen);   // Mercury's houses
             Assert.Contains("Moon in house 2 of the Lal Kitab chart", app.Do("pick 0 Sun-Moon-Mars"));
             Assert.Contains("Jupiter in house 1 of the Lal Kitab chart", app.Do("pick 0 Mercury-Jupiter-Venus"));
             Assert.Contains("For Saturn (house 1)", app.Do("pick 0 Saturn-Rahu-Ketu", "tap playText"));
