@@ -51,6 +51,7 @@ namespace birthData.Pages
         private async void pkrBd_SelectedIndexChanged(object sender, EventArgs e)
         {
             var params1 = pkrBd.SelectedItem as birthdata;
+            string[] status = { "1", "" };
             try
             {
                 DependencyService.Get<IActivityIndicator>().ShowLoadingPage("Loading...");
@@ -61,15 +62,22 @@ namespace birthData.Pages
                     Application.Current.Properties["bdMM"] = json;
                     string result = clsApi.PostApijson("match/getMatchpg", json, "http://matchservice.example/");
                     Application.Current.Properties["MatchMakinResult"] = result;
+                    status = clsApi.chkErrstatus(result);
                 });
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                status = new[] { "0", ex.Message };
             }
             finally
             {
-                if (CurrentPage is Matchmakingres1)
+                // a failed call (no reply, an error reply or an error here) leaves no result for the pages to draw, and says so
+                if (status[0] == "0")
+                {
+                    Application.Current.Properties.Remove("MatchMakinResult");
+                    await DisplayAlert(clsGen.appname, "Match result not loaded\n" + status[1], "Ok");
+                }
+                else if (CurrentPage is Matchmakingres1)
                 {
                     ((Matchmakingres1)CurrentPage).setData();
                 }
