@@ -361,7 +361,15 @@ namespace birthData.Pages
             {
                 return;
             }
-            string[,] hourdata = JsonConvert.DeserializeObject<string[,]>(b);
+            string[,] hourdata;
+            try
+            {
+                hourdata = JsonConvert.DeserializeObject<string[,]>(b);
+            }
+            catch (JsonException)
+            {
+                return;
+            }
             result += "🌄 *" + clsLanguage.getLanguageString("Day Hora") + "* 🌄\n";
             for (int j = 1; j <= 12; j++)
             {
