@@ -59,6 +59,9 @@ namespace birthData.Popups
             btnHour.Text = dt.Hour.ToString();
             btnMinutes.Text = dt.Minute.ToString();
             btnSeconds.Text = dt.Second.ToString();
+            // the entries copy a day or month to its button only at two digits, so the buttons take them here
+            btnDate.Text = dt.Day.ToString();
+            btnMonth.Text = dt.Month.ToString();
 
             entDate.Text = dt.Day.ToString();
             entMonth.Text = dt.Month.ToString();
